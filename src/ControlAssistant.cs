@@ -5,9 +5,8 @@ using DG.Tweening;
 using TELLAVEL.Global;
 using TELLAVEL.Manager;
 using ELNOVO.Manager;
-using ELNOVO.util;
+using Util;
 using BO.Global;
-using BO.Data;
 
 public class ControlAssistant : MonoBehaviour {
 
@@ -245,7 +244,7 @@ public class ControlAssistant : MonoBehaviour {
 						SessionAssistant.main.EventCounter();
 						// Play data is saved only when a platform is configured, so hammer use
 						// stays in memory otherwise.
-						if(scDefine.PLATFORM != eGamePlatform.eGamePlatform_none) {	//Plateform 이 있을때
+						if(scDefine.PLATFORM != scDefine.VERSION.NONE) {	//Plateform 이 있을때
 							scDataManager.SavePlayData();
 						}
 						GameObject.Find("boost_hammer").GetComponent<TELLAVEL.UI.Btn.scItemHammer>().SetValue();
@@ -319,7 +318,7 @@ public class ControlAssistant : MonoBehaviour {
 					}
 					TELLAVEL.Global.scGlobal.iHammer--;
 					SessionAssistant.main.EventCounter();
-					if(scDefine.PLATFORM != eGamePlatform.eGamePlatform_none) {	//Plateform 이 있을때
+					if(scDefine.PLATFORM != scDefine.VERSION.NONE) {	//Plateform 이 있을때
 						scDataManager.SavePlayData();
 					}
 					GameObject.Find("boost_hammer").GetComponent<TELLAVEL.UI.Btn.scItemHammer>().SetValue();
@@ -347,7 +346,7 @@ public class ControlAssistant : MonoBehaviour {
 				}
 					TELLAVEL.Global.scGlobal.iHammer--;
 					SessionAssistant.main.EventCounter();
-					if(scDefine.PLATFORM != eGamePlatform.eGamePlatform_none) {	//Plateform 이 있을때
+					if(scDefine.PLATFORM != scDefine.VERSION.NONE) {	//Plateform 이 있을때
 						scDataManager.SavePlayData();
 					}
 					GameObject.Find("boost_hammer").GetComponent<TELLAVEL.UI.Btn.scItemHammer>().SetValue();

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 using TELLAVEL.Manager;
 using System.Collections.Generic;
-using ELNOVO.util;
+using Util;
 using CodeStage.AntiCheat.ObscuredTypes;
 using TELLAVEL.Global;
 
@@ -152,7 +152,7 @@ public class LevelTest : MonoBehaviour
 		scGlobal.bTutorialNext = false;
 		scGlobal.bInGameTutorial = false;
 
-		goLevel = ELNOVO.util.Utils.LoadPrefabTA("ingame/Map/lv_" + scGlobal.iSelectLevel); 
+		goLevel = Util.Utils.LoadPrefabTA("ingame/Map/lv_" + scGlobal.iSelectLevel); 
 
 		goLevel.GetComponent<LevelButton>().LoadLevel(); 
 		//배치 한다.
@@ -175,7 +175,7 @@ public class LevelTest : MonoBehaviour
 	{
 		// Loads the second tutorial map; UI is shown while building and hidden again after.
 		setUI( true );
-		goLevel = ELNOVO.util.Utils.LoadPrefabTA("ingame/tutorial/lv_1_tutorial_map02"); 
+		goLevel = Util.Utils.LoadPrefabTA("ingame/tutorial/lv_1_tutorial_map02"); 
 		goLevel.GetComponent<LevelButton>().LoadLevel();
 		FieldAssistant.main.CreateField();
 		
@@ -193,7 +193,7 @@ public class LevelTest : MonoBehaviour
 		baseSlot.transform.localScale = new Vector3(1,1,1);
 		baseSlot.name = "base_slot_tuto";
 		
-		goLevel = ELNOVO.util.Utils.LoadPrefabTA("ingame/tutorial/lv_3_tutorial_map");
+		goLevel = Util.Utils.LoadPrefabTA("ingame/tutorial/lv_3_tutorial_map");
 		goLevel.GetComponent<LevelButton>().LoadLevel();
 		FieldAssistant.main.CreateField();
 		

@@ -54,7 +54,7 @@ public class StoneChip : MonoBehaviour
         chip.ParentRemove();
         
         ELNOVO.Manager.SoundMgr.Inst.PlaySFX("37_Roll_Stone");
-        GameObject eff = ELNOVO.util.Utils.LoadPrefabTA("ingame/Effect/Optimization/Optimization_circle_stone");
+        GameObject eff = Util.Utils.LoadPrefabTA("ingame/Effect/Optimization/Optimization_circle_stone");
         // Parented beside the chip, so destroying the chip doesn't cut the 0.57 s effect short.
         eff.transform.parent = gameObject.transform.parent;
         eff.transform.localPosition = Vector2.zero;

@@ -8,7 +8,7 @@ public class scBgStage : MonoBehaviour {
 	void Awake()
 	{
 		// Stage number follows "bg_stage00", so stage 3 loads "bg_stage003".
-		gobgStage = ELNOVO.util.Utils.LoadPrefabTA("ingame/UI/bg_stage00" + scGlobal.iSelectStage );
+		gobgStage = Util.Utils.LoadPrefabTA("ingame/UI/bg_stage00" + scGlobal.iSelectStage );
 	}
 	void Start () {
 	

@@ -1,6 +1,6 @@
 using UnityEngine;
 using ELNOVO.Manager;
-using ELNOVO.util;
+using Util;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using DG.Tweening;

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using DG.Tweening;
 
 using ELNOVO.Manager;
-using ELNOVO.util;
+using Util;
 
 using TELLAVEL.Global;
 using CodeStage.AntiCheat.ObscuredTypes;

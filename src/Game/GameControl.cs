@@ -7,7 +7,6 @@ using ELNOVO.Manager;
 using BO.Global;
 using Data;
 using Common.Popup;
-using TA;
 
 namespace Game {
 

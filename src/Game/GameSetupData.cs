@@ -44,7 +44,7 @@ namespace Game
             string strLoadPath = string.Empty;
 
             // int.Parse throws if setResource was never called or the id is not an integer.
-            strLoadPath = "RTM_MAP/r" + ELNOVO.util.Utils.formatNumber5(int.Parse(_resourceID));
+            strLoadPath = "RTM_MAP/r" + Util.Utils.formatNumber5(int.Parse(_resourceID));
 
             Debug.Log("getResource :" + strLoadPath);
             Object resource = Resources.Load(strLoadPath);

@@ -199,7 +199,7 @@ namespace Platform
             // The stored type decides which popup receives RetryForReward when the reward is
             // granted; 0 selects the out-of-moves popup.
             type = _type;
-            ELNOVO.Manager.AchievementMgr.Inst.ReportAchievement(ELNOVO.Global.DEFINE.ACHIEVEMENT.ADS, 1);
+            ELNOVO.Manager.AchievementMgr.Inst.ReportAchievement(BO.Global.DEFINE.ACHIEVEMENT.ADS, 1);
             showRewardAd();
 
         }

@@ -1,4 +1,4 @@
-using ELNOVO.Global;
+using BO.Global;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -49,7 +49,7 @@ namespace Platform
             _dic["ClientVersion"] = sClientVer;
             _dic["PLAY_TIME"] = GLOBAL.TotalPlayTime.ToString();
             _dic["SESSION_TIME"] = GLOBAL.SesseionPlayTime.ToString();
-            _dic["iCoin"] = ELNOVO.Global.GLOBAL.iCoin.ToString();
+            _dic["iCoin"] = BO.Global.GLOBAL.iCoin.ToString();
 
             Debug.Log("_dic.Count : " + _dic.Count);
             // Analytics takes object values, so the strings are copied into a new dictionary.

@@ -2,8 +2,6 @@ using UnityEngine;
 using BO;
 using BO.Global;
 using Common.Popup;
-using Common.UI;
-using BO.Data;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -333,6 +331,59 @@ namespace Util
 			resultPF.transform.localScale = new Vector3(1, 1, 1);
 			resultPF.transform.localPosition = v;
 			return resultPF;
+		}
+
+		public static GameObject LoadPrefabTA(string objName)
+		{
+			GameObject resultPF = null;
+			// Triangles (TA) prefabs live under Resources/Prefabs/TA.
+			resultPF = ((GameObject) UnityEngine.Object.Instantiate(Resources.Load("Prefabs/TA/" + objName, typeof(GameObject))));
+			return resultPF;
+		}
+
+		public static GameObject LoadPrefabTuto(string objName)
+		{
+			GameObject resultPF = null;
+			resultPF = ((GameObject) UnityEngine.Object.Instantiate(Resources.Load("Prefabs/Tutorial/" + objName, typeof(GameObject))));
+			return resultPF;
+		}
+
+		public static GameObject LoadHousingPrefab(DEFINE.HOUSING_TYPE type, int idx)
+		{
+			// Rooms, pets and furniture are numbered with two digits, e.g. Housing/Pet/c10, as
+			// their images under Housing/Img are.
+			string objName = null;
+			switch (type)
+			{
+			case DEFINE.HOUSING_TYPE.HOUSING_ROOM:
+				objName = "Housing/Room/r";
+				break;
+			case DEFINE.HOUSING_TYPE.HOUSING_PET:
+				objName = "Housing/Pet/c";
+				break;
+			default:
+				objName = "Housing/Furniture/f";
+				break;
+			}
+			return LoadPrefab(objName + formatNumber4(idx));
+		}
+
+		public static GameObject LoadHousingEffPrefab(DEFINE.HOUSING_TYPE type, GameObject parent)
+		{
+			string objName = null;
+			switch (type)
+			{
+			case DEFINE.HOUSING_TYPE.HOUSING_ROOM:
+				objName = "Housing/Eff/eff_room";
+				break;
+			case DEFINE.HOUSING_TYPE.HOUSING_PET:
+				objName = "Housing/Eff/eff_pet";
+				break;
+			default:
+				objName = "Housing/Eff/eff_furniture";
+				break;
+			}
+			return LoadPrefab(parent, objName, Vector3.zero);
 		}
 
 		public static GameObject LoadPopupPrefab(GameObject parent, string objName)

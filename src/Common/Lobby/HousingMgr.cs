@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using BO.Global;
-using ELNOVO.util;
+using Util;
 using ELNOVO.Manager;
 using HedgehogTeam.EasyTouch;
  

@@ -30,13 +30,13 @@ namespace Common.Popup
 			case DEFINE.HOUSING_TYPE.HOUSING_ROOM:
 				// The Resources path is the type folder, a one-letter prefix and the index
 				// formatted by formatNumber4.
-				tempStr = "Housing/Img/Img_Room/r" + ELNOVO.util.Utils.formatNumber4 ( GLOBAL.iShowHousingIdx );
+				tempStr = "Housing/Img/Img_Room/r" + Util.Utils.formatNumber4 ( GLOBAL.iShowHousingIdx );
 				break;
 			case DEFINE.HOUSING_TYPE.HOUSING_PET:
-				tempStr = "Housing/Img/Img_Pet/c" + ELNOVO.util.Utils.formatNumber4 ( GLOBAL.iShowHousingIdx );
+				tempStr = "Housing/Img/Img_Pet/c" + Util.Utils.formatNumber4 ( GLOBAL.iShowHousingIdx );
 				break;
 			case DEFINE.HOUSING_TYPE.HOUSING_FURNITURE:
-				tempStr = "Housing/Img/Img_Furniture/f" + ELNOVO.util.Utils.formatNumber4 ( GLOBAL.iShowHousingIdx );
+				tempStr = "Housing/Img/Img_Furniture/f" + Util.Utils.formatNumber4 ( GLOBAL.iShowHousingIdx );
 				break;
 			}
 			Debug.Log ("tempStr : " + tempStr);

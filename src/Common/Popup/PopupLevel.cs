@@ -7,7 +7,6 @@ using BO.Global;
 using ELNOVO.Manager;
 using Game;
 using SmartLocalization;
-using TA;
 namespace Common.Popup
 {
     /// <summary>

@@ -5,7 +5,6 @@ using ELNOVO.Manager;
 using BO.Global;
 using Common.Tuto;
 using Game;
-using TA;
 
 namespace Common.Popup
 {
@@ -89,7 +88,7 @@ namespace Common.Popup
                 case DEFINE.GAMETYPE.TA:
                     
                     // This game receives the 1-based level number again.
-                    Global.scGlobal.iSelectLevel = (ObscuredInt)(GLOBAL.iSelectLevel + 1);
+                    TELLAVEL.Global.scGlobal.iSelectLevel = (ObscuredInt)(GLOBAL.iSelectLevel + 1);
                     SceneMgr.Inst.ChangeScene(DEFINE.SCENE.GAME3);
                     break;
             }

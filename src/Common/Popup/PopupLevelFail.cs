@@ -81,7 +81,7 @@ namespace Common.Popup
                         // the level's single field target.
                         if(i < ControlAssistant.main.goGoals.vColorCount)
                         {
-                            _gImage[i] = ELNOVO.util.Utils.LoadPrefabTA("ingame/goals/block_" + FieldAssistant.chipTypes[ControlAssistant.main.goGoals.vColorID[i]]);
+                            _gImage[i] = Util.Utils.LoadPrefabTA("ingame/goals/block_" + FieldAssistant.chipTypes[ControlAssistant.main.goGoals.vColorID[i]]);
                             _gImage[i].transform.parent = _gGoals[i].transform;
                             _gImage[i].transform.localPosition = Vector2.zero;
                             // Icons use scale 1 here, while PopupLevelStart uses 1.5 for the same
@@ -104,7 +104,7 @@ namespace Common.Popup
                         {
                             if(LevelProfile.main.target == FieldTarget.Jelly)
                             {
-                                _gImage[i] = ELNOVO.util.Utils.LoadPrefabTA("ingame/goals/tile_pollution");
+                                _gImage[i] = Util.Utils.LoadPrefabTA("ingame/goals/tile_pollution");
                                 _gImage[i].transform.parent = _gGoals[i].transform;
                                 _gImage[i].transform.localPosition = Vector2.zero;
                                 _gImage[i].transform.localScale = new Vector3(1, 1, 1);
@@ -121,7 +121,7 @@ namespace Common.Popup
                             }
                             else if(LevelProfile.main.target == FieldTarget.SugarDrop)
                             {
-                                _gImage[i] = ELNOVO.util.Utils.LoadPrefabTA("ingame/goals/block_bringDown");
+                                _gImage[i] = Util.Utils.LoadPrefabTA("ingame/goals/block_bringDown");
                                 _gImage[i].transform.parent = _gGoals[i].transform;
                                 _gImage[i].transform.localPosition = new Vector2(0, -8);
                                 _gImage[i].transform.localScale = new Vector3(1, 1, 1);
@@ -138,7 +138,7 @@ namespace Common.Popup
                             }
                             else if (LevelProfile.main.target == FieldTarget.Light)
                             {
-                                _gImage[i] = ELNOVO.util.Utils.LoadPrefabTA("ingame/goals/tile_light");
+                                _gImage[i] = Util.Utils.LoadPrefabTA("ingame/goals/tile_light");
                                 _gImage[i].transform.parent = _gGoals[i].transform;
                                 _gImage[i].transform.localPosition = new Vector2(0, 4);
                                 _gImage[i].transform.localScale = new Vector3(1, 1, 1);

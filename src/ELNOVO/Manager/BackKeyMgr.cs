@@ -1,4 +1,4 @@
-using ELNOVO.Global;
+using BO.Global;
 using Common.Popup;
 using UnityEngine;
 

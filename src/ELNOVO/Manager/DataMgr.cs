@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using ELNOVO.Global;
+using BO.Global;
 
 namespace ELNOVO.Manager
 {

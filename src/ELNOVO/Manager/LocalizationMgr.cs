@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using SmartLocalization;
-using ELNOVO.Global;
+using BO.Global;
 
 namespace ELNOVO.Manager
 {

@@ -19,12 +19,12 @@ namespace ELNOVO.Manager
         public void SetNoti()
         {
             Debug.Log("SetNoti");
-            if (ELNOVO.Global.GLOBAL.sLocale.Equals(SystemLanguage.Korean.ToString()))
+            if (BO.Global.GLOBAL.sLocale.Equals(SystemLanguage.Korean.ToString()))
             {
                 // Delay in seconds: 24 * 3600 = 86400, one day after launch.
                 Singleton<UM_NotificationController>.Instance.ScheduleLocalNotification("퍼즐 게임이 가득한 동물의 집", "저택에서 동물들이 기다리고 있어요!", 24 * 3600);
             }
-            else if (ELNOVO.Global.GLOBAL.sLocale.Equals(SystemLanguage.Russian.ToString()))
+            else if (BO.Global.GLOBAL.sLocale.Equals(SystemLanguage.Russian.ToString()))
             {
                 Singleton<UM_NotificationController>.Instance.ScheduleLocalNotification("Дом животных с головоломками", "Животные ждут в особняке!", 24 * 3600);
             }

@@ -1,4 +1,4 @@
-using ELNOVO.Global;
+using BO.Global;
 using System.Collections;
 using UnityEngine;
 using UnityEngine.SceneManagement;

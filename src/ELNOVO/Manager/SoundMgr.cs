@@ -138,7 +138,7 @@ namespace ELNOVO.Manager
             // is created.
             if (settings.bgmActive == false)
                 return;
-            if (!ELNOVO.Global.GLOBAL.bBGM)
+            if (!BO.Global.GLOBAL.bBGM)
                 return;
             if (bgmAudio == null)
             {
@@ -176,7 +176,7 @@ namespace ELNOVO.Manager
 
             if (settings.sfxActive == false)
                 return;
-            if (!ELNOVO.Global.GLOBAL.bSFX)
+            if (!BO.Global.GLOBAL.bSFX)
                 return;
             // Each effect gets its own object, so overlapping effects never cut each other off;
             // the cleanup coroutine removes them afterwards.

@@ -72,14 +72,14 @@ namespace ELNOVO.Platform
 
             // Prices are filled in the order products are enumerated, skipping unavailable ones,
             // so a gap shifts later prices to lower slots and leaves the end slots null.
-            ELNOVO.Global.GLOBAL.sPrice = new string[itemList.Length];
+            BO.Global.GLOBAL.sPrice = new string[itemList.Length];
             int idx = 0;
             Debug.Log("Available items:");
             foreach (var item in controller.products.all)
             {
                 if (item.availableToPurchase)
                 {
-                    ELNOVO.Global.GLOBAL.sPrice[idx] = item.metadata.localizedPriceString;
+                    BO.Global.GLOBAL.sPrice[idx] = item.metadata.localizedPriceString;
                     idx++;
                     Debug.Log(string.Join(" - ",
                         new[]
@@ -229,12 +229,12 @@ namespace ELNOVO.Platform
             }
             // Coins are held only in memory here; the lobby instance must exist or this throws
             // after the credit.
-            ELNOVO.Global.GLOBAL.iCoin += Global.DEFINE.SHOP_COIN[productIdx];
+            BO.Global.GLOBAL.iCoin += BO.Global.DEFINE.SHOP_COIN[productIdx];
             Common.Lobby.LobbyMgr.Inst.SetCoin();
             Common.Lobby.LobbyMgr.Inst.CoinEff();
             // Touch input, presumably blocked during a purchase, is restored on success and on
             // failure alike.
-            ELNOVO.Global.GLOBAL.bTouch = true;
+            BO.Global.GLOBAL.bTouch = true;
             
             return PurchaseProcessingResult.Complete;
         }
@@ -244,7 +244,7 @@ namespace ELNOVO.Platform
             Debug.Log("Purchase failed: " + item.definition.id);
             Debug.Log(r);
 
-            ELNOVO.Global.GLOBAL.bTouch = true;
+            BO.Global.GLOBAL.bTouch = true;
             m_PurchaseInProgress = false;
 
             // Reports the last index passed to BuyConsumable, which may differ from the failed

@@ -2,7 +2,7 @@ using System.Collections;
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using ELNOVO.Global;
+using BO.Global;
 using ELNOVO.util;
 
 namespace ELNOVO.Platform

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-using EVROVEL.Game.Data;
+using Data;
 using EVROVEL.Game.FX;
 
 namespace EVROVEL.Game
@@ -95,6 +95,7 @@ namespace EVROVEL.Game
 
 				_player.processDeath ();
 		
+				GameResult.recordLastGame ("LV_CODE", (int)_player.score, false, Time.time - _startingTime);
 				SavedData.Instance.onGameOver (GameResult.Last);
 
 				if (SavedData.Instance.playFinishCount <= 1) {

@@ -2,7 +2,7 @@ using UnityEngine;
 using DG.Tweening;
 using DG.Tweening.Core;
 
-using EVROVEL.Game.Data;
+using Data;
 using EVROVEL.Game.FX;
 
 namespace EVROVEL.Game

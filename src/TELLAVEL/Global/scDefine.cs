@@ -127,6 +127,7 @@ namespace TELLAVEL.Global
             NONE = -1,
             WEB,
             MOBILE,
+            PAD,
             NUM
         };
 

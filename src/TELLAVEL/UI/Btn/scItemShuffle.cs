@@ -150,7 +150,7 @@ public class scItemShuffle : MonoBehaviour
 		TELLAVEL.Global.scGlobal.iShuffler--;
 
 		busy = true;
-		GameObject eff = ELNOVO.util.Utils.LoadPrefabTA("ingame/Effect/test/eff_shuffle");
+		GameObject eff = Util.Utils.LoadPrefabTA("ingame/Effect/test/eff_shuffle");
 		eff.transform.localPosition = Vector2.zero;
 		eff.transform.localScale = new Vector3(1f, 1f, 1f);
 		eff.name = "eff_shuffle";
@@ -173,7 +173,7 @@ public class scItemShuffle : MonoBehaviour
 		setValue();
 
 		// Play data is saved on every platform except the editor.
-		if(TELLAVEL.Global.scDefine.PLATFORM != global::TELLAVEL.Global.scDefine.tagPlatform.Editor)
+		if(TELLAVEL.Global.scDefine.PLATFORM != global::TELLAVEL.Global.scDefine.VERSION.NONE)
 		{
 			TELLAVEL.Manager.scDataManager.SavePlayData();
 		}

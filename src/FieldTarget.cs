@@ -1,0 +1,9 @@
+/// <summary>
+/// What a Triangles level asks for besides its colour counts.
+/// </summary>
+public enum FieldTarget {
+	None,
+	Jelly,
+	SugarDrop,
+	Light
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// What limits a Triangles level.
+/// </summary>
+public enum Limitation {
+	Moves
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Bomb chips the field can place.
+/// </summary>
+public enum Powerup {
+	None
+}

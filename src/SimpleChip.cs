@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// A plain coloured chip.
+/// </summary>
+public class SimpleChip : MonoBehaviour {
+	public Chip chip;
+}

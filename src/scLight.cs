@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Light on a slot; a lit match spreads it.
+/// </summary>
+public class scLight : MonoBehaviour {
+}

@@ -1,0 +1,24 @@
+// Test helper: each test starts with its own empty save folder and a reset engine; tests run one at a time.
+using System;
+using System.IO;
+using UnityEngine.StandIn;
+using Xunit;
+
+[assembly: CollectionBehavior (DisableTestParallelization = true)]
+
+namespace Tests
+{
+	public abstract class Fresh : IDisposable
+	{
+		protected readonly string SaveDir = Path.Combine (Path.GetTempPath (), "house-test-" + Guid.NewGuid ().ToString ("N"));
+
+		protected Fresh ()
+		{
+			Directory.CreateDirectory (SaveDir);
+			Environment.SetEnvironmentVariable ("PERSISTENT_DATA_PATH", SaveDir);
+			Engine.Reset ();
+		}
+
+		public void Dispose () { try { Directory.Delete (SaveDir, true); } catch (IOException) { } }
+	}
+}
