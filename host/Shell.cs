@@ -16,15 +16,16 @@ namespace Host
 		/// <summary>Each start registers its scenes and loads the first.</summary>
 		public static readonly Dictionary<string, Action> Starts = new Dictionary<string, Action>
 		{
-			{ "house", () => { } },
-			{ "duck", () => { } },
-			{ "evrovel", () => { } },
+			{ "house", () => { House.Register (); Duck.RegisterGame (); Knight.Register (); Triangles.Register (); House.Load (); } },
+			{ "duck", () => { Duck.Register (); Duck.Load (); } },
+			{ "evrovel", () => { Evrovel.Register (); Evrovel.Load (); } },
 		};
 
 		/// <summary>Starts anew: everything reset, the start's scenes registered and the first loaded.</summary>
 		public void Start (string _start)
 		{
 			Engine.Reset ();
+			Build.Placeholders ();
 			Starts[_start] ();
 			Engine.Step ();
 		}

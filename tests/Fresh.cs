@@ -1,6 +1,7 @@
 // Test helper: each test starts with its own empty save folder and a reset engine; tests run one at a time.
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine.StandIn;
 using Xunit;
 
@@ -17,6 +18,7 @@ namespace Tests
 			Directory.CreateDirectory (SaveDir);
 			Environment.SetEnvironmentVariable ("PERSISTENT_DATA_PATH", SaveDir);
 			Engine.Reset ();
+			typeof (Data.SavedData).GetField ("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue (null, null);
 		}
 
 		public void Dispose () { try { Directory.Delete (SaveDir, true); } catch (IOException) { } }

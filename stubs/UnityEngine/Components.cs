@@ -302,7 +302,10 @@ namespace UnityEngine
 
 	public enum ParticleSystemStopBehavior { StopEmittingAndClear, StopEmitting }
 
+	public class ParticleSystemRenderer : Renderer { }
+
 	// Keeps its duration and lifetime; it plays for the duration plus the lifetime.
+	[RequireComponent (typeof (ParticleSystemRenderer))]
 	public class ParticleSystem : Component
 	{
 		public struct MinMaxCurve

@@ -33,7 +33,7 @@ namespace UnityEngine.StandIn
 
 		static Engine () { Reset (); }
 
-		/// <summary>Forgets every object, scene, saved setting in memory, input and time; keeps the registered builders.</summary>
+		/// <summary>Forgets every object, scene, registration, saved setting in memory, input and time.</summary>
 		public static void Reset ()
 		{
 			if (DontDestroyScene != null)
@@ -48,6 +48,10 @@ namespace UnityEngine.StandIn
 			s_Destroys.Clear ();
 			s_Loads.Clear ();
 			s_Resources.Clear ();
+			s_SceneBuilders.Clear ();
+			s_SceneOrder.Clear ();
+			s_ResourceBuilders.Clear ();
+			s_Placeholders.Clear ();
 			DontDestroyScene = new SceneData ("DontDestroyOnLoad", -1) { isLoaded = true };
 			ActiveScene = new SceneData ("Untitled", -1) { isLoaded = true };
 			s_Scenes.Add (ActiveScene);

@@ -1,0 +1,106 @@
+// What the Unity editor would have saved: small helpers the host's scene builders share to make objects, UI and prefabs.
+using System;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.StandIn;
+using UnityEngine.UI;
+using Object = UnityEngine.Object;
+
+namespace Host
+{
+	public static class Build
+	{
+		/// <summary>An object under a parent (or a root of the active scene) at a local position.</summary>
+		public static GameObject Go (string _name, Transform _parent = null, float _x = 0, float _y = 0)
+		{
+			GameObject go = new GameObject (_name);
+			if (_parent != null) go.transform.SetParent (_parent, false);
+			go.transform.localPosition = new Vector3 (_x, _y, 0);
+			return go;
+		}
+
+		public static T Add<T> (string _name, Transform _parent = null, float _x = 0, float _y = 0) where T : Component
+		{
+			return Go (_name, _parent, _x, _y).AddComponent<T> ();
+		}
+
+		/// <summary>A screen-space canvas: its children's positions are screen pixels from the bottom left.</summary>
+		public static Transform Canvas (string _name = "Canvas")
+		{
+			GameObject go = Go (_name);
+			go.AddComponent<Canvas> ();
+			return go.transform;
+		}
+
+		public static Text Text (string _name, Transform _parent, float _x, float _y, string _text = "")
+		{
+			Text t = Add<Text> (_name, _parent, _x, _y);
+			t.text = _text;
+			return t;
+		}
+
+		public static Image Image (string _name, Transform _parent, float _x = 0, float _y = 0)
+		{
+			Image i = Add<Image> (_name, _parent, _x, _y);
+			i.sprite = Blank (_name);
+			return i;
+		}
+
+		/// <summary>A button wired to a handler, as the editor wires onClick.</summary>
+		public static Button Button (string _name, Transform _parent, float _x, float _y, UnityAction _onClick = null)
+		{
+			Image img = Image (_name, _parent, _x, _y);
+			Button b = img.gameObject.AddComponent<Button> ();
+			b.targetGraphic = img;
+			if (_onClick != null) b.onClick.AddListener (_onClick);
+			return b;
+		}
+
+		/// <summary>A prefab under a Resources path: built once, the first time it is loaded.</summary>
+		public static void Prefab (string _path, Func<GameObject> _builder) { Engine.RegisterResource (_path, _builder); }
+
+		public static Sprite Blank (string _name)
+		{
+			Sprite s = Sprite.Create (new Texture2D (4, 4), new Rect (0, 0, 100, 100), new Vector2 (0.5f, 0.5f));
+			s.name = _name;
+			return s;
+		}
+
+		/// <summary>Fills a component's unset public object fields with placeholder children of the owner.</summary>
+		public static T Fill<T> (T _c) where T : Component
+		{
+			foreach (FieldInfo f in _c.GetType ().GetFields (BindingFlags.Instance | BindingFlags.Public))
+			{
+				if (f.GetValue (_c) as Object != null) continue;
+				Type t = f.FieldType;
+				if (t == typeof (GameObject)) f.SetValue (_c, Go (f.Name, _c.transform));
+				else if (t == typeof (Transform)) f.SetValue (_c, Go (f.Name, _c.transform).transform);
+				else if (t == typeof (Sprite)) f.SetValue (_c, Blank (f.Name));
+				else if (typeof (Component).IsAssignableFrom (t) && !t.IsAbstract) f.SetValue (_c, Go (f.Name, _c.transform).AddComponent (t));
+			}
+			return _c;
+		}
+
+		/// <summary>The blank art, sounds and text the game loads by path where no prefab is registered.</summary>
+		public static void Placeholders ()
+		{
+			Engine.RegisterPlaceholder (typeof (Sprite), Blank);
+			Engine.RegisterPlaceholder (typeof (Texture2D), p => new Texture2D (4, 4) { name = p });
+			Engine.RegisterPlaceholder (typeof (AudioClip), p => AudioClip.Create (p, 44100, 1, 44100, false));
+			Engine.RegisterPlaceholder (typeof (TextAsset), p =>
+			{
+				string file = Path.Combine (ResourcesFolder (), p + ".txt");
+				return File.Exists (file) ? new TextAsset (File.ReadAllText (file)) { name = p } : null;
+			});
+		}
+
+		static string ResourcesFolder ()
+		{
+			for (DirectoryInfo d = new DirectoryInfo (AppContext.BaseDirectory); d != null; d = d.Parent)
+				if (Directory.Exists (Path.Combine (d.FullName, "src", "Resources"))) return Path.Combine (d.FullName, "src", "Resources");
+			return "src/Resources";
+		}
+	}
+}

@@ -1,0 +1,8 @@
+// The scenes of this part, built in code (written in its own issue).
+namespace Host
+{
+	public static class Knight
+	{
+		public static void Register () { }
+	}
+}
