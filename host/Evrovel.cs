@@ -39,7 +39,7 @@ namespace Host
 			control.rightPillar = Pillar ("RightPillar", 1.3f);
 
 			Transform canvas = Build.Canvas ();
-			GameObject ball = Build.Go ("Player", null, -0.2f, 6);
+			GameObject ball = Build.Go ("Player", null, -0.9f, 6);
 			ball.AddComponent<SpriteRenderer> ().sprite = Build.Blank ("Ball");
 			ball.AddComponent<Rigidbody2D> ();
 			ball.AddComponent<CircleCollider2D> ().sharedMaterial = new PhysicsMaterial2D { bounciness = 0.4f };
