@@ -47,13 +47,16 @@ namespace Common.Popup
 
         /// <summary>
         /// Closes the open popup, if another, and opens _idx; it grows from POPUP_SCALE_MIN unless
-        /// _bNow. A scene without that popup ignores the call.
+        /// _bNow. A scene without that popup ignores the call (and hands the touch back).
         /// </summary>
         public void ShowPopup(DEFINE.POPUP _idx, bool _bNow = false)
         {
             BasePopup popup;
             if (!popups.TryGetValue(_idx.ToString(), out popup))
+            {
+                GLOBAL.bTouch = true;
                 return;
+            }
 
             if (curPopup != null && curPopup != popup)
                 curPopup.OnHidePopupNow(true);
@@ -70,6 +73,8 @@ namespace Common.Popup
             }
             else
             {
+                // Taps wait until the popup has grown.
+                GLOBAL.bTouch = false;
                 popup.m_Trans.localScale = new Vector3(DEFINE.POPUP_SCALE_MIN, DEFINE.POPUP_SCALE_MIN, DEFINE.POPUP_SCALE_MIN);
                 popup.m_Trans.DOScale(new Vector3(1f, 1f, 1f), DEFINE.POPUP_ANI_TIME);
                 StartCoroutine(GiveTouchBack());

@@ -153,8 +153,8 @@ namespace ELNOVO.Manager
                 ES2.Save<int>(GLOBAL.iHousingHave[i], "iHousingHave" + i);
             }
 
-            // Saves only indices below MAX_HOUSING_CNT, although loading reads one more slot.
-            for (int i = 0; i < DEFINE.MAX_HOUSING_CNT; i++)
+            // Saves every slot loading reads (MAX_HOUSING_CNT + 1).
+            for (int i = 0; i < DEFINE.MAX_HOUSING_CNT + 1; i++)
             {
                 ES2.Save<int>(GLOBAL.iRoomIdx[i], "iRoomIdx" + i);
                 ES2.Save<int>(GLOBAL.iPetIdx[i], "iPetIdx" + i);

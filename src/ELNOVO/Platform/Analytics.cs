@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using UnityEngine;
 
 namespace ELNOVO.Platform
 {
@@ -6,9 +7,14 @@ namespace ELNOVO.Platform
     /// Game events for analytics: each sends its AnalyticsEventName with AnalyticsPropName keys
     /// through FirebaseMgr.
     /// </summary>
-    public class Analytics
+    public class Analytics : MonoBehaviour
     {
-        public static Analytics Inst = new Analytics();
+        public static Analytics Inst = null;
+
+        void Awake()
+        {
+            Inst = this;
+        }
 
         public void onGameStart(int _gameType, int _level)
         {
