@@ -89,6 +89,7 @@ namespace Host
 			Engine.RegisterPlaceholder (typeof (Sprite), Blank);
 			Engine.RegisterPlaceholder (typeof (Texture2D), p => new Texture2D (4, 4) { name = p });
 			Engine.RegisterPlaceholder (typeof (AudioClip), p => AudioClip.Create (p, 44100, 1, 44100, false));
+			Engine.RegisterPlaceholder (typeof (Object), p => p.StartsWith ("Sound/") ? AudioClip.Create (p, 44100, 1, 44100, false) : null);		// SoundMgr loads clips untyped
 			Engine.RegisterPlaceholder (typeof (TextAsset), p =>
 			{
 				string file = Path.Combine (ResourcesFolder (), p + ".txt");

@@ -210,6 +210,7 @@ public class GameControl : MonoBehaviour {
                 SavedData.Instance.onGameOver(GameResult.Last);
 
                 gItemContainer.SetActive(false);
+                Global.SceneControl.load(Global.SceneControl.RESULT_SCENE, LoadSceneMode.Additive);
                 Debug.Log("GAME CLEAR");
                 StartCoroutine(ShowPopup(1));
                 SoundMgr.SFX("clear");

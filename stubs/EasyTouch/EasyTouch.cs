@@ -59,7 +59,10 @@ namespace HedgehogTeam.EasyTouch
 			int count = 0;
 			Vector2 p0 = Vector2.zero, p1 = Vector2.zero;
 			if (Input.touchCount > 0) {
-				count = Input.touchCount;
+				// a finger lifted this frame (phase Ended) no longer counts
+				foreach (Touch t in Input.touches)
+					if (t.phase != TouchPhase.Ended && t.phase != TouchPhase.Canceled)
+						count++;
 				p0 = Input.GetTouch (0).position;
 				if (count > 1)
 					p1 = Input.GetTouch (1).position;

@@ -440,7 +440,11 @@ namespace UnityEngine.StandIn
 
 		internal static AsyncOperation QueueLoad (string _name, LoadSceneMode _mode)
 		{
-			if (!s_SceneBuilders.ContainsKey (_name)) throw new ArgumentException ("Scene '" + _name + "' couldn't be loaded because it has not been added to the build settings.");
+			if (_name == null || !s_SceneBuilders.ContainsKey (_name))
+			{
+				Debug.LogError ("Scene '" + _name + "' couldn't be loaded because it has not been added to the build settings.");
+				return null;
+			}
 			AsyncOperation op = new AsyncOperation { progress = 0.9f };
 			op.m_Finish = () => { LoadNow (_name, _mode); op.isDone = true; op.progress = 1f; };
 			s_Loads.Add (op);

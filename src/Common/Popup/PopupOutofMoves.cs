@@ -10,46 +10,14 @@ namespace Common.Popup
 	/// </summary>
 	public class PopupOutofMoves : BasePopup
 	{
-		public override void OnShowPopup(bool callback)
-		{
-			base.OnShowPopup(callback);
-		}
-
-		public override void OnHidePopup(bool callback)
-		{
-			base.OnHidePopup(callback);
-		}
-
-		public override void OnHidePopupNow(bool callback)
-		{
-			base.OnHidePopupNow(callback);
-		}
-
-		public override void OnUpdatePopup()
-		{
-			base.OnUpdatePopup();
-		}
-
 		public override void OnSetPopupData ()
 		{
 			base.OnSetPopupData ();
 
-			ShowDelegate = new OnDelegateShowCallBack (OnShowCallBack);
 			HideDelegate = new OnDelegateShowCallBack (OnHideCallBack);
 
 			m_Trans.localPosition = DEFINE.STARTPOS;
 			this.gameObject.SetActive(false);
-		}
-
-		public override void OnSetPopupButton ()
-		{
-			base.OnSetPopupButton ();
-		}
-
-		#region ----- Callback
-
-		void OnShowCallBack()
-		{
 		}
 
 		void OnHideCallBack()
@@ -57,8 +25,6 @@ namespace Common.Popup
 			m_Trans.localPosition = DEFINE.STARTPOS;
 			this.gameObject.SetActive(false);
 		}
-
-		#endregion
 
 		#region ------ Touch
 

@@ -9,46 +9,14 @@ namespace Common.Popup
 	/// </summary>
 	public class PopupRetry : BasePopup
 	{
-		public override void OnShowPopup(bool callback)
-		{
-			base.OnShowPopup(callback);
-		}
-
-		public override void OnHidePopup(bool callback)
-		{
-			base.OnHidePopup(callback);
-		}
-
-		public override void OnHidePopupNow(bool callback)
-		{
-			base.OnHidePopupNow(callback);
-		}
-
-		public override void OnUpdatePopup()
-		{
-			base.OnUpdatePopup();
-		}
-
 		public override void OnSetPopupData ()
 		{
 			base.OnSetPopupData ();
 
-			ShowDelegate = new OnDelegateShowCallBack (OnShowCallBack);
 			HideDelegate = new OnDelegateShowCallBack (OnHideCallBack);
 
 			m_Trans.localPosition = DEFINE.STARTPOS;
 			this.gameObject.SetActive(false);
-		}
-
-		public override void OnSetPopupButton ()
-		{
-			base.OnSetPopupButton ();
-		}
-
-		#region ----- Callback
-
-		void OnShowCallBack()
-		{
 		}
 
 		void OnHideCallBack()
@@ -56,8 +24,6 @@ namespace Common.Popup
 			m_Trans.localPosition = DEFINE.STARTPOS;
 			this.gameObject.SetActive(false);
 		}
-
-		#endregion
 
 		#region ------ Touch
 

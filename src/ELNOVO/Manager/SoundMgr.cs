@@ -164,9 +164,10 @@ namespace ELNOVO.Manager
             if (bgmAudio != null)
             {
                 bgmAudio.Stop();
-                // Destroying the object leaves bgmAudio pointing at a destroyed component, which
-                // Unity compares equal to null, so the next PlayBGM creates a new one.
+                // The object is destroyed only at the end of the frame, so the reference is dropped
+                // now and the next PlayBGM creates a new one.
                 Destroy(bgmObject);
+                bgmAudio = null;
             }
         }
 
