@@ -5,5 +5,6 @@ using UnityEngine;
 /// </summary>
 public class Block : MonoBehaviour {
 	public void BlockCrush() {
+		Destroy(gameObject);
 	}
 }

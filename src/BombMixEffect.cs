@@ -1,15 +1,19 @@
 using UnityEngine;
 
 /// <summary>
-/// Base of the effects of two bombs combined.
+/// Base of the effects of two bombs combined; it sits on the chip of the second bomb, which stays in
+/// its slot (destroingLock) until the effect ends.
 /// </summary>
 public class BombMixEffect : MonoBehaviour {
-	public bool destroingLock;
+	public bool destroingLock = true;
 
 	public Chip GetChip() {
-		return null;
+		return GetComponent<Chip>();
 	}
 
 	public void DestroyChipFunction() {
+		if (destroingLock) return;
+		GetChip().ParentRemove();
+		Destroy(gameObject);
 	}
 }

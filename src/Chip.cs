@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// A piece on the Triangles board; id is its colour.
+/// A piece on the Triangles board; id is its colour (below zero: a piece of no colour that cannot be
+/// chained, as a stone or a sugar drop).
 /// </summary>
 public class Chip : MonoBehaviour {
 	// Colour of each chip id.
@@ -18,10 +19,40 @@ public class Chip : MonoBehaviour {
 	public string chipType;
 	public SlotForChip parentSlot;
 	public bool destroing;
+	public Powerup powerup;
 
+	void Update() {
+		// Falls (or slides, after a shuffle) into its slot.
+		if (transform.localPosition != Vector3.zero)
+			transform.localPosition = Vector3.MoveTowards(transform.localPosition, Vector3.zero, 1200f * Time.deltaTime);
+	}
+
+	/// <summary>
+	/// Counts the chip against its colour's goal, scores it and takes it off the board; a stone rolls
+	/// away, a bomb goes off.
+	/// </summary>
 	public void DestroyChip() {
+		if (destroing) return;
+		destroing = true;
+		if (id >= 0) {
+			if (SessionAssistant.main.countOfEachTargetCount[id] > 0) SessionAssistant.main.countOfEachTargetCount[id]--;
+			SessionAssistant.main.setScore(10);
+		}
+		// A chip carrying a mix stays until the mix ends.
+		if (GetComponent<BombMixEffect>()) return;
+		if (GetComponent<StoneChip>()) {
+			SendMessage("DestroyChipFunction");
+			return;
+		}
+		Slot slot = parentSlot ? parentSlot.slot : null;
+		ContentAssistant.main.GetItem("CrushEffect", transform.position);
+		ParentRemove();
+		Destroy(gameObject);
+		if (powerup != Powerup.None && slot) FieldAssistant.main.Explode(powerup, id, slot);
 	}
 
 	public void ParentRemove() {
+		if (parentSlot != null && parentSlot.chip == this) parentSlot.chip = null;
+		parentSlot = null;
 	}
 }

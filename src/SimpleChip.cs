@@ -5,4 +5,8 @@ using UnityEngine;
 /// </summary>
 public class SimpleChip : MonoBehaviour {
 	public Chip chip;
+
+	void Awake() {
+		chip = GetComponent<Chip>();
+	}
 }

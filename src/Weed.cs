@@ -5,5 +5,6 @@ using UnityEngine;
 /// </summary>
 public class Weed : MonoBehaviour {
 	public void BlockCrush() {
+		Destroy(gameObject);
 	}
 }
