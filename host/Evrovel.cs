@@ -40,6 +40,8 @@ namespace Host
 
 			Transform canvas = Build.Canvas ();
 			GameObject ball = Build.Go ("Player", null, -0.9f, 6);
+			ball.tag = "Player";
+			cam.AddComponent<ELNOVO.util.CameraController> ();		// the device camera's picture on the ball
 			ball.AddComponent<SpriteRenderer> ().sprite = Build.Blank ("Ball");
 			ball.AddComponent<Rigidbody2D> ();
 			ball.AddComponent<CircleCollider2D> ().sharedMaterial = new PhysicsMaterial2D { bounciness = 0.4f };

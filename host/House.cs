@@ -19,7 +19,7 @@ namespace Host
 			Engine.RegisterScene (DEFINE.SCENE_NAME[(int)DEFINE.SCENE.FIRST], First);
 			Engine.RegisterScene (DEFINE.SCENE_NAME[(int)DEFINE.SCENE.LOBBY], Lobby);
 			Build.Prefab ("Sound/BGM/BGM_Object", () => Build.Add<AudioSource> ("BGM_Object").gameObject);
-			Build.Prefab ("Sound/SFX/SFX_Object", () => Build.Add<AudioSource> ("SFX_Object").gameObject);
+			Build.Prefab ("Sound/SFX/SFX_Object", () => Build.Add<AudioSource> ("SFX_Object").gameObject.AddComponent<ELNOVO.util.SFXSound> ().gameObject);
 			string[] kinds = { "Room/r", "Pet/c", "Furniture/f" };
 			int[] counts = { DEFINE.MAX_HOUSING_CNT, DEFINE.MAX_PET_CNT, DEFINE.MAX_FURNITYRE_CNT };
 			for (int k = 0; k < 3; k++)

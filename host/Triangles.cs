@@ -120,7 +120,7 @@ namespace Host
 
 			GameUIMgr game = Build.Add<GameUIMgr> ("GameUIMgr", ui);
 			game.gBtn = Build.Button ("btn_retry", ui, 620, 1240, game.TouchRetry).gameObject;
-			TELLAVEL.UI.Btn.scExitBtn exit = Build.Button ("btn_home", ui, 60, 1240, game.TouchHome).gameObject.AddComponent<TELLAVEL.UI.Btn.scExitBtn> ();
+			scExitBtn exit = Build.Button ("btn_home", ui, 60, 1240, game.TouchHome).gameObject.AddComponent<scExitBtn> ();
 			exit._gBtnUp = Build.Image ("up", exit.transform).gameObject;
 			exit._gBtnDown = Build.Image ("down", exit.transform).gameObject;
 			TestMap (test);

@@ -105,8 +105,6 @@ public class SessionAssistant : MonoBehaviour {
 	}
 
 	void Update() {
-		// The board and its items wait under the house's popups (they read TA's own flag).
-		scGlobal.bPopupShow = GLOBAL.bPopupShow;
 		// Shown once every Start has run (the tutorial panel hides its hints as it starts).
 		if (hint) {
 			hint.SetActive(true);

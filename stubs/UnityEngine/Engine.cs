@@ -244,6 +244,7 @@ namespace UnityEngine.StandIn
 				if (c is Transform || c.m_bDestroyed) continue;
 				Component nc = (Component)Activator.CreateInstance (c.GetType (), true);
 				nc.m_GameObject = go;
+				if (c is Behaviour) ((Behaviour)nc).enabled = ((Behaviour)c).enabled;
 				go.m_Components.Add (nc);
 				_map[c] = nc;
 			}
@@ -252,7 +253,7 @@ namespace UnityEngine.StandIn
 		}
 
 		// Copies what Unity would serialize: the game's public and [SerializeField] fields (every field of the engine's own
-		// components), deep-copying arrays, lists and serializable classes, pointing references into the copy.
+		// components but their fresh read-only tables), deep-copying arrays, lists and serializable classes, pointing references into the copy.
 		static void CopyFields (object _from, object _to, Type _type, Dictionary<Object, Object> _map)
 		{
 			for (Type t = _type; t != null && t != typeof (MonoBehaviour) && t != typeof (Behaviour) && t != typeof (Component) && t != typeof (Object) && t != typeof (object); t = t.BaseType)
@@ -260,7 +261,7 @@ namespace UnityEngine.StandIn
 				bool bEngine = t.Assembly == typeof (Engine).Assembly;
 				foreach (FieldInfo f in t.GetFields (BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (f.IsNotSerialized && !bEngine) continue;
+					if (f.IsNotSerialized && !bEngine || f.IsInitOnly && bEngine) continue;
 					if (!bEngine && !f.IsPublic && f.GetCustomAttribute<SerializeField> () == null) continue;
 					f.SetValue (_to, Remap (f.GetValue (_from), _map));
 				}

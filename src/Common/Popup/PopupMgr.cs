@@ -24,7 +24,7 @@ namespace Common.Popup
         void Awake()
         {
             Inst = this;
-            GLOBAL.bPopupShow = false;
+            GLOBAL.bPopupShow = TELLAVEL.Global.scGlobal.bPopupShow = false;
 
             popups = new Dictionary<string, BasePopup>();
             foreach (Transform child in GameObject.Find("Popup").transform)
@@ -63,7 +63,7 @@ namespace Common.Popup
 
             curIdx = _idx;
             curPopup = popup;
-            GLOBAL.bPopupShow = true;
+            GLOBAL.bPopupShow = TELLAVEL.Global.scGlobal.bPopupShow = true;
 
             popup.OnShowPopup(true);
 
@@ -91,7 +91,7 @@ namespace Common.Popup
                 BasePopup popup = curPopup;
                 curPopup = null;
                 curIdx = DEFINE.POPUP.NONE;
-                GLOBAL.bPopupShow = false;
+                GLOBAL.bPopupShow = TELLAVEL.Global.scGlobal.bPopupShow = false;
 
                 if (_bNow)
                     popup.OnHidePopupNow(true);
