@@ -1,6 +1,5 @@
 // The scenes of the rubber duck game: its GAME1 scene in the house, and the older duck flow (loader, lobby, select,
 // game, result), built in code as the Unity editor would have saved them.
-using System.Reflection;
 using BO.Global;
 using Common.Popup;
 using Data;
@@ -203,12 +202,7 @@ namespace Host
 			touch.screenCamera = cam;
 			touch.gameControl = control;
 
-			Transform popups = Build.Add<PopupMgr> ("Popup", ui, 360, 640).transform;
-			PopupLevelStart start = Popup<PopupLevelStart> (popups, DEFINE.POPUP.SLIDE_LEVEL);
-			typeof (PopupLevelStart).GetField ("tLevel", BindingFlags.Instance | BindingFlags.NonPublic).SetValue (start, Build.Text ("Level", start.transform, 0, 100));
-			start.gType = Panels (start.transform);
-			start.tRtm = Build.Text ("Ducks", start.gType[0].transform, 0, 0);
-			start.tKg = Build.Text ("Enemies", start.gType[1].transform, 0, 0);
+			GamePopups.Make (ui);
 			if (_bDuckFlow)
 			{
 				TutorialControl tuto = touch.tutorialControl = Build.Add<TutorialControl> ("Tutorial");
@@ -231,48 +225,6 @@ namespace Host
 			game.gBtn = Build.Button ("Home", ui, 60, 1220, game.TouchHome).gameObject;
 			Build.Button ("Retry", ui, 560, 1220, game.TouchRetry);
 			Build.Button ("Setup", ui, 660, 1220, game.TouchSetup);
-
-			PopupLevelClear clear = Popup<PopupLevelClear> (popups, DEFINE.POPUP.SLIDE_LEVEL_CLEAR);
-			clear.tStar = Build.Text ("Stars", clear.transform, -150, 100);
-			clear.tCoin = Build.Text ("Coins", clear.transform, 0, 100);
-			clear.tCnt = Build.Text ("Times", clear.transform, 150, 100);
-			Build.Button ("Home", clear.transform, -200, -200, clear.TouchHome);
-			clear.gBtns = new[] { Build.Button ("Next", clear.transform, 200, -200, clear.TouchNext).gameObject, Build.Button ("Done", clear.transform, 200, -200, clear.TouchHome).gameObject };
-
-			PopupLevelFail fail = Popup<PopupLevelFail> (popups, DEFINE.POPUP.SLIDE_LEVEL_FAIL);
-			fail.gType = Panels (fail.transform);
-			fail.tRtm = new[] { Build.Text ("Points", fail.gType[0].transform, -60, 0), Build.Text ("Ducks", fail.gType[0].transform, 60, 0) };
-			fail.tKg = new[] { Build.Text ("Caught", fail.gType[1].transform, -60, 0), Build.Text ("Enemies", fail.gType[1].transform, 60, 0) };
-			Build.Button ("Home", fail.transform, -200, -200, fail.TouchHome);
-			Build.Button ("Retry", fail.transform, 200, -200, fail.TouchRetry);
-
-			PopupQuitTheGame quit = Popup<PopupQuitTheGame> (popups, DEFINE.POPUP.SLIDE_QUITTHEGAME);
-			Build.Button ("Quit", quit.transform, -150, -100, quit.TouchQuit);
-			Build.Button ("Close", quit.transform, 150, -100, quit.TouchClose);
-
-			PopupRetry retry = Popup<PopupRetry> (popups, DEFINE.POPUP.SLIDE_RETRY);
-			Build.Button ("Retry", retry.transform, -150, -100, retry.TouchRetry);
-			Build.Button ("Close", retry.transform, 150, -100, retry.TouchClose);
-
-			PopupConfig config = Popup<PopupConfig> (popups, DEFINE.POPUP.POPUP_CONFIG);
-			config.gBgm = new[] { Build.Text ("BgmOff", config.transform, 0, 200, "off").gameObject, Build.Text ("BgmOn", config.transform, 0, 200, "on").gameObject };
-			config.gSfx = new[] { Build.Text ("SfxOff", config.transform, 0, 100, "off").gameObject, Build.Text ("SfxOn", config.transform, 0, 100, "on").gameObject };
-			Build.Button ("Bgm", config.transform, -150, 200, config.TouchBgm);
-			Build.Button ("Sfx", config.transform, -150, 100, config.TouchSfx);
-			Build.Button ("Rate", config.transform, -150, 0, config.TouchRate);
-			Build.Button ("More", config.transform, 150, 0, config.TouchMoregame);
-			Build.Button ("Close", config.transform, 0, -200, config.TouchClose);
-		}
-
-		static T Popup<T> (Transform _popups, DEFINE.POPUP _idx) where T : BasePopup
-		{
-			return Build.Add<T> (_idx.ToString (), _popups);
-		}
-
-		// one panel per game type, in DEFINE.GAMETYPE order
-		static GameObject[] Panels (Transform _popup)
-		{
-			return new[] { Build.Go ("Rtm", _popup), Build.Go ("Kgo", _popup), Build.Go ("Ta", _popup) };
 		}
 
 		/// <summary>The duck flow's loader: the kept managers (SceneControl with the flow's scene names) and the loader.</summary>

@@ -1,6 +1,5 @@
 // The knight go scene (GAME2) and its prefabs (move selectors, default grid, levels), built in code as the Unity
 // editor would have saved them.
-using System.Reflection;
 using BO.Global;
 using Common.Popup;
 using Data;
@@ -85,68 +84,7 @@ namespace Host
 			game.gameClearScreen = Build.Go ("GameClear", canvas, 360, 640);
 			Build.Button ("Replay", game.gameClearScreen.transform, 0, 0, calls.replayGame);
 			game.gameClearScreen.SetActive (false);
-			Popups (canvas);
-		}
-
-		static void Popups (Transform _canvas)
-		{
-			Transform root = Build.Go ("Popup", _canvas, 360, 640).transform;
-			root.gameObject.AddComponent<PopupMgr> ();
-
-			PopupLevelStart start = Popup<PopupLevelStart> (DEFINE.POPUP.SLIDE_LEVEL, root);
-			typeof (PopupLevelStart).GetField ("tLevel", BindingFlags.Instance | BindingFlags.NonPublic).SetValue (start, Build.Text ("Level", start.transform, 0, 200));
-			start.gType = Panels (start.transform);
-			start.tRtm = Build.Text ("Items", start.gType[0].transform, 0, 0);
-			start.tKg = Build.Text ("Enemies", start.gType[1].transform, 0, 0);
-
-			PopupLevelClear clear = Popup<PopupLevelClear> (DEFINE.POPUP.SLIDE_LEVEL_CLEAR, root);
-			clear.tStar = Build.Text ("Stars", clear.transform, 0, 200);
-			clear.tCoin = Build.Text ("Coins", clear.transform, -100, 100);
-			clear.tCnt = Build.Text ("Times", clear.transform, 100, 100);
-			Build.Button ("Home", clear.transform, -200, -200, clear.TouchHome);
-			clear.gBtns = new[] { Build.Button ("Next", clear.transform, 200, -200, clear.TouchNext).gameObject, Build.Button ("Done", clear.transform, 200, -200, clear.TouchHome).gameObject };
-
-			PopupLevelFail fail = Popup<PopupLevelFail> (DEFINE.POPUP.SLIDE_LEVEL_FAIL, root);
-			fail.gType = Panels (fail.transform);
-			fail.tRtm = new[] { Build.Text ("Points", fail.gType[0].transform, -60, 0), Build.Text ("Items", fail.gType[0].transform, 60, 0) };
-			fail.tKg = new[] { Build.Text ("Caught", fail.gType[1].transform, -60, 0), Build.Text ("Enemies", fail.gType[1].transform, 60, 0) };
-			Build.Button ("Home", fail.transform, -200, -200, fail.TouchHome);
-			Build.Button ("Retry", fail.transform, 200, -200, fail.TouchRetry);
-
-			PopupOutofMoves outOfMoves = Popup<PopupOutofMoves> (DEFINE.POPUP.SLIDE_OUTOFMOVES, root);
-			Build.Text ("Offer", outOfMoves.transform, 0, 100, "+5");
-			Build.Button ("WatchAd", outOfMoves.transform, 0, 0, outOfMoves.TouchRetry);
-			Build.Button ("GiveUp", outOfMoves.transform, 0, -200, outOfMoves.TouchClose);
-
-			PopupQuitTheGame quit = Popup<PopupQuitTheGame> (DEFINE.POPUP.SLIDE_QUITTHEGAME, root);
-			Build.Button ("Quit", quit.transform, -150, -100, quit.TouchQuit);
-			Build.Button ("Close", quit.transform, 150, -100, quit.TouchClose);
-
-			PopupRetry retry = Popup<PopupRetry> (DEFINE.POPUP.SLIDE_RETRY, root);
-			Build.Button ("Retry", retry.transform, -150, -100, retry.TouchRetry);
-			Build.Button ("Close", retry.transform, 150, -100, retry.TouchClose);
-
-			PopupConfig config = Popup<PopupConfig> (DEFINE.POPUP.POPUP_CONFIG, root);
-			config.gBgm = new[] { Build.Text ("BgmOff", config.transform, 0, 200, "off").gameObject, Build.Text ("BgmOn", config.transform, 0, 200, "on").gameObject };
-			config.gSfx = new[] { Build.Text ("SfxOff", config.transform, 0, 100, "off").gameObject, Build.Text ("SfxOn", config.transform, 0, 100, "on").gameObject };
-			Build.Button ("Bgm", config.transform, -150, 200, config.TouchBgm);
-			Build.Button ("Sfx", config.transform, -150, 100, config.TouchSfx);
-			Build.Button ("Rate", config.transform, -150, 0, config.TouchRate);
-			Build.Button ("More", config.transform, 150, 0, config.TouchMoregame);
-			Build.Button ("Close", config.transform, 0, -200, config.TouchClose);
-		}
-
-		static T Popup<T> (DEFINE.POPUP _name, Transform _root) where T : BasePopup
-		{
-			T popup = Build.Add<T> (_name.ToString (), _root);
-			Build.Image ("Frame", popup.transform);
-			return popup;
-		}
-
-		// one panel per game type, in GAMETYPE order
-		static GameObject[] Panels (Transform _popup)
-		{
-			return new[] { Build.Go ("RTM", _popup), Build.Go ("KGO", _popup), Build.Go ("TA", _popup) };
+			GamePopups.Make (canvas);
 		}
 
 		static GameObject Selector (string _name)

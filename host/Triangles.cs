@@ -1,7 +1,6 @@
 // The GAME3 scene of triangles and its prefabs (level maps, board pieces, goal icons, lines, pyramids, effects,
 // tutorials, stage backgrounds), built in code as the Unity editor would have saved them. Placeholder art.
 using System.Collections.Generic;
-using System.Reflection;
 using BO.Global;
 using Common.Popup;
 using TELLAVEL.Global;
@@ -125,14 +124,19 @@ namespace Host
 			exit._gBtnDown = Build.Image ("down", exit.transform).gameObject;
 			TestMap (test);
 			Build.Button ("btn_setup", ui, 680, 1240, game.TouchSetup);
-			Popups (Build.Go ("Popup", Build.Canvas ("PopupCanvas"), 360, 640).transform);
+			Transform popups = GamePopups.Make (Build.Canvas ("PopupCanvas"));
+			Transform start = popups.Find ("SLIDE_LEVEL");
+			Build.Text ("Stage", start, 0, 250).gameObject.AddComponent<LevelCounter> ();
+			Build.Text ("Target", start, -150, -120).gameObject.AddComponent<TargetScoreCounter> ();
+			Build.Text ("Best", start, 150, -120).gameObject.AddComponent<BestScoreCounter> ();
+			Pause (popups.Find ("POPUP_CONFIG"));
 		}
 
 		/// <summary>"Top/Objective": four goal slots, each with an icon place, a check and a count.</summary>
 		static scGoals Goals (Transform _top)
 		{
 			scGoals goals = Build.Add<scGoals> ("Objective", _top);
-			goals._gGoals = Gos ("goal", goals.transform, 4, 100);
+			goals._gGoals = GamePopups.Gos ("goal", goals.transform, 4, 100);
 			goals._gCheck = new GameObject[4];
 			goals._gText = new GameObject[4];
 			for (int i = 0; i < 4; i++)
@@ -150,7 +154,7 @@ namespace Host
 			scScore score = Build.Add<scScore> ("Gauge", _top, 0, -90);
 			score.goGauge = Build.Image ("gauge", score.transform).gameObject;
 			score.goScore = Build.Go ("score", score.transform);
-			score.goStar = new List<GameObject> (Gos ("star", score.transform, 3, 60));
+			score.goStar = new List<GameObject> (GamePopups.Gos ("star", score.transform, 3, 60));
 			foreach (GameObject s in score.goStar) Build.Image ("lit", s.transform);
 		}
 
@@ -166,68 +170,6 @@ namespace Host
 		}
 
 		// ---------- the popups under "Popup" ----------
-
-		/// <summary>"Popup" with the in-game popups (as in the knight's scene), the TA panels with their goal slots.</summary>
-		static void Popups (Transform _root)
-		{
-			_root.gameObject.AddComponent<PopupMgr> ();
-
-			PopupLevelStart start = Popup<PopupLevelStart> (_root, DEFINE.POPUP.SLIDE_LEVEL);
-			typeof (PopupLevelStart).GetField ("tLevel", BindingFlags.Instance | BindingFlags.NonPublic).SetValue (start, Build.Text ("Level", start.transform, 0, 200));
-			Build.Text ("Stage", start.transform, 0, 250).gameObject.AddComponent<LevelCounter> ();
-			Build.Text ("Target", start.transform, -150, -120).gameObject.AddComponent<TargetScoreCounter> ();
-			Build.Text ("Best", start.transform, 150, -120).gameObject.AddComponent<BestScoreCounter> ();
-			start.gType = Panels (start.transform);
-			start.tRtm = Build.Text ("Items", start.gType[0].transform, 0, 0);
-			start.tKg = Build.Text ("Enemies", start.gType[1].transform, 0, 0);
-			start._gGoals = Gos ("goal", start.gType[2].transform, 4, 120);
-			start._gText = Counts (start._gGoals);
-
-			PopupLevelClear clear = Popup<PopupLevelClear> (_root, DEFINE.POPUP.SLIDE_LEVEL_CLEAR);
-			clear.tStar = Build.Text ("Stars", clear.transform, 0, 200);
-			clear.tCoin = Build.Text ("Coins", clear.transform, -100, 100);
-			clear.tCnt = Build.Text ("Times", clear.transform, 100, 100);
-			Build.Button ("Home", clear.transform, -200, -200, clear.TouchHome);
-			clear.gBtns = new[] { Build.Button ("Next", clear.transform, 200, -200, clear.TouchNext).gameObject, Build.Button ("Done", clear.transform, 200, -200, clear.TouchHome).gameObject };
-
-			PopupLevelFail fail = Popup<PopupLevelFail> (_root, DEFINE.POPUP.SLIDE_LEVEL_FAIL);
-			fail.gType = Panels (fail.transform);
-			fail.tRtm = new[] { Build.Text ("Points", fail.gType[0].transform, -60, 0), Build.Text ("Items", fail.gType[0].transform, 60, 0) };
-			fail.tKg = new[] { Build.Text ("Caught", fail.gType[1].transform, -60, 0), Build.Text ("Enemies", fail.gType[1].transform, 60, 0) };
-			fail._gGoals = Gos ("goal", fail.gType[2].transform, 4, 120);
-			fail._gText = Counts (fail._gGoals);
-			fail._gChk = new GameObject[4];
-			for (int i = 0; i < 4; i++)
-			{
-				fail._gChk[i] = Build.Image ("check", fail._gGoals[i].transform, 20, -20).gameObject;
-				fail._gChk[i].SetActive (false);
-			}
-			Build.Button ("Home", fail.transform, -200, -200, fail.TouchHome);
-			Build.Button ("Retry", fail.transform, 200, -200, fail.TouchRetry);
-
-			PopupOutofMoves outOfMoves = Popup<PopupOutofMoves> (_root, DEFINE.POPUP.SLIDE_OUTOFMOVES);
-			Build.Text ("Offer", outOfMoves.transform, 0, 100, "+5");
-			Build.Button ("WatchAd", outOfMoves.transform, 0, 0, outOfMoves.TouchRetry);
-			Build.Button ("GiveUp", outOfMoves.transform, 0, -200, outOfMoves.TouchClose);
-
-			PopupQuitTheGame quit = Popup<PopupQuitTheGame> (_root, DEFINE.POPUP.SLIDE_QUITTHEGAME);
-			Build.Button ("Quit", quit.transform, -150, -100, quit.TouchQuit);
-			Build.Button ("Close", quit.transform, 150, -100, quit.TouchClose);
-
-			PopupRetry retry = Popup<PopupRetry> (_root, DEFINE.POPUP.SLIDE_RETRY);
-			Build.Button ("Retry", retry.transform, -150, -100, retry.TouchRetry);
-			Build.Button ("Close", retry.transform, 150, -100, retry.TouchClose);
-
-			PopupConfig config = Popup<PopupConfig> (_root, DEFINE.POPUP.POPUP_CONFIG);
-			config.gBgm = new[] { Build.Text ("BgmOff", config.transform, 0, 200, "off").gameObject, Build.Text ("BgmOn", config.transform, 0, 200, "on").gameObject };
-			config.gSfx = new[] { Build.Text ("SfxOff", config.transform, 0, 100, "off").gameObject, Build.Text ("SfxOn", config.transform, 0, 100, "on").gameObject };
-			Build.Button ("Bgm", config.transform, -150, 200, config.TouchBgm);
-			Build.Button ("Sfx", config.transform, -150, 100, config.TouchSfx);
-			Build.Button ("Rate", config.transform, -150, 0, config.TouchRate);
-			Build.Button ("More", config.transform, 150, 0, config.TouchMoregame);
-			Build.Button ("Close", config.transform, 0, -200, config.TouchClose);
-			Pause (config.transform);
-		}
 
 		/// <summary>The config popup is the game's pause panel: the level's score bar, colours left, jelly, moves and items.</summary>
 		static void Pause (Transform _panel)
@@ -291,35 +233,7 @@ namespace Host
 			return _go;
 		}
 
-		static T Popup<T> (Transform _root, DEFINE.POPUP _name) where T : BasePopup
-		{
-			T popup = Build.Add<T> (_name.ToString (), _root);
-			Build.Image ("Frame", popup.transform);
-			return popup;
-		}
-
-		// one panel per game type, in GAMETYPE order
-		static GameObject[] Panels (Transform _popup)
-		{
-			return new[] { Build.Go ("RTM", _popup), Build.Go ("KGO", _popup), Build.Go ("TA", _popup) };
-		}
-
 		// ---------- parts ----------
-
-		/// <summary>N children NAME0..NAME(N-1), _dx apart.</summary>
-		static GameObject[] Gos (string _name, Transform _parent, int _n, float _dx)
-		{
-			GameObject[] gos = new GameObject[_n];
-			for (int i = 0; i < _n; i++) gos[i] = Build.Go (_name + i, _parent, _dx * i, 0);
-			return gos;
-		}
-
-		static GameObject[] Counts (GameObject[] _goals)
-		{
-			GameObject[] texts = new GameObject[_goals.Length];
-			for (int i = 0; i < _goals.Length; i++) texts[i] = Build.Text ("count", _goals[i].transform, 0, -40).gameObject;
-			return texts;
-		}
 
 		static GameObject Sprite (string _name, Transform _parent = null)
 		{

@@ -52,7 +52,7 @@ namespace Tests
 		{
 			HouseLevel1 ();
 			Assert.Equal ("Level 1", Label ("SLIDE_LEVEL/Level"));
-			Assert.Equal ("3", Label ("SLIDE_LEVEL/Rtm/Ducks"));
+			Assert.Equal ("3", Label ("SLIDE_LEVEL/RTM/Ducks"));
 			Type ("wait 1.1");
 			Assert.Null (Host.Shell.Find<Text> ("SLIDE_LEVEL/Level"));
 			Transform right = GameObject.Find ("RightPillar/Bar").transform, left = GameObject.Find ("LeftPillar/Bar").transform;
@@ -85,7 +85,7 @@ namespace Tests
 			HouseLevel1 ();
 			Type (LOSE);
 			Assert.False (GameControl.isPlaying ());
-			Assert.Equal ("2 / 3", Label ("SLIDE_LEVEL_FAIL/Rtm/Points") + " / " + Label ("SLIDE_LEVEL_FAIL/Rtm/Ducks"));
+			Assert.Equal ("2 / 3", Label ("SLIDE_LEVEL_FAIL/RTM/Points") + " / " + Label ("SLIDE_LEVEL_FAIL/RTM/Ducks"));
 			Type ("tap SLIDE_LEVEL_FAIL/Retry;wait 0.5");
 			Assert.True (GameControl.isPlaying ());
 			Assert.Equal ("Level 1", Label ("Canvas/Level"));
