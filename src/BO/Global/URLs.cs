@@ -6,7 +6,7 @@ namespace BO.Global
     public class URLs
     {
         public const string FACEBOOK = "https://www.facebook.com/";
-        public const string RATE_AND = "https://play.google.com/store/apps/details?id=com.valvobex.p3";
-        public const string MORE_GAME_AND = "https://play.google.com/store/search?q=valvobex";
+        public const string RATE_AND = "https://play.google.com/store/apps/details?id=com.game.house";
+        public const string MORE_GAME_AND = "https://play.google.com/store/search?q=puzzle";
     }
 }
