@@ -261,7 +261,7 @@ namespace UnityEngine.StandIn
 				bool bEngine = t.Assembly == typeof (Engine).Assembly;
 				foreach (FieldInfo f in t.GetFields (BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (f.IsNotSerialized && !bEngine || f.IsInitOnly && bEngine) continue;
+					if (f.IsDefined (typeof (NonSerializedAttribute), false) && !bEngine || f.IsInitOnly && bEngine) continue;
 					if (!bEngine && !f.IsPublic && f.GetCustomAttribute<SerializeField> () == null) continue;
 					f.SetValue (_to, Remap (f.GetValue (_from), _map));
 				}
@@ -297,7 +297,7 @@ namespace UnityEngine.StandIn
 				foreach (object e in (IList)_value) list.Add (Remap (e, _map));
 				return list;
 			}
-			if (!type.IsPrimitive && !type.IsEnum && type != typeof (string) && type.Assembly != typeof (object).Assembly && type.IsSerializable)
+			if (!type.IsPrimitive && !type.IsEnum && type != typeof (string) && type.Assembly != typeof (object).Assembly && type.IsDefined (typeof (SerializableAttribute), false))
 			{
 				object copy = type.IsValueType ? _value : Activator.CreateInstance (type, true);
 				CopyFields (_value, copy, type, _map);
