@@ -1,7 +1,6 @@
 // What the Unity editor would have saved: small helpers the host's scene builders share to make objects, UI and prefabs.
 using System;
 using System.IO;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.StandIn;
@@ -24,6 +23,16 @@ namespace Host
 		public static T Add<T> (string _name, Transform _parent = null, float _x = 0, float _y = 0) where T : Component
 		{
 			return Go (_name, _parent, _x, _y).AddComponent<T> ();
+		}
+
+		/// <summary>The orthographic main camera looking at (x, y) from z = -10.</summary>
+		public static Camera Camera (float _size, float _x = 0, float _y = 0)
+		{
+			Camera cam = Add<Camera> ("Main Camera");
+			cam.tag = "MainCamera";
+			cam.transform.position = new Vector3 (_x, _y, -10);
+			cam.orthographicSize = _size;
+			return cam;
 		}
 
 		/// <summary>A screen-space canvas: its children's positions are screen pixels from the bottom left.</summary>
@@ -53,7 +62,6 @@ namespace Host
 		{
 			Image img = Image (_name, _parent, _x, _y);
 			Button b = img.gameObject.AddComponent<Button> ();
-			b.targetGraphic = img;
 			if (_onClick != null) b.onClick.AddListener (_onClick);
 			return b;
 		}
@@ -66,21 +74,6 @@ namespace Host
 			Sprite s = Sprite.Create (new Texture2D (4, 4), new Rect (0, 0, 100, 100), new Vector2 (0.5f, 0.5f));
 			s.name = _name;
 			return s;
-		}
-
-		/// <summary>Fills a component's unset public object fields with placeholder children of the owner.</summary>
-		public static T Fill<T> (T _c) where T : Component
-		{
-			foreach (FieldInfo f in _c.GetType ().GetFields (BindingFlags.Instance | BindingFlags.Public))
-			{
-				if (f.GetValue (_c) as Object != null) continue;
-				Type t = f.FieldType;
-				if (t == typeof (GameObject)) f.SetValue (_c, Go (f.Name, _c.transform));
-				else if (t == typeof (Transform)) f.SetValue (_c, Go (f.Name, _c.transform).transform);
-				else if (t == typeof (Sprite)) f.SetValue (_c, Blank (f.Name));
-				else if (typeof (Component).IsAssignableFrom (t) && !t.IsAbstract) f.SetValue (_c, Go (f.Name, _c.transform).AddComponent (t));
-			}
-			return _c;
 		}
 
 		/// <summary>The blank art, sounds and text the game loads by path where no prefab is registered.</summary>

@@ -135,16 +135,6 @@ namespace Host
 			return go.AddComponent<FusedParticle> ();
 		}
 
-		static Camera MainCamera ()
-		{
-			GameObject go = Build.Go ("Main Camera");
-			go.tag = "MainCamera";
-			go.transform.position = new Vector3 (0, 0, -10);
-			Camera cam = go.AddComponent<Camera> ();
-			cam.orthographicSize = 10;
-			return cam;
-		}
-
 		// a water pillar: its kinematic body is moved by PillarControl; the water's top lies 0.7 above the body, where the
 		// raft floats. The lobby's stay under the game loaded over them, so they have no collider.
 		static PillarControl Pillar (string _name, float _x, bool _bSolid = true)
@@ -168,7 +158,7 @@ namespace Host
 		/// the level-start slide; in the house also the in-game buttons and slides, in the duck flow the touch tutorial.</summary>
 		static void GameScene (bool _bDuckFlow)
 		{
-			Camera cam = MainCamera ();
+			Camera cam = Build.Camera (10);
 			GameControl control = Build.Add<GameControl> ("GameControl");
 			control.gameObject.AddComponent<FeverControl> ();
 			control.leftPillar = Pillar ("LeftPillar", -1.3f);
@@ -248,7 +238,7 @@ namespace Host
 
 		static void LobbyScene ()
 		{
-			MainCamera ();
+			Build.Camera (10);
 			LobbyControl lobby = Build.Add<LobbyControl> ("LobbyControl");
 			lobby.bgmKey = SOUND.BGM_LOBBY;
 			lobby.leftPillar = Pillar ("LeftPillar", -1.3f, false);

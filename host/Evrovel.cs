@@ -27,11 +27,8 @@ namespace Host
 
 		static void Arcade ()
 		{
-			GameObject cam = Build.Go ("Main Camera");
-			cam.tag = "MainCamera";
-			cam.transform.position = new Vector3 (0, 0, -10);
-			Camera camera = cam.AddComponent<Camera> ();
-			camera.orthographicSize = 10;
+			Camera camera = Build.Camera (10);
+			GameObject cam = camera.gameObject;
 
 			GameControl control = Build.Add<GameControl> ("GameControl");
 			control.gameObject.AddComponent<FeverControl> ();
@@ -86,7 +83,7 @@ namespace Host
 		{
 			GameObject go = Build.Go ("Particle", _parent);
 			go.AddComponent<IgnoreRotationComponent> ();
-			Build.Go ("Sparks", go.transform).AddComponent<ParticleSystem> ().loop = true;
+			Build.Go ("Sparks", go.transform).AddComponent<ParticleSystem> ();
 			return go.AddComponent<FusedParticle> ();
 		}
 

@@ -42,12 +42,10 @@ namespace Host
 
 		static void Scene ()
 		{
-			GameObject cam = Build.Go ("Main Camera", null, 0, 0);
-			cam.tag = "MainCamera";
-			cam.transform.position = new Vector3 (0, 0, -10);
+			Camera cam = Build.Camera (5);
 			ChaserGameControl game = Build.Add<ChaserGameControl> ("ChaserGameControl");
-			ChaserTouchControl touch = cam.AddComponent<ChaserTouchControl> ();
-			touch.screenCamera = cam.AddComponent<Camera> ();
+			ChaserTouchControl touch = cam.gameObject.AddComponent<ChaserTouchControl> ();
+			touch.screenCamera = cam;
 			touch.gameControl = game;
 			game.gBG = new GameObject[DEFINE.MAX_LEVEL_ZONE];
 			for (int i = 0; i < game.gBG.Length; i++)

@@ -39,7 +39,7 @@ namespace Host
 			case "tap":
 				Button button = Find<Button> (w[1], w.Length > 2 ? int.Parse (w[2]) : 1);
 				if (button == null) { Console.WriteLine ("no button " + w[1]); return; }
-				if (button.interactable) button.onClick.Invoke ();
+				button.onClick.Invoke ();
 				Engine.Step ();
 				break;
 			case "press":
@@ -79,7 +79,7 @@ namespace Host
 			return _nth <= found.Count ? found[_nth - 1] : null;
 		}
 
-		public static string PathOf (Transform _t) { return _t.parent == null ? _t.name : PathOf (_t.parent) + "/" + _t.name; }
+		static string PathOf (Transform _t) { return _t.parent == null ? _t.name : PathOf (_t.parent) + "/" + _t.name; }
 
 		static string Where (Transform _t)
 		{
@@ -93,7 +93,7 @@ namespace Host
 		{
 			StringBuilder sb = new StringBuilder ();
 			foreach (Text t in Object.FindObjectsOfType<Text> ()) sb.AppendLine ("text   " + PathOf (t.transform) + " = " + t.text.Replace ("\n", "\\n"));
-			foreach (Button b in Object.FindObjectsOfType<Button> ()) sb.AppendLine ("button " + PathOf (b.transform) + " " + Where (b.transform) + (b.interactable ? "" : " (off)"));
+			foreach (Button b in Object.FindObjectsOfType<Button> ()) sb.AppendLine ("button " + PathOf (b.transform) + " " + Where (b.transform));
 			foreach (Image i in Object.FindObjectsOfType<Image> ()) if (i.sprite != null) sb.AppendLine ("sprite " + PathOf (i.transform) + " " + Where (i.transform) + " " + i.sprite.name);
 			foreach (SpriteRenderer r in Object.FindObjectsOfType<SpriteRenderer> ()) if (r.sprite != null && r.enabled) sb.AppendLine ("sprite " + PathOf (r.transform) + " " + Where (r.transform) + " " + r.sprite.name);
 			return sb.ToString ();

@@ -78,10 +78,7 @@ namespace Host
 
 		static void Scene ()
 		{
-			Camera cam = Build.Add<Camera> ("Main Camera", null, 360, 640);
-			cam.tag = "MainCamera";
-			cam.orthographicSize = 640;		// one world unit is one screen pixel
-			cam.transform.position = new Vector3 (360, 640, -10);
+			Camera cam = Build.Camera (640, 360, 640);		// one world unit is one screen pixel
 			// First, so the TA progress that the item buttons read on waking is loaded.
 			Build.Add<SessionAssistant> ("SessionAssistant");
 			Build.Add<FieldAssistant> ("FieldAssistant", null, 360, 560);

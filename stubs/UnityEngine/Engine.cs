@@ -73,14 +73,6 @@ namespace UnityEngine.StandIn
 		/// <summary>Makes the blank placeholder Resources.Load returns for a type that has no registered resource.</summary>
 		public static void RegisterPlaceholder (Type _type, Func<string, Object> _builder) { s_Placeholders[_type] = _builder; }
 
-		/// <summary>Builds objects (e.g. a prefab) without waking them; the objects wake when the call returns.</summary>
-		public static T Build<T> (Func<T> _builder)
-		{
-			s_iDeferred++;
-			try { return _builder (); }
-			finally { s_iDeferred--; if (s_iDeferred == 0) RefreshAll (); }
-		}
-
 		/// <summary>Runs whole frames.</summary>
 		public static void Step (int _frames = 1) { for (int i = 0; i < _frames && !QuitRequested; i++) Frame (); }
 		/// <summary>Runs frames for that many seconds of unscaled time.</summary>
@@ -156,7 +148,7 @@ namespace UnityEngine.StandIn
 				else if ((!bActive || !mb.enabled) && mb.m_bOnEnabled)
 				{
 					mb.m_bOnEnabled = false;
-					if (!bActive) StopCoroutines (mb, co => true);
+					if (!bActive) StopCoroutines (mb);
 					Send (mb, "OnDisable");
 				}
 			}
@@ -185,7 +177,7 @@ namespace UnityEngine.StandIn
 			MonoBehaviour mb = comp as MonoBehaviour;
 			if (mb != null)
 			{
-				StopCoroutines (mb, co => true);
+				StopCoroutines (mb);
 				if (mb.m_bOnEnabled) { mb.m_bOnEnabled = false; Send (mb, "OnDisable"); }
 				if (mb.m_bAwoken) Send (mb, "OnDestroy");
 				s_Behaviours.Remove (mb);
@@ -234,7 +226,7 @@ namespace UnityEngine.StandIn
 			if (_src.transform is RectTransform)
 			{
 				RectTransform a = (RectTransform)_src.transform, b = (RectTransform)t;
-				b.anchorMin = a.anchorMin; b.anchorMax = a.anchorMax; b.pivot = a.pivot; b.sizeDelta = a.sizeDelta;
+				b.pivot = a.pivot; b.sizeDelta = a.sizeDelta;
 			}
 			if (_parent != null) { t.m_Parent = _parent; _parent.m_Children.Add (t); }
 			_map[_src] = go;
@@ -337,32 +329,20 @@ namespace UnityEngine.StandIn
 			if (r is IEnumerator) StartCoroutine (_mb, (IEnumerator)r);
 		}
 
-		internal static Coroutine StartCoroutine (MonoBehaviour _mb, IEnumerator _routine, string _method = null)
+		internal static Coroutine StartCoroutine (MonoBehaviour _mb, IEnumerator _routine)
 		{
-			Coroutine co = new Coroutine { m_Owner = _mb, m_Routine = _routine, m_Method = _method };
+			Coroutine co = new Coroutine { m_Owner = _mb, m_Routine = _routine };
 			if (_routine == null) { co.m_bDone = true; return co; }
 			s_Coroutines.Add (co);
 			Advance (co);
 			return co;
 		}
 
-		internal static void StopCoroutines (MonoBehaviour _mb, Func<Coroutine, bool> _which)
+		internal static void StopCoroutines (MonoBehaviour _mb)
 		{
 			foreach (Coroutine co in s_Coroutines.ToArray ())
-				if (co.m_Owner == (object)_mb && _which (co)) { co.m_bDone = true; s_Coroutines.Remove (co); }
+				if (co.m_Owner == (object)_mb) { co.m_bDone = true; s_Coroutines.Remove (co); }
 		}
-		internal static bool HasCoroutine (MonoBehaviour _mb, string _method) { return s_Coroutines.Any (c => c.m_Owner == (object)_mb && c.m_Method == _method && !c.m_bDone); }
-
-		internal static IEnumerator Delayed (MonoBehaviour _mb, string _method, float _time, float _repeat)
-		{
-			yield return new WaitForSeconds (_time);
-			do
-			{
-				Send (_mb, _method);
-				if (_repeat >= 0) yield return new WaitForSeconds (_repeat);
-			} while (_repeat >= 0);
-		}
-
 		static void Advance (Coroutine _co)
 		{
 			bool bMore;
@@ -466,7 +446,6 @@ namespace UnityEngine.StandIn
 			if (_mode == LoadSceneMode.Additive && prev.isLoaded) ActiveScene = prev;
 			scene.isLoaded = true;
 			foreach (GameObject root in scene.roots.ToArray ()) Refresh (root);
-			SceneManager.RaiseLoaded (new Scene (scene), _mode);
 		}
 
 		internal static void Unload (SceneData _scene)
@@ -511,7 +490,6 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour m_Owner;
 		internal IEnumerator m_Routine;
-		internal string m_Method;
 		internal object m_Wait;
 		internal float m_fUntil;
 		internal int m_iFrame;
@@ -523,6 +501,5 @@ namespace UnityEngine
 		public bool isDone { get; internal set; }
 		public float progress { get; internal set; }
 		public bool allowSceneActivation { get; set; } = true;
-		public int priority { get; set; }
 	}
 }

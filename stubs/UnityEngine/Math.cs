@@ -11,15 +11,10 @@ namespace UnityEngine
 		public static Vector2 zero { get { return new Vector2 (0, 0); } }
 		public static Vector2 one { get { return new Vector2 (1, 1); } }
 		public static Vector2 up { get { return new Vector2 (0, 1); } }
-		public static Vector2 down { get { return new Vector2 (0, -1); } }
-		public static Vector2 left { get { return new Vector2 (-1, 0); } }
-		public static Vector2 right { get { return new Vector2 (1, 0); } }
 		public float magnitude { get { return (float)Math.Sqrt (x * x + y * y); } }
 		public float sqrMagnitude { get { return x * x + y * y; } }
-		public Vector2 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
 		public static float Distance (Vector2 _a, Vector2 _b) { return (_a - _b).magnitude; }
 		public static float Dot (Vector2 _a, Vector2 _b) { return _a.x * _b.x + _a.y * _b.y; }
-		public static Vector2 Lerp (Vector2 _a, Vector2 _b, float _t) { _t = Mathf.Clamp01 (_t); return _a + (_b - _a) * _t; }
 		public static Vector2 operator + (Vector2 _a, Vector2 _b) { return new Vector2 (_a.x + _b.x, _a.y + _b.y); }
 		public static Vector2 operator - (Vector2 _a, Vector2 _b) { return new Vector2 (_a.x - _b.x, _a.y - _b.y); }
 		public static Vector2 operator - (Vector2 _a) { return new Vector2 (-_a.x, -_a.y); }
@@ -44,16 +39,11 @@ namespace UnityEngine
 		public static Vector3 zero { get { return new Vector3 (0, 0, 0); } }
 		public static Vector3 one { get { return new Vector3 (1, 1, 1); } }
 		public static Vector3 up { get { return new Vector3 (0, 1, 0); } }
-		public static Vector3 down { get { return new Vector3 (0, -1, 0); } }
-		public static Vector3 left { get { return new Vector3 (-1, 0, 0); } }
 		public static Vector3 right { get { return new Vector3 (1, 0, 0); } }
 		public static Vector3 forward { get { return new Vector3 (0, 0, 1); } }
-		public static Vector3 back { get { return new Vector3 (0, 0, -1); } }
 		public float magnitude { get { return (float)Math.Sqrt (x * x + y * y + z * z); } }
 		public float sqrMagnitude { get { return x * x + y * y + z * z; } }
 		public Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
-		public static float Distance (Vector3 _a, Vector3 _b) { return (_a - _b).magnitude; }
-		public static float Dot (Vector3 _a, Vector3 _b) { return _a.x * _b.x + _a.y * _b.y + _a.z * _b.z; }
 		public static Vector3 Scale (Vector3 _a, Vector3 _b) { return new Vector3 (_a.x * _b.x, _a.y * _b.y, _a.z * _b.z); }
 		public static Vector3 Lerp (Vector3 _a, Vector3 _b, float _t) { _t = Mathf.Clamp01 (_t); return _a + (_b - _a) * _t; }
 		public static Vector3 MoveTowards (Vector3 _cur, Vector3 _target, float _maxDelta)
@@ -73,13 +63,6 @@ namespace UnityEngine
 		public override bool Equals (object _o) { return _o is Vector3 && this == (Vector3)_o; }
 		public override int GetHashCode () { return x.GetHashCode () ^ (y.GetHashCode () << 2) ^ (z.GetHashCode () >> 2); }
 		public override string ToString () { return string.Format ("({0:F1}, {1:F1}, {2:F1})", x, y, z); }
-	}
-
-	[Serializable]
-	public struct Vector4
-	{
-		public float x, y, z, w;
-		public Vector4 (float _x, float _y, float _z, float _w) { x = _x; y = _y; z = _z; w = _w; }
 	}
 
 	[Serializable]
@@ -143,19 +126,6 @@ namespace UnityEngine
 		public Color (float _r, float _g, float _b, float _a) { r = _r; g = _g; b = _b; a = _a; }
 		public Color (float _r, float _g, float _b) { r = _r; g = _g; b = _b; a = 1; }
 		public static Color white { get { return new Color (1, 1, 1, 1); } }
-		public static Color black { get { return new Color (0, 0, 0, 1); } }
-		public static Color clear { get { return new Color (0, 0, 0, 0); } }
-		public static Color red { get { return new Color (1, 0, 0, 1); } }
-		public static Color green { get { return new Color (0, 1, 0, 1); } }
-		public static Color blue { get { return new Color (0, 0, 1, 1); } }
-		public static Color yellow { get { return new Color (1, 0.92f, 0.016f, 1); } }
-		public static Color gray { get { return new Color (0.5f, 0.5f, 0.5f, 1); } }
-		public static Color grey { get { return gray; } }
-		public static Color Lerp (Color _a, Color _b, float _t)
-		{
-			_t = Mathf.Clamp01 (_t);
-			return new Color (_a.r + (_b.r - _a.r) * _t, _a.g + (_b.g - _a.g) * _t, _a.b + (_b.b - _a.b) * _t, _a.a + (_b.a - _a.a) * _t);
-		}
 		public static bool operator == (Color _a, Color _b) { return _a.r == _b.r && _a.g == _b.g && _a.b == _b.b && _a.a == _b.a; }
 		public static bool operator != (Color _a, Color _b) { return !(_a == _b); }
 		public override bool Equals (object _o) { return _o is Color && this == (Color)_o; }
@@ -167,14 +137,6 @@ namespace UnityEngine
 	{
 		public float x, y, width, height;
 		public Rect (float _x, float _y, float _w, float _h) { x = _x; y = _y; width = _w; height = _h; }
-		public Vector2 position { get { return new Vector2 (x, y); } }
-		public Vector2 size { get { return new Vector2 (width, height); } }
-		public Vector2 center { get { return new Vector2 (x + width / 2, y + height / 2); } }
-		public float xMin { get { return x; } }
-		public float yMin { get { return y; } }
-		public float xMax { get { return x + width; } }
-		public float yMax { get { return y + height; } }
-		public bool Contains (Vector2 _p) { return _p.x >= x && _p.x < x + width && _p.y >= y && _p.y < y + height; }
 		public override string ToString () { return string.Format ("(x:{0:F0}, y:{1:F0}, width:{2:F0}, height:{3:F0})", x, y, width, height); }
 	}
 
@@ -183,7 +145,6 @@ namespace UnityEngine
 		public const float PI = (float)Math.PI;
 		public const float Deg2Rad = PI / 180f;
 		public const float Rad2Deg = 180f / PI;
-		public const float Infinity = float.PositiveInfinity;
 		public const float Epsilon = float.Epsilon;
 		public static float Abs (float _f) { return Math.Abs (_f); }
 		public static int Abs (int _i) { return Math.Abs (_i); }
@@ -196,24 +157,18 @@ namespace UnityEngine
 		public static float Atan (float _f) { return (float)Math.Atan (_f); }
 		public static float Atan2 (float _y, float _x) { return (float)Math.Atan2 (_y, _x); }
 		public static float Sqrt (float _f) { return (float)Math.Sqrt (_f); }
-		public static float Pow (float _f, float _p) { return (float)Math.Pow (_f, _p); }
 		public static float Sign (float _f) { return _f >= 0 ? 1 : -1; }
 		public static float Floor (float _f) { return (float)Math.Floor (_f); }
-		public static float Ceil (float _f) { return (float)Math.Ceiling (_f); }
-		public static float Round (float _f) { return (float)Math.Round (_f, MidpointRounding.ToEven); }
-		public static int FloorToInt (float _f) { return (int)Math.Floor (_f); }
 		public static int CeilToInt (float _f) { return (int)Math.Ceiling (_f); }
 		public static int RoundToInt (float _f) { return (int)Math.Round (_f, MidpointRounding.ToEven); }
 		public static float Clamp (float _v, float _min, float _max) { return _v < _min ? _min : (_v > _max ? _max : _v); }
 		public static int Clamp (int _v, int _min, int _max) { return _v < _min ? _min : (_v > _max ? _max : _v); }
 		public static float Clamp01 (float _v) { return Clamp (_v, 0, 1); }
-		public static float Lerp (float _a, float _b, float _t) { return _a + (_b - _a) * Clamp01 (_t); }
 		public static float Repeat (float _t, float _len) { return Clamp (_t - Floor (_t / _len) * _len, 0, _len); }
 		public static float MoveTowards (float _cur, float _target, float _maxDelta)
 		{
 			return Abs (_target - _cur) <= _maxDelta ? _target : _cur + Sign (_target - _cur) * _maxDelta;
 		}
-		public static bool Approximately (float _a, float _b) { return Abs (_a - _b) < Max (1e-6f * Max (Abs (_a), Abs (_b)), 1e-5f); }
 	}
 
 	public static class Random

@@ -8,9 +8,7 @@ using Engine = UnityEngine.StandIn.Engine;
 
 namespace UnityEngine
 {
-	public enum HideFlags { None = 0, HideAndDontSave = 61 }
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-	public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
 
 	public class Object
 	{
@@ -20,8 +18,6 @@ namespace UnityEngine
 		string m_Name = "";
 
 		public virtual string name { get { return m_Name; } set { m_Name = value; } }
-		public HideFlags hideFlags { get; set; }
-		public int GetInstanceID () { return m_iId; }
 		public override string ToString () { return name + " (" + GetType ().Name + ")"; }
 		public override bool Equals (object _o) { return ReferenceEquals (this, _o) || (_o == null && m_bDestroyed); }
 		public override int GetHashCode () { return m_iId; }
@@ -229,7 +225,6 @@ namespace UnityEngine
 			return null;
 		}
 		public static GameObject FindWithTag (string _tag) { GameObject[] all = FindGameObjectsWithTag (_tag); return all.Length > 0 ? all[0] : null; }
-		public static GameObject FindGameObjectWithTag (string _tag) { return FindWithTag (_tag); }
 		public static GameObject[] FindGameObjectsWithTag (string _tag)
 		{
 			List<GameObject> list = new List<GameObject> ();
@@ -266,7 +261,6 @@ namespace UnityEngine
 			get { return m_bEnabled; }
 			set { if (m_bEnabled == value) return; m_bEnabled = value; if (m_GameObject != null) Engine.Refresh (m_GameObject); }
 		}
-		public bool isActiveAndEnabled { get { return m_bEnabled && m_GameObject.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -274,23 +268,11 @@ namespace UnityEngine
 		// life-cycle state kept by the engine
 		internal bool m_bAwoken, m_bOnEnabled, m_bStarted;
 
-		public bool useGUILayout { get; set; }
-
 		public Coroutine StartCoroutine (IEnumerator _routine) { return Engine.StartCoroutine (this, _routine); }
 		public Coroutine StartCoroutine (string _method, object _value = null)
 		{
-			return Engine.StartCoroutine (this, (IEnumerator)Engine.Invoke (this, _method, _value), _method);
+			return Engine.StartCoroutine (this, (IEnumerator)Engine.Invoke (this, _method, _value));
 		}
-		public void StopCoroutine (IEnumerator _routine) { Engine.StopCoroutines (this, c => c.m_Routine == _routine); }
-		public void StopCoroutine (Coroutine _routine) { Engine.StopCoroutines (this, c => c == _routine); }
-		public void StopCoroutine (string _method) { Engine.StopCoroutines (this, c => c.m_Method == _method); }
-		public void StopAllCoroutines () { Engine.StopCoroutines (this, c => true); }
-
-		public void Invoke (string _method, float _time) { StartCoroutine (Engine.Delayed (this, _method, _time, -1)); }
-		public void InvokeRepeating (string _method, float _time, float _repeatRate) { StartCoroutine (Engine.Delayed (this, _method, _time, _repeatRate)); }
-		public void CancelInvoke () { Engine.StopCoroutines (this, c => c.m_Method != null && c.m_Method.StartsWith ("#invoke:")); }
-		public void CancelInvoke (string _method) { Engine.StopCoroutines (this, c => c.m_Method == "#invoke:" + _method); }
-		public bool IsInvoking (string _method) { return Engine.HasCoroutine (this, "#invoke:" + _method); }
 
 		public static void print (object _message) { Debug.Log (_message); }
 	}

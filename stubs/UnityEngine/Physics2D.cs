@@ -14,18 +14,11 @@ namespace UnityEngine
 		public Vector2 velocity;
 		public float angularVelocity;
 		public float gravityScale = 1f;
-		public float mass = 1f;
-		public float drag;
 		public bool simulated = true;
 		public bool freezeRotation;
 
-		public bool isKinematic { get { return bodyType == RigidbodyType2D.Kinematic; } set { bodyType = value ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic; } }
 		public Vector2 position { get { return transform.position; } set { transform.position = new Vector3 (value.x, value.y, transform.position.z); } }
 		public float rotation { get { return transform.eulerAngles.z; } set { transform.rotation = Quaternion.Euler (0, 0, value); } }
-		public void MovePosition (Vector2 _p) { position = _p; }
-		public void AddForce (Vector2 _force) { if (bodyType == RigidbodyType2D.Dynamic) velocity += _force / mass * Time.fixedDeltaTime; }
-		public void Sleep () { velocity = Vector2.zero; }
-		public void WakeUp () { }
 	}
 
 	public class PhysicsMaterial2D : Object { public float bounciness, friction = 0.4f; }

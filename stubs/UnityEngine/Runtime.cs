@@ -13,8 +13,6 @@ namespace UnityEngine
 		public static float deltaTime { get; private set; }
 		public static float unscaledTime { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
-		public static float realtimeSinceStartup { get { return unscaledTime; } }
-		public static float timeSinceLevelLoad { get { return time; } }
 		public static float fixedTime { get; private set; }
 		public static float fixedDeltaTime { get; set; }
 		public static float maximumDeltaTime { get; set; }
@@ -71,11 +69,7 @@ namespace UnityEngine
 		public static int touchCount { get { return s_Touches.Count; } }
 		public static Touch GetTouch (int _index) { return s_Touches[_index]; }
 		public static Touch[] touches { get { return s_Touches.ToArray (); } }
-		public static bool multiTouchEnabled { get; set; }
 		public static bool GetKeyDown (KeyCode _key) { return s_Keys.Contains (_key); }
-		public static bool GetKeyUp (KeyCode _key) { return false; }
-		public static bool GetKey (KeyCode _key) { return s_Keys.Contains (_key); }
-		public static bool anyKeyDown { get { return s_Keys.Count > 0 || s_bDown; } }
 
 		internal static void Reset ()
 		{
@@ -131,21 +125,13 @@ namespace UnityEngine
 			if (s_Touches.Count == 2 && s_Touches[0].phase == TouchPhase.Ended) s_Touches.Clear ();
 			if (s_bDown || s_bUp || s_Touches.Count == 1) Apply (s_Pos, s_bHeld);
 		}
-		/// <summary>True while queued input waits for its frames.</summary>
-		internal static bool Pending { get { return s_Events.Count > 0; } }
 	}
 
 	public static class Screen
 	{
 		public static int width { get; set; } = 720;
 		public static int height { get; set; } = 1280;
-		public static float dpi { get { return 320; } }
-		public static int sleepTimeout { get; set; }
 	}
-
-	public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
-
-	public enum LogType { Error, Assert, Warning, Log, Exception }
 
 	public class Logger
 	{
@@ -157,11 +143,9 @@ namespace UnityEngine
 		public static Logger unityLogger { get; } = new Logger ();
 		public static void Log (object _message) { if (unityLogger.logEnabled) Engine.Log (_message == null ? "Null" : _message.ToString ()); }
 		public static void Log (object _message, Object _context) { Log (_message); }
-		public static void LogWarning (object _message) { Log (_message); }
 		public static void LogError (object _message) { Log (_message); }
 		public static void LogError (object _message, Object _context) { Log (_message); }
 		public static void LogException (Exception _e) { Engine.Log (_e.ToString ()); }
-		public static void DrawLine (Vector3 _a, Vector3 _b, Color _c) { }
 	}
 
 	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16, tvOS = 31 }
@@ -172,11 +156,9 @@ namespace UnityEngine
 	{
 		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
 		public static bool isMobilePlatform { get { return false; } }
-		public static bool isEditor { get { return false; } }
 		public static string identifier { get { return "com.game.house"; } }
 		public static string version { get { return "1.0"; } }
 		public static int targetFrameRate { get; set; }
-		public static bool runInBackground { get; set; }
 		public static string dataPath { get { return AppContext.BaseDirectory; } }
 		public static string persistentDataPath
 		{
@@ -225,14 +207,8 @@ namespace UnityEngine
 		}
 		static void Set (string _key, object _value) { Values[_key] = JsonSerializer.SerializeToElement (_value); Save (); }
 		public static void SetInt (string _key, int _value) { Set (_key, _value); }
-		public static void SetFloat (string _key, float _value) { Set (_key, _value); }
-		public static void SetString (string _key, string _value) { Set (_key, _value); }
 		public static int GetInt (string _key, int _default = 0) { JsonElement e; return Values.TryGetValue (_key, out e) && e.ValueKind == JsonValueKind.Number ? e.GetInt32 () : _default; }
-		public static float GetFloat (string _key, float _default = 0) { JsonElement e; return Values.TryGetValue (_key, out e) && e.ValueKind == JsonValueKind.Number ? e.GetSingle () : _default; }
 		public static string GetString (string _key, string _default = "") { JsonElement e; return Values.TryGetValue (_key, out e) && e.ValueKind == JsonValueKind.String ? e.GetString () : _default; }
-		public static bool HasKey (string _key) { return Values.ContainsKey (_key); }
-		public static void DeleteKey (string _key) { Values.Remove (_key); Save (); }
-		public static void DeleteAll () { Values.Clear (); Save (); }
 		public static void Save () { File.WriteAllText (FilePath, JsonSerializer.Serialize (Values)); }
 	}
 
@@ -241,17 +217,12 @@ namespace UnityEngine
 		public static Object Load (string _path) { return Load (_path, typeof (Object)); }
 		public static T Load<T> (string _path) where T : Object { return (T)Load (_path, typeof (T)); }
 		public static Object Load (string _path, Type _type) { return Engine.Resource (_path, _type); }
-		public static void UnloadUnusedAssets () { }
 	}
 
 	[AttributeUsage (AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
 	[AttributeUsage (AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
-	[AttributeUsage (AttributeTargets.Field)] public sealed class HeaderAttribute : Attribute { public HeaderAttribute (string _header) { } }
-	[AttributeUsage (AttributeTargets.Field)] public sealed class RangeAttribute : Attribute { public RangeAttribute (float _min, float _max) { } }
 	[AttributeUsage (AttributeTargets.Field)] public sealed class TooltipAttribute : Attribute { public TooltipAttribute (string _tip) { } }
-	[AttributeUsage (AttributeTargets.Field)] public sealed class SpaceAttribute : Attribute { public SpaceAttribute (float _height = 8) { } }
-	[AttributeUsage (AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
-	[AttributeUsage (AttributeTargets.Class)] public sealed class DisallowMultipleComponent : Attribute { }
+	[AttributeUsage (AttributeTargets.Field)] public sealed class HeaderAttribute : Attribute { public HeaderAttribute (string _header) { } }
 	[AttributeUsage (AttributeTargets.Class, AllowMultiple = true)]
 	public sealed class RequireComponent : Attribute
 	{

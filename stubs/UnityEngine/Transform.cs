@@ -5,8 +5,6 @@ using Engine = UnityEngine.StandIn.Engine;
 
 namespace UnityEngine
 {
-	public enum Space { World, Self }
-
 	public class Transform : Component, IEnumerable
 	{
 		internal Vector3 m_LocalPosition;
@@ -31,7 +29,6 @@ namespace UnityEngine
 		public Vector3 localPosition { get { return m_LocalPosition; } set { m_LocalPosition = value; } }
 		public Quaternion localRotation { get { return m_LocalRotation; } set { m_LocalRotation = value; } }
 		public Vector3 localScale { get { return m_LocalScale; } set { m_LocalScale = value; } }
-		public Vector3 localEulerAngles { get { return m_LocalRotation.eulerAngles; } set { m_LocalRotation = Quaternion.Euler (value); } }
 
 		public Vector3 position
 		{
@@ -45,8 +42,6 @@ namespace UnityEngine
 		}
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler (value); } }
 		public Vector3 lossyScale { get { return m_Parent == null ? m_LocalScale : Vector3.Scale (m_Parent.lossyScale, m_LocalScale); } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 
 		public Vector3 TransformPoint (Vector3 _p)
@@ -62,24 +57,12 @@ namespace UnityEngine
 		}
 		static float Div (float _a, float _b) { return _b == 0 ? 0 : _a / _b; }
 
-		public void Translate (Vector3 _t, Space _space = Space.Self)
-		{
-			position += _space == Space.World ? _t : rotation * _t;
-		}
-		public void Translate (float _x, float _y, float _z) { Translate (new Vector3 (_x, _y, _z)); }
-		public void Rotate (Vector3 _euler, Space _space = Space.Self)
-		{
-			if (_space == Space.Self) m_LocalRotation = m_LocalRotation * Quaternion.Euler (_euler);
-			else rotation = Quaternion.Euler (_euler) * rotation;
-		}
-		public void Rotate (float _x, float _y, float _z) { Rotate (new Vector3 (_x, _y, _z)); }
+		public void Rotate (Vector3 _euler) { m_LocalRotation = m_LocalRotation * Quaternion.Euler (_euler); }
 
 		public Transform parent { get { return m_Parent; } set { SetParent (value, true); } }
 		public Transform root { get { return m_Parent == null ? this : m_Parent.root; } }
 		public int childCount { get { return m_Children.Count; } }
-		public Transform GetChild (int _index) { return m_Children[_index]; }
 		public IEnumerator GetEnumerator () { return m_Children.ToArray ().GetEnumerator (); }
-		public bool IsChildOf (Transform _parent) { for (Transform t = this; t != null; t = t.m_Parent) if (t == _parent) return true; return false; }
 
 		public void SetParent (Transform _parent) { SetParent (_parent, true); }
 		public void SetParent (Transform _parent, bool _worldPositionStays)
@@ -101,7 +84,6 @@ namespace UnityEngine
 			}
 			Engine.Refresh (gameObject);
 		}
-		public void DetachChildren () { foreach (Transform c in m_Children.ToArray ()) c.SetParent (null); }
 
 		public int GetSiblingIndex () { return m_Parent == null ? 0 : m_Parent.m_Children.IndexOf (this); }
 		public void SetSiblingIndex (int _index)
@@ -111,7 +93,6 @@ namespace UnityEngine
 			m_Parent.m_Children.Insert (Mathf.Clamp (_index, 0, m_Parent.m_Children.Count), this);
 		}
 		public void SetAsFirstSibling () { SetSiblingIndex (0); }
-		public void SetAsLastSibling () { SetSiblingIndex (int.MaxValue); }
 
 		// a name or a path of names below this transform, inactive children included
 		public Transform Find (string _path)
@@ -126,12 +107,11 @@ namespace UnityEngine
 			}
 			return t;
 		}
-		public Transform FindChild (string _path) { return Find (_path); }
 	}
 
 	public class RectTransform : Transform
 	{
-		public Vector2 anchorMin, anchorMax, pivot = new Vector2 (0.5f, 0.5f);
+		public Vector2 pivot = new Vector2 (0.5f, 0.5f);
 		public Vector2 sizeDelta = new Vector2 (100, 100);
 		public Vector2 anchoredPosition
 		{
