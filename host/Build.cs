@@ -1,6 +1,8 @@
 // What the Unity editor would have saved: small helpers the host's scene builders share to make objects, UI and prefabs.
 using System;
 using System.IO;
+using BO.Global;
+using Common.Popup;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.StandIn;
@@ -64,6 +66,45 @@ namespace Host
 			Button b = img.gameObject.AddComponent<Button> ();
 			if (_onClick != null) b.onClick.AddListener (_onClick);
 			return b;
+		}
+
+		/// <summary>A popup named after its DEFINE.POPUP value (else its class) under "Popup", on a frame, with its close button if given.</summary>
+		public static T Popup<T> (Transform _root, DEFINE.POPUP? _idx, Func<T, UnityAction> _close = null) where T : BasePopup
+		{
+			T p = Add<T> (_idx.HasValue ? _idx.ToString () : "POPUP_" + typeof (T).Name.Substring (5).ToUpper (), _root);
+			Image ("Frame", p.transform);
+			if (_close != null) Button ("Close", p.transform, 300, 500, _close (p));
+			return p;
+		}
+
+		/// <summary>A pillar's bar: a kinematic body tagged PaddleBar, its top at its position; a box of _height centred at _offset below, if solid.</summary>
+		public static Rigidbody2D Bar (Transform _pillar, float _x, float _y, string _sprite, float _height = 0, float _offset = 0)
+		{
+			GameObject bar = Go ("Bar", _pillar, _x, _y);
+			bar.tag = "PaddleBar";
+			bar.AddComponent<SpriteRenderer> ().sprite = Blank (_sprite);
+			Rigidbody2D body = bar.AddComponent<Rigidbody2D> ();
+			body.bodyType = RigidbodyType2D.Kinematic;
+			if (_height == 0) return body;
+			BoxCollider2D box = bar.AddComponent<BoxCollider2D> ();
+			box.size = new Vector2 (2.6f, _height);
+			box.offset = new Vector2 (0, _offset);
+			return body;
+		}
+
+		/// <summary>A particle system with the component that runs it.</summary>
+		public static T Particle<T> (Transform _parent, string _name = "Particle") where T : Component
+		{
+			GameObject go = Go (_name, _parent);
+			go.AddComponent<ParticleSystem> ();
+			return go.AddComponent<T> ();
+		}
+
+		/// <summary>The music and effect sound objects SoundMgr copies; an effect removes itself once played.</summary>
+		public static void Sounds ()
+		{
+			Prefab ("Sound/BGM/BGM_Object", () => Add<AudioSource> ("BGM_Object").gameObject);
+			Prefab ("Sound/SFX/SFX_Object", () => Add<AudioSource> ("SFX_Object").gameObject.AddComponent<ELNOVO.util.SFXSound> ().gameObject);
 		}
 
 		/// <summary>A prefab under a Resources path: built once, the first time it is loaded.</summary>

@@ -42,8 +42,7 @@ namespace Host
 			Engine.RegisterScene (SELECT, SelectScene);
 			Engine.RegisterScene (GAME, () => GameScene (true));
 			Engine.RegisterScene (RESULT, ResultScene);
-			Build.Prefab ("Sound/BGM/BGM_Object", () => Build.Add<AudioSource> ("BGM_Object").gameObject);
-			Build.Prefab ("Sound/SFX/SFX_Object", () => Build.Add<AudioSource> ("SFX_Object").gameObject);
+			Build.Sounds ();
 			Prefabs ();
 		}
 
@@ -57,10 +56,9 @@ namespace Host
 		{
 			Build.Prefab ("RTM_FX/Pop", () =>
 			{
-				GameObject fx = Build.Go ("Pop");
-				fx.AddComponent<ParticleSystem> ();
-				fx.AddComponent<SelfDestructiveComponent> ().lifeTime = 1;
-				return fx;
+				SelfDestructiveComponent fx = Build.Particle<SelfDestructiveComponent> (null, "Pop");
+				fx.lifeTime = 1;
+				return fx.gameObject;
 			});
 			for (int i = 0; i < DEFINE.MAX_LEVEL[(int)DEFINE.GAMETYPE.RTM]; i++)
 			{
@@ -95,7 +93,7 @@ namespace Host
 			duck.rigid = go.GetComponent<Rigidbody2D> ();
 			duck.spr = go.GetComponent<SpriteRenderer> ();
 			duck.destroyFX = Resources.Load<GameObject> ("RTM_FX/Pop");
-			duck.particlePart = Particle (go.transform);
+			duck.particlePart = Build.Particle<FusedParticle> (go.transform);
 			duck.particlePart.gameObject.AddComponent<IgnoreParentScaleComponent> ();
 			duck.obtainSoundKey = "duck";
 			return duck;
@@ -111,7 +109,7 @@ namespace Host
 			grinder.rigid = go.GetComponent<Rigidbody2D> ();
 			grinder.spr = go.GetComponent<SpriteRenderer> ();
 			grinder.destroyFX = Resources.Load<GameObject> ("RTM_FX/Pop");
-			grinder.particlePart = Particle (go.transform);
+			grinder.particlePart = Build.Particle<FusedParticle> (go.transform);
 			grinder.particlePart.gameObject.AddComponent<IgnoreRotationComponent> ();
 			return grinder;
 		}
@@ -128,29 +126,14 @@ namespace Host
 			return go;
 		}
 
-		static FusedParticle Particle (Transform _parent)
-		{
-			GameObject go = Build.Go ("Particle", _parent);
-			go.AddComponent<ParticleSystem> ();
-			return go.AddComponent<FusedParticle> ();
-		}
-
 		// a water pillar: its kinematic body is moved by PillarControl; the water's top lies 0.7 above the body, where the
 		// raft floats. The lobby's stay under the game loaded over them, so they have no collider.
 		static PillarControl Pillar (string _name, float _x, bool _bSolid = true)
 		{
 			PillarControl pillar = Build.Add<PillarControl> (_name);
-			GameObject bar = Build.Go ("Bar", pillar.transform, _x, 2);
-			bar.tag = "PaddleBar";
-			bar.AddComponent<SpriteRenderer> ().sprite = Build.Blank ("Water");
-			pillar.pillarObject = bar.transform;
-			pillar.pillarRigidbody = bar.AddComponent<Rigidbody2D> ();
-			pillar.pillarRigidbody.bodyType = RigidbodyType2D.Kinematic;
+			pillar.pillarRigidbody = Build.Bar (pillar.transform, _x, 2, "Water", _bSolid ? 16 : 0, -7.3f);
+			pillar.pillarObject = pillar.pillarRigidbody.transform;
 			pillar.pillarMaxFluctuation = 0;
-			if (!_bSolid) return pillar;
-			BoxCollider2D box = bar.AddComponent<BoxCollider2D> ();
-			box.size = new Vector2 (2.6f, 16);
-			box.offset = new Vector2 (0, -7.3f);
 			return pillar;
 		}
 
@@ -181,7 +164,7 @@ namespace Host
 			ball.AddComponent<CircleCollider2D> ().radius = 0.4f;
 			control.ball = ball.AddComponent<PlayerBehavior> ();
 			control.ball.selfFuse = ball.AddComponent<FusedObject> ();
-			control.ball.particlePart = Particle (ball.transform);
+			control.ball.particlePart = Build.Particle<FusedParticle> (ball.transform);
 			ball.transform.DOScale (Vector3.zero, 0.5f).SetTarget (ball).SetId ("death_anim").SetAutoKill (false).Pause ();
 
 			Transform ui = Build.Canvas ();
@@ -192,7 +175,7 @@ namespace Host
 			touch.screenCamera = cam;
 			touch.gameControl = control;
 
-			GamePopups.Make (ui);
+			GamePopups.Make (ui, !_bDuckFlow);
 			if (_bDuckFlow)
 			{
 				TutorialControl tuto = touch.tutorialControl = Build.Add<TutorialControl> ("Tutorial");

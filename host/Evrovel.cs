@@ -18,7 +18,12 @@ namespace Host
 		{
 			Engine.RegisterScene (TITLE, () => { });		// build index 0; the arcade is index 1, which retry reloads
 			Engine.RegisterScene (ARCADE, Arcade);
-			Build.Prefab ("Evrovel/DestroyFX", () => Fx ());
+			Build.Prefab ("Evrovel/DestroyFX", () =>
+			{
+				SelfDestructiveComponent fx = Build.Particle<SelfDestructiveComponent> (null, "DestroyFX");
+				fx.lifeTime = 1;
+				return fx.gameObject;
+			});
 			Build.Prefab ("Evrovel/Item", () => Falling ("Item", true));
 			Build.Prefab ("Evrovel/Obstacle", () => Falling ("Obstacle", false));
 		}
@@ -36,7 +41,7 @@ namespace Host
 			control.rightPillar = Pillar ("RightPillar", 1.3f);
 
 			Transform canvas = Build.Canvas ();
-			GameObject ball = Build.Go ("Player", null, -0.9f, 6);
+			GameObject ball = Build.Go ("Player", null, -0.2f, 6);
 			ball.tag = "Player";
 			cam.AddComponent<ELNOVO.util.CameraController> ();		// the device camera's picture on the ball
 			ball.AddComponent<SpriteRenderer> ().sprite = Build.Blank ("Ball");
@@ -66,33 +71,17 @@ namespace Host
 		static PillarControl Pillar (string _name, float _x)
 		{
 			PillarControl pillar = Build.Add<PillarControl> (_name);
-			GameObject bar = Build.Go ("Bar", pillar.transform, _x, 4);
-			bar.tag = "PaddleBar";
-			bar.AddComponent<SpriteRenderer> ().sprite = Build.Blank ("Pillar");
-			pillar.pillarObject = bar.transform;
-			pillar.pillarRigidbody = bar.AddComponent<Rigidbody2D> ();
-			pillar.pillarRigidbody.bodyType = RigidbodyType2D.Kinematic;
-			BoxCollider2D box = bar.AddComponent<BoxCollider2D> ();
-			box.size = new Vector2 (2.6f, 12);
-			box.offset = new Vector2 (0, -6);
+			pillar.pillarRigidbody = Build.Bar (pillar.transform, _x, 4, "Pillar", 12, -6);
+			pillar.pillarObject = pillar.pillarRigidbody.transform;
 			pillar.fluctuationTimeOffset = _x > 0 ? 1 : 0;
 			return pillar;
 		}
 
 		static FusedParticle Particle (Transform _parent)
 		{
-			GameObject go = Build.Go ("Particle", _parent);
-			go.AddComponent<IgnoreRotationComponent> ();
-			Build.Go ("Sparks", go.transform).AddComponent<ParticleSystem> ();
-			return go.AddComponent<FusedParticle> ();
-		}
-
-		static GameObject Fx ()
-		{
-			GameObject fx = Build.Go ("DestroyFX");
-			fx.AddComponent<ParticleSystem> ();
-			fx.AddComponent<SelfDestructiveComponent> ().lifeTime = 1;
-			return fx;
+			FusedParticle part = Build.Particle<FusedParticle> (_parent);
+			part.gameObject.AddComponent<IgnoreRotationComponent> ();
+			return part;
 		}
 
 		// an item to catch or an obstacle to avoid: it falls at its own speed through a trigger

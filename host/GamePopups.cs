@@ -9,26 +9,28 @@ namespace Host
 {
 	public static class GamePopups
 	{
-		public static Transform Make (Transform _canvas)
+		/// <summary>Without _bHouse only the level start: the duck flow ends on its result scene.</summary>
+		public static Transform Make (Transform _canvas, bool _bHouse = true)
 		{
 			Transform root = Build.Add<PopupMgr> ("Popup", _canvas, 360, 640).transform;
 
-			PopupLevelStart start = Popup<PopupLevelStart> (root, DEFINE.POPUP.SLIDE_LEVEL);
+			PopupLevelStart start = Build.Popup<PopupLevelStart> (root, DEFINE.POPUP.SLIDE_LEVEL);
 			typeof (PopupLevelStart).GetField ("tLevel", BindingFlags.Instance | BindingFlags.NonPublic).SetValue (start, Build.Text ("Level", start.transform, 0, 200));
 			start.gType = Panels (start.transform);
 			start.tRtm = Build.Text ("Ducks", start.gType[0].transform, 0, 0);
 			start.tKg = Build.Text ("Enemies", start.gType[1].transform, 0, 0);
 			start._gGoals = Gos ("goal", start.gType[2].transform, 4, 120);
 			start._gText = Counts (start._gGoals);
+			if (!_bHouse) return root;
 
-			PopupLevelClear clear = Popup<PopupLevelClear> (root, DEFINE.POPUP.SLIDE_LEVEL_CLEAR);
+			PopupLevelClear clear = Build.Popup<PopupLevelClear> (root, DEFINE.POPUP.SLIDE_LEVEL_CLEAR);
 			clear.tStar = Build.Text ("Stars", clear.transform, 0, 200);
 			clear.tCoin = Build.Text ("Coins", clear.transform, -100, 100);
 			clear.tCnt = Build.Text ("Times", clear.transform, 100, 100);
 			Build.Button ("Home", clear.transform, -200, -200, clear.TouchHome);
 			clear.gBtns = new[] { Build.Button ("Next", clear.transform, 200, -200, clear.TouchNext).gameObject, Build.Button ("Done", clear.transform, 200, -200, clear.TouchHome).gameObject };
 
-			PopupLevelFail fail = Popup<PopupLevelFail> (root, DEFINE.POPUP.SLIDE_LEVEL_FAIL);
+			PopupLevelFail fail = Build.Popup<PopupLevelFail> (root, DEFINE.POPUP.SLIDE_LEVEL_FAIL);
 			fail.gType = Panels (fail.transform);
 			fail.tRtm = new[] { Build.Text ("Points", fail.gType[0].transform, -60, 0), Build.Text ("Ducks", fail.gType[0].transform, 60, 0) };
 			fail.tKg = new[] { Build.Text ("Caught", fail.gType[1].transform, -60, 0), Build.Text ("Enemies", fail.gType[1].transform, 60, 0) };
@@ -43,20 +45,20 @@ namespace Host
 			Build.Button ("Home", fail.transform, -200, -200, fail.TouchHome);
 			Build.Button ("Retry", fail.transform, 200, -200, fail.TouchRetry);
 
-			PopupOutofMoves outOfMoves = Popup<PopupOutofMoves> (root, DEFINE.POPUP.SLIDE_OUTOFMOVES);
+			PopupOutofMoves outOfMoves = Build.Popup<PopupOutofMoves> (root, DEFINE.POPUP.SLIDE_OUTOFMOVES);
 			Build.Text ("Offer", outOfMoves.transform, 0, 100, "+5");
 			Build.Button ("WatchAd", outOfMoves.transform, 0, 0, outOfMoves.TouchRetry);
 			Build.Button ("GiveUp", outOfMoves.transform, 0, -200, outOfMoves.TouchClose);
 
-			PopupQuitTheGame quit = Popup<PopupQuitTheGame> (root, DEFINE.POPUP.SLIDE_QUITTHEGAME);
+			PopupQuitTheGame quit = Build.Popup<PopupQuitTheGame> (root, DEFINE.POPUP.SLIDE_QUITTHEGAME);
 			Build.Button ("Quit", quit.transform, -150, -100, quit.TouchQuit);
 			Build.Button ("Close", quit.transform, 150, -100, quit.TouchClose);
 
-			PopupRetry retry = Popup<PopupRetry> (root, DEFINE.POPUP.SLIDE_RETRY);
+			PopupRetry retry = Build.Popup<PopupRetry> (root, DEFINE.POPUP.SLIDE_RETRY);
 			Build.Button ("Retry", retry.transform, -150, -100, retry.TouchRetry);
 			Build.Button ("Close", retry.transform, 150, -100, retry.TouchClose);
 
-			PopupConfig config = Popup<PopupConfig> (root, DEFINE.POPUP.POPUP_CONFIG);
+			PopupConfig config = Build.Popup<PopupConfig> (root, DEFINE.POPUP.POPUP_CONFIG);
 			config.gBgm = new[] { Build.Text ("BgmOff", config.transform, 0, 200, "off").gameObject, Build.Text ("BgmOn", config.transform, 0, 200, "on").gameObject };
 			config.gSfx = new[] { Build.Text ("SfxOff", config.transform, 0, 100, "off").gameObject, Build.Text ("SfxOn", config.transform, 0, 100, "on").gameObject };
 			Build.Button ("Bgm", config.transform, -150, 200, config.TouchBgm);
@@ -65,13 +67,6 @@ namespace Host
 			Build.Button ("More", config.transform, 150, 0, config.TouchMoregame);
 			Build.Button ("Close", config.transform, 0, -200, config.TouchClose);
 			return root;
-		}
-
-		static T Popup<T> (Transform _root, DEFINE.POPUP _name) where T : BasePopup
-		{
-			T popup = Build.Add<T> (_name.ToString (), _root);
-			Build.Image ("Frame", popup.transform);
-			return popup;
 		}
 
 		// one panel per game type, in DEFINE.GAMETYPE order

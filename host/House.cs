@@ -18,8 +18,7 @@ namespace Host
 		{
 			Engine.RegisterScene (DEFINE.SCENE_NAME[(int)DEFINE.SCENE.FIRST], First);
 			Engine.RegisterScene (DEFINE.SCENE_NAME[(int)DEFINE.SCENE.LOBBY], Lobby);
-			Build.Prefab ("Sound/BGM/BGM_Object", () => Build.Add<AudioSource> ("BGM_Object").gameObject);
-			Build.Prefab ("Sound/SFX/SFX_Object", () => Build.Add<AudioSource> ("SFX_Object").gameObject.AddComponent<ELNOVO.util.SFXSound> ().gameObject);
+			Build.Sounds ();
 			string[] kinds = { "Room/r", "Pet/c", "Furniture/f" };
 			int[] counts = { DEFINE.MAX_HOUSING_CNT, DEFINE.MAX_PET_CNT, DEFINE.MAX_FURNITYRE_CNT };
 			for (int k = 0; k < 3; k++)
@@ -85,9 +84,7 @@ namespace Host
 		/// <summary>The lobby: the house seen by the main camera, the top bar and bottom buttons, and "Popup" with every lobby popup.</summary>
 		static void Lobby ()
 		{
-			Camera cam = Build.Add<Camera> ("Main Camera", null, 0, 0);
-			cam.tag = "MainCamera";
-			cam.orthographicSize = 25;
+			Camera cam = Build.Camera (25);
 			HousingMgr housing = Build.Add<HousingMgr> ("Housing");
 			housing.gRoom = Build.Go ("Room", housing.transform, 21, 0);
 			housing.camera = cam;
@@ -120,7 +117,7 @@ namespace Host
 
 			Transform popups = Build.Add<PopupMgr> ("Popup", ui, 360, 640).transform;
 
-			PopupGame game = Popup<PopupGame> (popups, DEFINE.POPUP.POPUP_GAME, game => game.TouchClose);
+			PopupGame game = Build.Popup<PopupGame> (popups, DEFINE.POPUP.POPUP_GAME, game => game.TouchClose);
 			game.tLevel = new Text[3];
 			for (int i = 0; i < 3; i++)
 			{
@@ -128,7 +125,7 @@ namespace Host
 				game.tLevel[i] = Build.Text ("Level", Build.Button ("Game" + i, game.transform, -200 + 200 * i, 0, () => game.TouchGoLevel (idx)).transform, 0, -60);
 			}
 
-			PopupLevel level = Popup<PopupLevel> (popups, DEFINE.POPUP.POPUP_LEVEL, l => l.TouchClose);
+			PopupLevel level = Build.Popup<PopupLevel> (popups, DEFINE.POPUP.POPUP_LEVEL, l => l.TouchClose);
 			Set (level, "tTile", Build.Text ("Title", level.transform, 0, 420));
 			Build.Button ("Back", level.transform, -280, 420, level.TouchBack);
 			Set (level, "gBottomBtns", new[] { Build.Button ("Left", level.transform, -200, -420, level.TouchLeft).gameObject, Build.Button ("Right", level.transform, 200, -420, level.TouchRight).gameObject });
@@ -143,7 +140,7 @@ namespace Host
 			}
 			Set (level, "Btns", btns);
 
-			PopupHousing house = Popup<PopupHousing> (popups, DEFINE.POPUP.POPUP_HOUSING, h => h.TouchClose);
+			PopupHousing house = Build.Popup<PopupHousing> (popups, DEFINE.POPUP.POPUP_HOUSING, h => h.TouchClose);
 			string[] tabs = { "Room", "Pet", "Furniture" };
 			UnityEngine.Events.UnityAction[] tabTouch = { house.TouchRoom, house.TouchPet, house.TouchFuniture };
 			int[] counts = { DEFINE.MAX_HOUSING_CNT, DEFINE.MAX_PET_CNT, DEFINE.MAX_FURNITYRE_CNT };
@@ -178,12 +175,12 @@ namespace Host
 			house.gPets = items[1];
 			house.gFurnitures = items[2];
 
-			PopupGetItem get = Popup<PopupGetItem> (popups, DEFINE.POPUP.POPUP_GETITEM, g => g.TouchClose);
+			PopupGetItem get = Build.Popup<PopupGetItem> (popups, DEFINE.POPUP.POPUP_GETITEM, g => g.TouchClose);
 			get.gObjImg = new GameObject[3];
 			for (int k = 0; k < 3; k++) get.gObjImg[k] = Build.Image (tabs[k], get.transform, 0, 100).gameObject;
 			Build.Button ("Retry", get.transform, 0, -300, get.TouchRetry);
 
-			PopupAchievement ach = Popup<PopupAchievement> (popups, DEFINE.POPUP.POPUP_ACHIEVEMENT, a => a.TouchClose);
+			PopupAchievement ach = Build.Popup<PopupAchievement> (popups, DEFINE.POPUP.POPUP_ACHIEVEMENT, a => a.TouchClose);
 			ach.slots = new PopupAchievementSlot[(int)DEFINE.ACHIEVEMENT.NUM];
 			for (int i = 0; i < ach.slots.Length; i++)
 			{
@@ -197,7 +194,7 @@ namespace Host
 				s.gBtns = new[] { Build.Image ("Wait", s.transform, 250, 0).gameObject, reward.gameObject };
 			}
 
-			PopupConfig config = Popup<PopupConfig> (popups, DEFINE.POPUP.POPUP_CONFIG, c => c.TouchClose);
+			PopupConfig config = Build.Popup<PopupConfig> (popups, DEFINE.POPUP.POPUP_CONFIG, c => c.TouchClose);
 			Transform bgm = Build.Button ("Bgm", config.transform, -150, 100, config.TouchBgm).transform;
 			config.gBgm = new[] { Build.Image ("Off", bgm).gameObject, Build.Image ("On", bgm).gameObject };
 			Transform sfx = Build.Button ("Sfx", config.transform, 150, 100, config.TouchSfx).transform;
@@ -205,7 +202,7 @@ namespace Host
 			Build.Button ("Rate", config.transform, -150, -100, config.TouchRate);
 			Build.Button ("More", config.transform, 150, -100, config.TouchMoregame);
 
-			PopupShop shop = Popup<PopupShop> (popups, DEFINE.POPUP.POPUP_SHOP, s => s.TouchClose);
+			PopupShop shop = Build.Popup<PopupShop> (popups, DEFINE.POPUP.POPUP_SHOP, s => s.TouchClose);
 			shop.tPrice = new Text[DEFINE.SHOP_COIN.Length];
 			for (int i = 0; i < shop.tPrice.Length; i++)
 			{
@@ -215,18 +212,9 @@ namespace Host
 				shop.tPrice[i] = Build.Text ("Price", b.transform, 0, -30);
 			}
 
-			PopupQuit quit = Popup<PopupQuit> (popups, DEFINE.POPUP.POPUP_QUIT, q => q.TouchClose);
+			PopupQuit quit = Build.Popup<PopupQuit> (popups, DEFINE.POPUP.POPUP_QUIT, q => q.TouchClose);
 			Build.Button ("Quit", quit.transform, 0, -100, quit.TouchQuit);
-			Popup<PopupNeedcoin> (popups, null, n => n.TouchClose);
-		}
-
-		/// <summary>A popup named after its DEFINE.POPUP value under "Popup", with its close button.</summary>
-		static T Popup<T> (Transform _popups, DEFINE.POPUP? _idx, System.Func<T, UnityEngine.Events.UnityAction> _close) where T : BasePopup
-		{
-			T p = Build.Add<T> (_idx.HasValue ? _idx.ToString () : "POPUP_" + typeof (T).Name.Substring (5).ToUpper (), _popups);
-			Build.Image ("Back", p.transform);
-			Build.Button ("Close", p.transform, 300, 500, _close (p));
-			return p;
+			Build.Popup<PopupNeedcoin> (popups, null, n => n.TouchClose);
 		}
 
 		/// <summary>An inspector field the editor would set, public or [SerializeField].</summary>

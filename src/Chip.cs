@@ -29,10 +29,10 @@ public class Chip : MonoBehaviour {
 
 	/// <summary>
 	/// Counts the chip against its colour's goal, scores it and takes it off the board; a stone rolls
-	/// away, a bomb goes off.
+	/// away, a bomb goes off. A sugar drop stays: it leaves only at the bottom row.
 	/// </summary>
 	public void DestroyChip() {
-		if (destroing) return;
+		if (destroing || chipType == "SugarDrop") return;
 		destroing = true;
 		if (id >= 0) {
 			if (SessionAssistant.main.countOfEachTargetCount[id] > 0) SessionAssistant.main.countOfEachTargetCount[id]--;

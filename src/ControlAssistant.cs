@@ -171,9 +171,10 @@ public class ControlAssistant : MonoBehaviour {
 		
 		
 				// The loop was reopened after the effect was drawn, so the preview is undone and
-				// the pending pyramid is removed.
+				// the pending pyramid is removed; the chips inside it stay.
 				if(isTriangleOne && !isTriangleCheck) {
 				TriangleCancel();
+				TriangleInSlot.Clear();
 				RemoveEffectTriangle();
 				}//if
 			}//if 일반칩 잡고 있을때
@@ -758,10 +759,12 @@ public class ControlAssistant : MonoBehaviour {
 	
 	IEnumerator EffectRemoveTriangle() {
 		// It shrinks over 0.5 s. The 1 s wait lets the shrink finish before the object is
-		// destroyed and the inner chips are crushed.
+		// destroyed and the inner chips are crushed; the board refills only after that.
+		SessionAssistant.main.matching++;
 		DOTween.Sequence().Append(goTriangle.transform.DOScale(new Vector3(0,0,0), 0.5f));
 		yield return new WaitForSeconds(1f);
 		RemoveEffectTriangle();
+		SessionAssistant.main.matching--;
 	}
 	
 	public void RemoveEffectTriangle() {

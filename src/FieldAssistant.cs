@@ -11,7 +11,7 @@ public class FieldAssistant : MonoBehaviour {
 	public static string[] chipTypes = { "red", "green", "blue", "yellow", "violet", "orange" };
 
 	// Two bombs side by side combine: the pair names the mix.
-	public static Dictionary<BombPair, string> mixes = new Dictionary<BombPair, string> {
+	static Dictionary<BombPair, string> mixes = new Dictionary<BombPair, string> {
 		{ new BombPair("SimpleBomb", "SimpleBomb"), "CrossCross" },
 		{ new BombPair("SimpleBomb", "ColorBomb"), "ColorMix" },
 		{ new BombPair("ColorBomb", "ColorBomb"), "ColorMix" }
@@ -146,7 +146,7 @@ public class FieldAssistant : MonoBehaviour {
 	/// The six slots around (x, y): above and below, and two in each next column (from an odd column
 	/// rows y and y+1, from an even one rows y and y-1), as ControlAssistant chains them.
 	/// </summary>
-	public List<Slot> Neighbours(int x, int y) {
+	List<Slot> Neighbours(int x, int y) {
 		int d = x % 2 == 0 ? -1 : 1;
 		int[] nx = { x, x, x - 1, x - 1, x + 1, x + 1 };
 		int[] ny = { y - 1, y + 1, y, y + d, y, y + d };

@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using TELLAVEL.Global;
 
 [RequireComponent(typeof(Text))]
 public class ItemCounter : MonoBehaviour
@@ -16,6 +17,7 @@ public class ItemCounter : MonoBehaviour
 	}
 	public void Refresh()
 	{
+		label.text = (itemID == "Hammer" ? scGlobal.iHammer : scGlobal.iShuffler).ToString();
 	}
 	/// <summary>
 	/// Refreshes every ItemCounter and ItemMask found by a full scene object search.

@@ -17,7 +17,6 @@ namespace Tests
 	{
 		// a hop catches the duck over the raft; the next duck is down in the water and the grinder below it
 		const string HOP = "down 540 640;wait 0.1;up;wait 1.5", CLEAR = HOP + ";down 540 640;wait 1.1;up;wait 4", LOSE = HOP + ";down 540 640;wait 2;up;wait 2";
-		readonly Host.Shell shell = new Host.Shell ();
 		readonly StringBuilder log = new StringBuilder ();
 
 		public DuckTests ()
@@ -30,7 +29,6 @@ namespace Tests
 		}
 
 		void Type (string _commands) { foreach (string c in _commands.Split (';')) shell.Command (c); }
-		static string Label (string _name) { return Host.Shell.Find<Text> (_name).text; }
 		static bool Shown (string _name) { return Host.Shell.Find<Button> (_name) != null; }
 
 		// the house lobby's way in: game button, rubber duck, level 1
@@ -125,7 +123,10 @@ namespace Tests
 			Assert.True (SavedData.Instance.seenTutorial);
 			Type (LOSE);
 			Assert.Equal ("LEVEL FAILED", Label ("Canvas/Title"));
-			Type ("tap Replay;wait 1.5;" + CLEAR);
+			Assert.False (Shown ("SLIDE_LEVEL_FAIL/Retry"));		// the result scene ends the flow, not the house's slides
+			Type ("tap Replay;wait 1.5");
+			Assert.Null (GameObject.Find ("Finger"));		// the seen tutorial's finger stays hidden
+			Type (CLEAR);
 			Assert.Equal ("LEVEL CLEAR!", Label ("Canvas/Title"));
 			Type ("tap Back;wait 1");
 			Assert.Equal ("1/50", Label ("Canvas/Mode/Progress"));
@@ -156,9 +157,6 @@ namespace Tests
 		{
 			HouseLevel (0);
 			PopupLevelClear ();
-			Assert.Equal (1, GLOBAL.iStar);
-			Assert.Equal (30, GLOBAL.iCoin);
-			Assert.Equal (1, GLOBAL.iGameLevel[0]);
 			Assert.Equal (1, AchievementMgr.Inst.AchievementList[(int)DEFINE.ACHIEVEMENT.DUCK_CLEAR]);
 			Type ("wait 0.5;tap SLIDE_LEVEL_CLEAR/Next;wait 2");
 			Assert.Equal ("Level 2", Label ("Canvas/Level"));

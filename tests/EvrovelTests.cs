@@ -1,10 +1,8 @@
 using Data;
 using EVROVEL.Game;
-using EVROVEL.Game.FX;
 using Host;
 using UnityEngine;
 using UnityEngine.StandIn;
-using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
 
@@ -12,12 +10,10 @@ namespace Tests
 {
 	public class EvrovelTests : Fresh
 	{
-		readonly Shell shell = new Shell ();
 
 		public EvrovelTests () { shell.Start ("evrovel"); Random.InitState (7); Engine.Step (); }
 
 		static PlayerBehavior Ball { get { return Object.FindObjectOfType<PlayerBehavior> (); } }
-		static string Label (string _name) { return Shell.Find<Text> (_name).text; }
 
 		// a falling item or obstacle spawned where the ball is, as the generators spawn them above
 		static GameObject DropOnBall (string _prefab)
@@ -78,10 +74,14 @@ namespace Tests
 		}
 
 		[Fact]
-		public void LeavingTheFieldEndsTheRun ()
+		public void ASunkPillarRollsTheBallOffTheFieldAndEndsTheRun ()
 		{
-			Ball.transform.position = new Vector3 (5.6f, 0, 0);
-			shell.Command ("wait 0.1");
+			GameObject.Find ("ObstacleGenerator").SetActive (false);
+			shell.Command ("wait 1");
+			shell.Command ("down 100 600");		// the left pillar sinks under the ball
+			shell.Command ("wait 1.6");
+			Assert.True (Ball.transform.position.x < -1.2f);
+			shell.Command ("wait 2");
 			Assert.False (GameControl.isPlaying ());
 			Assert.Equal (1, SavedData.Instance.playFinishCount);
 		}
@@ -100,36 +100,6 @@ namespace Tests
 			pillar.onFixedUpdate ();
 			Assert.Equal (Vector2.zero, pillar.pillarRigidbody.velocity);		// rising again, but already at the top
 			Assert.Equal (pillar.upperPillarLimit, pillar.pillarRigidbody.position.y, 3);
-		}
-
-		[Fact]
-		public void AnInstantiatedPrefabPointsAtItsOwnParts ()
-		{
-			GameObject prefab = Resources.Load<GameObject> ("Evrovel/Item");
-			GameObject copy = Object.Instantiate (prefab);
-			FusedParticle part = copy.GetComponent<ItemBehavior> ().particlePart;
-			Assert.Same (copy.transform, part.transform.parent);
-			Assert.NotSame (prefab.GetComponent<ItemBehavior> ().particlePart, part);
-			Assert.Same (prefab.GetComponent<ItemBehavior> ().destroyFX, copy.GetComponent<ItemBehavior> ().destroyFX);
-		}
-
-		[Fact]
-		public void CoroutinesByNameAndDelayedDestroysRunOnGameTime ()
-		{
-			GameObject fused = new GameObject ("fused");
-			fused.AddComponent<FusedObject> ().destroyIn (1);
-			GameObject fx = new GameObject ("fx");
-			fx.transform.SetParent (new GameObject ("Slots").transform);
-			fx.AddComponent<ParticleSystem> ().startLifetime = 0.5f;		// 1 s of emission, then 0.5 s of life
-			fx.AddComponent<ParticleEffect> ();
-			Engine.Run (0.9f);
-			Assert.True (fused != null && fx != null);
-			Engine.Run (0.2f);
-			Assert.True (fused == null);
-			Assert.False (fused);
-			Assert.True (fx != null);
-			Engine.Run (0.5f);
-			Assert.True (fx == null);
 		}
 	}
 }

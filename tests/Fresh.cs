@@ -12,6 +12,7 @@ namespace Tests
 	public abstract class Fresh : IDisposable
 	{
 		protected readonly string SaveDir = Path.Combine (Path.GetTempPath (), "house-test-" + Guid.NewGuid ().ToString ("N"));
+		protected readonly Host.Shell shell = new Host.Shell ();
 
 		protected Fresh ()
 		{
@@ -20,6 +21,9 @@ namespace Tests
 			Engine.Reset ();
 			typeof (Data.SavedData).GetField ("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue (null, null);
 		}
+
+		// the text shown at that path
+		protected static string Label (string _path) { return Host.Shell.Find<UnityEngine.UI.Text> (_path).text; }
 
 		public void Dispose () { try { Directory.Delete (SaveDir, true); } catch (IOException) { } }
 	}

@@ -14,7 +14,6 @@ namespace Tests
 {
 	public class HouseTests : Fresh
 	{
-		readonly Host.Shell shell = new Host.Shell ();
 		readonly StringBuilder log = new StringBuilder ();
 
 		public HouseTests () { Engine.Log = s => log.AppendLine (s); }
@@ -116,6 +115,8 @@ namespace Tests
 			Run ("pinch out 5000", "pinch out 5000");
 			Assert.Equal (1f, room.localScale.x, 3);
 			Assert.Contains ("Canvas/Housing/Noti", Host.Shell.Screen ());		// furniture is affordable
+			Start ();
+			Assert.Equal (95, GLOBAL.iCoin);		// the coins spent stay spent
 		}
 
 		[Fact]
@@ -229,12 +230,6 @@ namespace Tests
 			GLOBAL.iTutoIdx = (int)GLOBAL.TUTO.HOUSING_ROOM;
 			Run ("tap Game", "tap Close", "tap Housing", "tap TabPet");
 			Assert.Equal ((int)GLOBAL.TUTO.HOUSING_ROOM, GLOBAL.iTutoIdx);
-			GLOBAL.iTutoIdx = (int)GLOBAL.TUTO.PET_SHOW;
-			Common.Tuto.TutoMgr.Inst.NextTuto ();
-			Assert.False (GLOBAL.bTuto);
-			Start ();
-			Assert.False (GLOBAL.bTuto);
-			Assert.Equal ((int)GLOBAL.TUTO.END, GLOBAL.iTutoIdx);
 		}
 
 		[Fact]

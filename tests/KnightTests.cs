@@ -12,7 +12,6 @@ namespace Tests
 {
 	public class KnightTests : Fresh
 	{
-		readonly Shell shell = new Shell ();
 
 		public KnightTests ()
 		{
@@ -35,20 +34,19 @@ namespace Tests
 		// taps the nth move selector (neighbours up, right, down, left) and lets both sides move
 		void Move (int _n) { shell.Command ("tap Move(Clone) " + _n); shell.Command ("wait 1.5"); }
 
-		static string Text (string _path) { return Shell.Find<Text> (_path).text; }
 		static string KnightCell () { return Shell.Find<ChaserPlayerEntity> ("Knight").livingCellData.name; }
 
 		[Fact]
 		public void ALevelStartsFromTheHouseAndEachMoveStepsBothSides ()
 		{
 			foreach (string tap in new[] { "Game", "Game1", "Btn1" }) { shell.Command ("tap " + tap); shell.Command ("wait 1"); }
-			Assert.Equal ("1", Text ("SLIDE_LEVEL/KGO/Enemies"));
+			Assert.Equal ("1", Label ("SLIDE_LEVEL/KGO/Enemies"));
 			shell.Command ("wait 2");
 			Assert.Equal (3, Object.FindObjectsOfType<ChaserPlayerMoveSelection> ().Length);
 			Move (1);
 			Assert.Equal ("Cell23", KnightCell ());
 			Assert.Equal ("Cell22", ChaserGameControl.Inst._enemyEntities[0].livingCellData.name);
-			Assert.Equal ("3", Text ("Canvas/MovesLeft"));
+			Assert.Equal ("3", Label ("Canvas/MovesLeft"));
 			Assert.Equal ("Busy", Shell.Find<ChaserPlayerMoveSelection> ("Move(Clone)").GetComponent<Image> ().sprite.name);
 		}
 
@@ -58,7 +56,7 @@ namespace Tests
 			ChaserGameControl game = Play (1);
 			Move (1);
 			Assert.Equal (2, game.remainingPlayerMoves);
-			Assert.Equal ("2", Text ("Knight/MoveGain/Gain"));
+			Assert.Equal ("2", Label ("Knight/MoveGain/Gain"));
 			Move (1);
 			Assert.Equal ("Cell21", game._enemyEntities[0].livingCellData.name);
 		}
@@ -71,7 +69,7 @@ namespace Tests
 			Move (1);
 			Move (1);
 			shell.Command ("wait 2");
-			Assert.Equal ("2", Text ("SLIDE_LEVEL_CLEAR/Times"));
+			Assert.Equal ("2", Label ("SLIDE_LEVEL_CLEAR/Times"));
 			Assert.Equal (10, GLOBAL.iCoin);
 			Assert.Equal (25, ES2.Load<int> ("iGameLevel1"));
 			shell.Command ("tap SLIDE_LEVEL_CLEAR/Next");
@@ -87,8 +85,8 @@ namespace Tests
 			Play (5);
 			Move (1);
 			shell.Command ("wait 2");
-			Assert.Equal ("0", Text ("SLIDE_LEVEL_FAIL/KGO/Caught"));
-			Assert.Equal ("1", Text ("SLIDE_LEVEL_FAIL/KGO/Enemies"));
+			Assert.Equal ("0", Label ("SLIDE_LEVEL_FAIL/KGO/Caught"));
+			Assert.Equal ("1", Label ("SLIDE_LEVEL_FAIL/KGO/Enemies"));
 			Assert.False (ChaserGameResult.Last.isCleared);
 		}
 
@@ -112,7 +110,7 @@ namespace Tests
 			RunOutOfMoves ();
 			shell.Command ("tap SLIDE_OUTOFMOVES/WatchAd");
 			shell.Command ("wait 1.5");
-			Assert.Equal ("5", Text ("Canvas/MovesLeft"));
+			Assert.Equal ("5", Label ("Canvas/MovesLeft"));
 			Assert.Equal ("Cell14", ChaserGameControl.Inst._enemyEntities[0].livingCellData.name);
 		}
 

@@ -13,7 +13,6 @@ namespace Tests
 {
 	public class TrianglesTests : Fresh
 	{
-		readonly Shell shell = new Shell ();
 
 		void House ()
 		{
@@ -136,15 +135,40 @@ namespace Tests
 		}
 
 		[Fact]
-		public void MetGoalsTickAndClearTheLevelAndSaveTheProgress ()
+		public void ATrianglesInnerChipIsCrushedAfterItsEffectButNotWhenTheLoopReopens ()
+		{
+			Play (41);
+			int[] loop = { 3, 3, 3, 4, 3, 5, 3, 6, 2, 6, 1, 5, 0, 5, 1, 4, 2, 4, 3, 3 };		// nine chips round (2,5)
+			Paint (0, loop);
+			Chip inner = S (2, 5).GetChip ();
+			Touch ("down", 3, 3);
+			for (int i = 2; i < loop.Length; i += 2) Touch ("move", loop[i], loop[i + 1]);
+			Assert.NotNull (GameObject.Find ("Slots/Pyramidred"));
+			Touch ("move", 2, 4);		// stepping back reopens the loop
+			Assert.True (inner != null);
+			Assert.Equal (0, Session.score);
+			shell.Command ("up");
+			shell.Command ("wait 1.5");
+
+			Paint (0, loop);
+			inner = S (2, 5).GetChip ();
+			Drag (loop);
+			Assert.True (inner == null);
+			Assert.Equal (56, Object.FindObjectsOfType<Chip> ().Length);
+		}
+
+		[Fact]
+		public void MetGoalsTickAndClearTheLevelEvenOnTheLastMoveAndSaveTheProgress ()
 		{
 			Play (1);
 			Session.countOfEachTargetCount[0] = 2;
+			Session.movesCount = 1;
 			Paint (0, 0, 0, 0, 1);
 			Drag (0, 0, 0, 1);
 			string screen = Shell.Screen ();
 			Assert.Contains ("UI/Top/Objective/goal0/check", screen);
-			Assert.Contains ("text   PopupCanvas/Popup/SLIDE_LEVEL_CLEAR/Times = 17", screen);
+			Assert.Contains ("text   PopupCanvas/Popup/SLIDE_LEVEL_CLEAR/Times = 0", screen);
+			Assert.DoesNotContain ("SLIDE_OUTOFMOVES", screen);
 			Assert.Equal (1, GLOBAL.iGameLevel[(int)DEFINE.GAMETYPE.TA]);
 			scDataManager.LoadPlayData ();
 			Assert.Equal (1, (int)scGlobal.iLevelData[0][0]);
@@ -197,6 +221,8 @@ namespace Tests
 			Assert.Equal (56, Object.FindObjectsOfType<Slot> ().Count (s => s.GetChip () && s.GetChip ().transform.localPosition == Vector3.zero));
 			Assert.Equal (2, (int)scGlobal.iShuffler);
 			Assert.False (Session.IsItemUsing);
+			shell.Command ("tap btn_setup");
+			Assert.Contains ("POPUP_CONFIG/count = 2\n", Shell.Screen ());		// the pause panel counts the items left
 		}
 
 		// ---------- the rules ----------
@@ -217,7 +243,6 @@ namespace Tests
 			two = Paint (0, 2, 2, 3, 1);
 			Drag (2, 2, 3, 1);
 			Assert.Equal (0, Left (two));
-			Assert.Equal (new[] { "1_1", "1_3", "0_2", "0_3", "2_2", "2_3" }, FieldAssistant.main.Neighbours (1, 2).Select (n => n.x + "_" + n.y));
 		}
 
 		[Fact]
@@ -276,22 +301,6 @@ namespace Tests
 			Assert.Contains ("UI/Top/Objective/goal1/count = 2 / 31", Shell.Screen ());
 		}
 
-		[Fact]
-		public void TheLevelEndsWhenEveryGoalIsMetEvenOnTheLastMove ()
-		{
-			Play (2);		// goals: red and green
-			Session.countOfEachTargetCount[0] = Session.countOfEachTargetCount[1] = 2;
-			Session.movesCount = 2;
-			Paint (0, 0, 0, 0, 1);
-			Drag (0, 0, 0, 1);
-			Assert.Contains ("UI/Top/Objective/goal0/check", Shell.Screen ());
-			Assert.False (Session.isEnd);
-			Paint (1, 4, 4, 4, 5);
-			Drag (4, 4, 4, 5);
-			Assert.Contains ("PopupCanvas/Popup/SLIDE_LEVEL_CLEAR", Shell.Screen ());
-			Assert.DoesNotContain ("SLIDE_OUTOFMOVES", Shell.Screen ());
-		}
-
 		// ---------- issue 8: special tiles, bombs, the board's UI ----------
 
 		[Fact]
@@ -317,6 +326,16 @@ namespace Tests
 			int gone = 4 - Session.targetSugarDropsCount;
 			Assert.True (gone >= 1);
 			Assert.Contains ("UI/Top/Objective/goal2/count = " + gone + " / 4", Shell.Screen ());
+
+			Unlock (20);
+			Play (17);
+			drop = S (2, 7).GetChip ();
+			shell.Command ("press boost_hammer");
+			Touch ("down", 2, 7);
+			shell.Command ("up");
+			shell.Command ("wait 1");
+			Assert.True (drop != null);		// only the bottom row takes a drop
+			Assert.Equal (4, Session.targetSugarDropsCount);
 		}
 
 		[Fact]

@@ -22,9 +22,10 @@ namespace Game
 
     private void Start()
     {
-      // Clearing the reference turns off every tutorial callback below.
+      // Clearing the reference turns off every tutorial callback below; the finger is hidden first.
       if (Data.SavedData.Instance.seenTutorial)
       {
+        if (tutorialControl != null) tutorialControl.tutorialFingerObject.SetActive(false);
         tutorialControl = null;
       }
     }

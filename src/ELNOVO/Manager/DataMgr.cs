@@ -146,6 +146,7 @@ namespace ELNOVO.Manager
             ES2.Save<int>(GLOBAL.iHousingLevel, "iHousingLevel");
             ES2.Save<int>(GLOBAL.iPetLevel, "iPetLevel");
             ES2.Save<int>(GLOBAL.iFurnutureLevel, "iFurnutureLevel");
+            ES2.Save<long>(GLOBAL.iCoin, "iCoin");
 
             for (int i = 0; i < 3; i++)
             {

@@ -172,7 +172,7 @@ public class scItemShuffle : MonoBehaviour
 
 		setValue();
 
-		// Play data is saved on every platform except the editor.
+		// Play data is saved only when a platform is configured.
 		if(TELLAVEL.Global.scDefine.PLATFORM != global::TELLAVEL.Global.scDefine.VERSION.NONE)
 		{
 			TELLAVEL.Manager.scDataManager.SavePlayData();
