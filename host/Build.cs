@@ -1,6 +1,5 @@
 // What the Unity editor would have saved: small helpers the host's scene builders share to make objects, UI and prefabs.
 using System;
-using System.IO;
 using BO.Global;
 using Common.Popup;
 using UnityEngine;
@@ -117,25 +116,13 @@ namespace Host
 			return s;
 		}
 
-		/// <summary>The blank art, sounds and text the game loads by path where no prefab is registered.</summary>
+		/// <summary>The blank art and sounds the game loads by path where no prefab is registered.</summary>
 		public static void Placeholders ()
 		{
 			Engine.RegisterPlaceholder (typeof (Sprite), Blank);
 			Engine.RegisterPlaceholder (typeof (Texture2D), p => new Texture2D (4, 4) { name = p });
 			Engine.RegisterPlaceholder (typeof (AudioClip), p => AudioClip.Create (p, 44100, 1, 44100, false));
 			Engine.RegisterPlaceholder (typeof (Object), p => p.StartsWith ("Sound/") ? AudioClip.Create (p, 44100, 1, 44100, false) : null);		// SoundMgr loads clips untyped
-			Engine.RegisterPlaceholder (typeof (TextAsset), p =>
-			{
-				string file = Path.Combine (ResourcesFolder (), p + ".txt");
-				return File.Exists (file) ? new TextAsset (File.ReadAllText (file)) { name = p } : null;
-			});
-		}
-
-		static string ResourcesFolder ()
-		{
-			for (DirectoryInfo d = new DirectoryInfo (AppContext.BaseDirectory); d != null; d = d.Parent)
-				if (Directory.Exists (Path.Combine (d.FullName, "src", "Resources"))) return Path.Combine (d.FullName, "src", "Resources");
-			return "src/Resources";
 		}
 	}
 }

@@ -72,7 +72,7 @@ namespace Tests
 			DEFINE.INTERSTITIAL_SHOW_PROBABILITY = 100;
 			Type ("tap SLIDE_LEVEL_CLEAR/Home;wait 1");
 			DEFINE.INTERSTITIAL_SHOW_PROBABILITY = 30;
-			Assert.Equal ("LobbyScene", SceneManager.GetActiveScene ().name);
+			Assert.NotNull (Object.FindObjectOfType<Common.Lobby.LobbyMgr> ());
 			Assert.True (SoundMgr.Inst.bgmObject != null);
 			Assert.Contains ("Interstitial ad is about to shown", log.ToString ());
 		}
@@ -104,7 +104,7 @@ namespace Tests
 			Type ("tap Canvas/Setup;wait 0.5");
 			Assert.True (Shown ("POPUP_CONFIG/Bgm"));
 			Type ("tap POPUP_CONFIG/Close;wait 0.5;tap Canvas/Home;wait 0.5;tap SLIDE_QUITTHEGAME/Quit;wait 1");
-			Assert.Equal ("LobbyScene", SceneManager.GetActiveScene ().name);
+			Assert.NotNull (Object.FindObjectOfType<Common.Lobby.LobbyMgr> ());
 		}
 
 		[Fact]

@@ -11,7 +11,7 @@ namespace Tests
 	public class EvrovelTests : Fresh
 	{
 
-		public EvrovelTests () { shell.Start ("evrovel"); Random.InitState (7); Engine.Step (); }
+		public EvrovelTests () { shell.Start ("evrovel"); Random.seed = 7; Engine.Step (); }
 
 		static PlayerBehavior Ball { get { return Object.FindObjectOfType<PlayerBehavior> (); } }
 

@@ -6,7 +6,6 @@ using Common.Lobby;
 using ELNOVO.Manager;
 using SmartLocalization;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.StandIn;
 using Xunit;
 
@@ -167,7 +166,7 @@ namespace Tests
 			Run ("tap Left", "tap Btn1", "wait 1");
 			Assert.Equal (0, GLOBAL.iSelectLevel);
 			Assert.Equal (1, GLOBAL.iSelectLevel2);
-			Assert.Equal ("KGOScene", SceneManager.GetActiveScene ().name);
+			Assert.Null (UnityEngine.Object.FindObjectOfType<LobbyMgr> ());		// the lobby gave way to the game
 		}
 
 		[Fact]

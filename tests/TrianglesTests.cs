@@ -438,7 +438,8 @@ namespace Tests
 			Assert.InRange (Object.FindObjectOfType<UnityEngine.UI.Slider> ().value, 0.5f, 1f);		// 500 of 870
 			shell.Command ("tap Close");
 			Session.countOfEachTargetCount[0] = Session.countOfEachTargetCount[1] = 0;
-			Object.FindObjectsOfType<Jelly> ().ToList ().ForEach (j => Object.DestroyImmediate (j.gameObject));
+			Object.FindObjectsOfType<Jelly> ().ToList ().ForEach (j => Object.Destroy (j.gameObject));
+			Engine.Step ();
 			Session.EventCounter ();
 			shell.Command ("wait 1.5");
 			shell.Command ("tap Next");

@@ -7,7 +7,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 
 		public static implicit operator ObscuredInt (int _v) { return new ObscuredInt { _value = _v }; }
 		public static implicit operator int (ObscuredInt _o) { return _o._value; }
-		public static ObscuredInt operator ++ (ObscuredInt _o) { return _o._value + 1; }
 		public static ObscuredInt operator -- (ObscuredInt _o) { return _o._value - 1; }
 		public override string ToString () { return _value.ToString (); }
 	}

@@ -1,6 +1,7 @@
 // Stand-in for DOTween's hidden runner (DG.Tweening.Core.DOTweenComponent): advances every tween each frame.
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.StandIn;
 
 namespace DG.Tweening.Core
 {
@@ -9,17 +10,7 @@ namespace DG.Tweening.Core
 		static DOTweenComponent _inst;
 		internal List<Tween> tweens = new List<Tween> ();
 
-		// Made on first use, and again after it was destroyed (e.g. when the engine is reset).
-		internal static DOTweenComponent Inst {
-			get {
-				if (_inst == null) {
-					GameObject go = new GameObject ("[DOTween]");
-					Object.DontDestroyOnLoad (go);
-					_inst = go.AddComponent<DOTweenComponent> ();
-				}
-				return _inst;
-			}
-		}
+		internal static DOTweenComponent Inst { get { return Engine.Runner (ref _inst, "[DOTween]"); } }
 
 		void Update ()
 		{

@@ -1,5 +1,4 @@
 // Stand-in for Easy Save 2's ES2: each key is kept as a JSON file under Application.persistentDataPath.
-using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Text.Json;
@@ -22,11 +21,6 @@ public class ES2
 		return File.Exists (PathOf (_key));
 	}
 
-	public static void Delete (string _key)
-	{
-		File.Delete (PathOf (_key));
-	}
-
 	public static void Save<T> (T _value, string _key)
 	{
 		Directory.CreateDirectory (Application.persistentDataPath);
@@ -36,16 +30,6 @@ public class ES2
 	public static T Load<T> (string _key)
 	{
 		return JsonSerializer.Deserialize<T> (File.ReadAllText (PathOf (_key)), _options);
-	}
-
-	public static T[] LoadArray<T> (string _key)
-	{
-		return Load<T[]> (_key);
-	}
-
-	public static List<T> LoadList<T> (string _key)
-	{
-		return Load<List<T>> (_key);
 	}
 
 	// Fills the public fields of an existing object with the stored values (no new object is made).

@@ -1,5 +1,6 @@
 // Stand-in for EasyTouch's HedgehogTeam.EasyTouch.EasyTouch: raises its static gesture events from the engine's Input each frame.
 using UnityEngine;
+using UnityEngine.StandIn;
 
 namespace HedgehogTeam.EasyTouch
 {
@@ -7,7 +8,7 @@ namespace HedgehogTeam.EasyTouch
 	{
 		public delegate void TouchHandler (Gesture _gesture);
 
-		public enum SwipeDirection { None, Left, Right, Up, Down, UpLeft, UpRight, DownLeft, DownRight, Other }
+		public enum SwipeDirection { }
 
 		static event TouchHandler _onTouchStart, _onTouchDown, _onTouchUp;
 		static event TouchHandler _onDragStart, _onDrag, _onDragEnd;
@@ -44,14 +45,9 @@ namespace HedgehogTeam.EasyTouch
 		float _lastDistance;
 		bool _bPinching;
 
-		// The runner is made on demand, and again after it was destroyed.
 		static void Run ()
 		{
-			if (_inst == null) {
-				GameObject go = new GameObject ("[EasyTouch]");
-				Object.DontDestroyOnLoad (go);
-				_inst = go.AddComponent<EasyTouch> ();
-			}
+			Engine.Runner (ref _inst, "[EasyTouch]");
 		}
 
 		void Update ()
@@ -61,7 +57,7 @@ namespace HedgehogTeam.EasyTouch
 			if (Input.touchCount > 0) {
 				// a finger lifted this frame (phase Ended) no longer counts
 				foreach (Touch t in Input.touches)
-					if (t.phase != TouchPhase.Ended && t.phase != TouchPhase.Canceled)
+					if (t.phase != TouchPhase.Ended)
 						count++;
 				p0 = Input.GetTouch (0).position;
 				if (count > 1)

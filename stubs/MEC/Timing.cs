@@ -1,6 +1,7 @@
 // Stand-in for More Effective Coroutines' MEC.Timing: runs IEnumerator<float> coroutines on the engine's frames.
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.StandIn;
 
 namespace MEC
 {
@@ -10,17 +11,7 @@ namespace MEC
 		float _localTime;
 		List<IEnumerator<float>> _routines = new List<IEnumerator<float>> ();
 
-		// The runner is made on demand, and again after it was destroyed.
-		static Timing Inst {
-			get {
-				if (_inst == null) {
-					GameObject go = new GameObject ("[Timing]");
-					Object.DontDestroyOnLoad (go);
-					_inst = go.AddComponent<Timing> ();
-				}
-				return _inst;
-			}
-		}
+		static Timing Inst { get { return Engine.Runner (ref _inst, "[Timing]"); } }
 
 		// The first step runs at once; each yielded value is the local time at which to go on.
 		public static void RunCoroutine (IEnumerator<float> _routine)

@@ -1,19 +1,18 @@
-// Stand-in for Unity IAP's UnityEngine.Purchasing: the store initializes with the added products, each priced, and every purchase fails unpaid.
+// Stand-in for Unity IAP's UnityEngine.Purchasing: the store initializes with the added products, none priced, and every purchase fails unpaid.
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Globalization;
 
 namespace UnityEngine.Purchasing
 {
 	public enum ProductType { Consumable }
-	public enum PurchaseProcessingResult { Complete, Pending }
+	public enum PurchaseProcessingResult { Complete }
 	public enum PurchaseFailureReason { PaymentDeclined }
 	public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable, AppNotKnown }
-	public enum FakeStoreUIMode { Default, StandardUser }
+	public enum FakeStoreUIMode { StandardUser }
 	public enum AndroidStore { NotSpecified, GooglePlay }
-	public enum LoginResultState { LoginSucceed, LoginFailed }
-	public enum FastRegisterError { Unknown }
+	public enum LoginResultState { LoginSucceed }
+	public enum FastRegisterError { }
 
 	public interface IStoreListener
 	{
@@ -52,12 +51,10 @@ namespace UnityEngine.Purchasing
 	{
 		public string id;
 		public string storeSpecificId;
-		public ProductType type;
 
-		public ProductDefinition (string _id, ProductType _type)
+		public ProductDefinition (string _id)
 		{
 			id = storeSpecificId = _id;
-			type = _type;
 		}
 	}
 
@@ -104,11 +101,6 @@ namespace UnityEngine.Purchasing
 	public class PurchaseEventArgs
 	{
 		public Product purchasedProduct;
-
-		public PurchaseEventArgs (Product _product)
-		{
-			purchasedProduct = _product;
-		}
 	}
 
 	// Store ids per product; this store keeps the general id.
@@ -152,21 +144,20 @@ namespace UnityEngine.Purchasing
 
 		public ConfigurationBuilder AddProduct (string _id, ProductType _type, IDs _storeIDs)
 		{
-			products.Add (new ProductDefinition (_id, _type));
+			products.Add (new ProductDefinition (_id));
 			return this;
 		}
 	}
 
 	public static class UnityPurchasing
 	{
-		// Initializes at once: product i costs 0.99 + i US dollars.
+		// Initializes at once; no store is asked, so the price text is empty and the amount 0.
 		public static void Initialize (IStoreListener _listener, ConfigurationBuilder _builder)
 		{
 			Product[] all = new Product[_builder.products.Count];
 			for (int i = 0; i < all.Length; i++) {
-				decimal price = 0.99m + i;
 				string id = _builder.products[i].id;
-				all[i] = new Product (_builder.products[i], new ProductMetadata ("$" + price.ToString (CultureInfo.InvariantCulture), id, id, "USD", price));
+				all[i] = new Product (_builder.products[i], new ProductMetadata ("", id, id, "", 0));
 			}
 			Store store = new Store (_listener, new ProductCollection { all = all });
 			_listener.OnInitialized (store, store);

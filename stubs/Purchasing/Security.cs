@@ -15,7 +15,7 @@ namespace UnityEngine.Purchasing.Security
 		string transactionID { get; }
 	}
 
-	public enum GooglePurchaseState { Purchased }
+	public enum GooglePurchaseState { }
 
 	public class GooglePlayReceipt : IPurchaseReceipt
 	{

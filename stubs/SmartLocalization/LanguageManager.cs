@@ -114,8 +114,7 @@ namespace SmartLocalization
 		}
 
 		static Dictionary<string, string> _languageCodes = new Dictionary<string, string> {
-			{ "English", "en" }, { "Korean", "ko" }, { "Russian", "ru" }, { "Japanese", "ja" },
-			{ "Chinese", "zh" }, { "German", "de" }, { "French", "fr" }, { "Spanish", "es" }
+			{ "English", "en" }, { "Korean", "ko" }, { "Russian", "ru" }
 		};
 	}
 }

@@ -1,5 +1,6 @@
 // Stand-in for Ultimate Mobile's SA.Common.Pattern.Singleton<T>: one component on a hidden object, made on first use.
 using UnityEngine;
+using UnityEngine.StandIn;
 
 namespace SA.Common.Pattern
 {
@@ -7,15 +8,6 @@ namespace SA.Common.Pattern
 	{
 		static T _inst;
 
-		public static T Instance {
-			get {
-				if (_inst == null) {
-					GameObject go = new GameObject (typeof (T).Name);
-					Object.DontDestroyOnLoad (go);
-					_inst = go.AddComponent<T> ();
-				}
-				return _inst;
-			}
-		}
+		public static T Instance { get { return Engine.Runner (ref _inst, typeof (T).Name); } }
 	}
 }

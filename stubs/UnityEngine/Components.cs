@@ -1,15 +1,14 @@
 // Stand-in for Unity's built-in components and assets: Camera, renderers, sprites and textures, audio, animation,
 // particles. Nothing is drawn or heard: each keeps the state the game sets and reads, with plain time-based playback.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
 	public struct Ray
 	{
-		public Vector3 origin, direction;
-		public Ray (Vector3 _origin, Vector3 _direction) { origin = _origin; direction = _direction; }
+		public Vector3 origin;
+		public Ray (Vector3 _origin) { origin = _origin; }
 	}
 
 	public class Camera : Behaviour
@@ -40,7 +39,7 @@ namespace UnityEngine
 			Vector3 c = transform.position;
 			return new Vector3 (((_p.x - c.x) / (2 * orthographicSize * aspect) + 0.5f) * pixelWidth, ((_p.y - c.y) / (2 * orthographicSize) + 0.5f) * pixelHeight, _p.z - c.z);
 		}
-		public Ray ScreenPointToRay (Vector3 _p) { return new Ray (ScreenToWorldPoint (new Vector3 (_p.x, _p.y, nearClipPlane)), transform.forward); }
+		public Ray ScreenPointToRay (Vector3 _p) { return new Ray (ScreenToWorldPoint (new Vector3 (_p.x, _p.y, nearClipPlane))); }
 		public void Render () { }
 	}
 
@@ -57,14 +56,12 @@ namespace UnityEngine
 		public int sortingOrder;
 		Material m_Material;
 		public Material material { get { return m_Material ?? (m_Material = new Material ()); } set { m_Material = value; } }
-		public Material sharedMaterial { get { return material; } set { material = value; } }
 	}
 
 	public class SpriteRenderer : Renderer
 	{
 		public Sprite sprite;
 		public Color color = Color.white;
-		public bool flipX, flipY;
 	}
 	public class TrailRenderer : Renderer { }
 	public class LineRenderer : Renderer
@@ -95,25 +92,16 @@ namespace UnityEngine
 	public class WebCamTexture : Texture
 	{
 		// no device camera here: it never starts delivering frames
-		public bool isPlaying { get; private set; }
 		public WebCamTexture () { width = 16; height = 16; }
-		public void Play () { isPlaying = true; Debug.Log ("WebCamTexture: no camera device"); }
-		public void Stop () { isPlaying = false; }
+		public void Play () { Debug.Log ("WebCamTexture: no camera device"); }
 	}
 
 	public class Sprite : Object
 	{
-		public Texture2D texture { get; private set; }
-		public Rect rect { get; private set; }
-		public static Sprite Create (Texture2D _texture, Rect _rect, Vector2 _pivot) { return new Sprite { texture = _texture, rect = _rect }; }
+		public static Sprite Create (Texture2D _texture, Rect _rect, Vector2 _pivot) { return new Sprite (); }
 	}
 
 	public class Font : Object { }
-	public class TextAsset : Object
-	{
-		public string text { get; private set; }
-		public TextAsset (string _text) { text = _text; }
-	}
 
 	public class AudioClip : Object
 	{
@@ -147,26 +135,24 @@ namespace UnityEngine
 	{
 		internal float m_fBase, m_fStart;
 		internal bool m_bPlaying;
-		public string name;
 		public AnimationClip clip;
 		public bool enabled;
-		public float speed = 1f;
 		public float length { get { return clip != null ? clip.length : 0; } }
 		// advances with game time while enabled
 		public float time
 		{
-			get { return enabled ? m_fBase + (Time.time - m_fStart) * speed : m_fBase; }
+			get { return enabled ? m_fBase + (Time.time - m_fStart) : m_fBase; }
 			set { m_fBase = value; m_fStart = Time.time; }
 		}
 	}
 
 	// Plays named clips for their length; the state it records is what the game reads back.
-	public class Animation : Behaviour, IEnumerable
+	public class Animation : Behaviour
 	{
 		public AnimationClip clip;
 		readonly Dictionary<string, AnimationState> m_States = new Dictionary<string, AnimationState> ();
 
-		public void AddClip (AnimationClip _clip, string _name) { m_States[_name] = new AnimationState { name = _name, clip = _clip }; }
+		public void AddClip (AnimationClip _clip, string _name) { m_States[_name] = new AnimationState { clip = _clip }; }
 		public AnimationState this[string _name]
 		{
 			get
@@ -176,7 +162,6 @@ namespace UnityEngine
 				return m_States.TryGetValue (_name, out s) ? s : null;
 			}
 		}
-		public string playing { get; private set; }
 		public bool isPlaying
 		{
 			get
@@ -195,20 +180,16 @@ namespace UnityEngine
 			s.m_bPlaying = true;
 			s.enabled = true;
 			s.time = 0;
-			playing = _name;
 			return true;
 		}
 		public void CrossFade (string _name, float _fadeLength = 0.3f) { Play (_name); }
-		public void Stop () { foreach (AnimationState o in m_States.Values) { o.m_bPlaying = false; o.enabled = false; } }
 		public void Sample () { }
-		public IEnumerator GetEnumerator () { return m_States.Values.GetEnumerator (); }
 	}
 
-	// Records the state it was told to play.
+	// No state machine runs here: playing a state does nothing.
 	public class Animator : Behaviour
 	{
-		public string currentState { get; private set; }
-		public void Play (string _state, int _layer = -1, float _normalizedTime = 0f) { currentState = _state; }
+		public void Play (string _state, int _layer = -1, float _normalizedTime = 0f) { }
 	}
 
 	public class ParticleSystemRenderer : Renderer { }
@@ -242,21 +223,17 @@ namespace UnityEngine.SceneManagement
 	{
 		internal SceneData m_Data;
 		internal Scene (SceneData _data) { m_Data = _data; }
-		public string name { get { return m_Data != null ? m_Data.name : null; } }
-		public int buildIndex { get { return m_Data != null ? m_Data.buildIndex : -1; } }
 		public bool isLoaded { get { return m_Data != null && m_Data.isLoaded; } }
-		public int handle { get { return m_Data != null ? m_Data.GetHashCode () : 0; } }
 		public bool IsValid () { return m_Data != null; }
 		public static bool operator == (Scene _a, Scene _b) { return _a.m_Data == _b.m_Data; }
 		public static bool operator != (Scene _a, Scene _b) { return _a.m_Data != _b.m_Data; }
 		public override bool Equals (object _o) { return _o is Scene && this == (Scene)_o; }
-		public override int GetHashCode () { return handle; }
+		public override int GetHashCode () { return m_Data != null ? m_Data.GetHashCode () : 0; }
 	}
 
 	public static class SceneManager
 	{
 		public static int sceneCount { get { return StandIn.Engine.s_Scenes.Count; } }
-		public static Scene GetActiveScene () { return new Scene (StandIn.Engine.ActiveScene); }
 		public static Scene GetSceneByName (string _name)
 		{
 			foreach (SceneData s in StandIn.Engine.s_Scenes) if (s.name == _name) return new Scene (s);
@@ -271,14 +248,12 @@ namespace UnityEngine.SceneManagement
 		public static void LoadScene (string _name, LoadSceneMode _mode = LoadSceneMode.Single) { StandIn.Engine.QueueLoad (_name, _mode); }
 		public static void LoadScene (int _index, LoadSceneMode _mode = LoadSceneMode.Single) { LoadScene (StandIn.Engine.SceneName (_index), _mode); }
 		public static AsyncOperation LoadSceneAsync (string _name, LoadSceneMode _mode = LoadSceneMode.Single) { return StandIn.Engine.QueueLoad (_name, _mode); }
-		public static AsyncOperation LoadSceneAsync (int _index, LoadSceneMode _mode = LoadSceneMode.Single) { return LoadSceneAsync (StandIn.Engine.SceneName (_index), _mode); }
 		public static AsyncOperation UnloadSceneAsync (Scene _scene)
 		{
 			if (_scene.IsValid ()) StandIn.Engine.Unload (_scene.m_Data);
 			return new AsyncOperation { isDone = true, progress = 1f };
 		}
 		public static AsyncOperation UnloadSceneAsync (string _name) { return UnloadSceneAsync (GetSceneByName (_name)); }
-		public static AsyncOperation UnloadSceneAsync (int _index) { return UnloadSceneAsync (GetSceneByName (StandIn.Engine.SceneName (_index))); }
 	}
 }
 

@@ -52,8 +52,8 @@ namespace UnityEngine.StandIn
 			s_SceneOrder.Clear ();
 			s_ResourceBuilders.Clear ();
 			s_Placeholders.Clear ();
-			DontDestroyScene = new SceneData ("DontDestroyOnLoad", -1) { isLoaded = true };
-			ActiveScene = new SceneData ("Untitled", -1) { isLoaded = true };
+			DontDestroyScene = new SceneData ("DontDestroyOnLoad") { isLoaded = true };
+			ActiveScene = new SceneData ("Untitled") { isLoaded = true };
 			s_Scenes.Add (ActiveScene);
 			Time.Reset ();
 			Input.Reset ();
@@ -99,6 +99,18 @@ namespace UnityEngine.StandIn
 		{
 			_list.Add (_t.gameObject);
 			foreach (Transform c in _t.m_Children) Collect (c, _list);
+		}
+
+		/// <summary>The hidden runner a plug-in makes on first use: that component on an object kept across scenes, made again after it was destroyed.</summary>
+		internal static T Runner<T> (ref T _inst, string _name) where T : Component
+		{
+			if (_inst == null)
+			{
+				GameObject go = new GameObject (_name);
+				Object.DontDestroyOnLoad (go);
+				_inst = go.AddComponent<T> ();
+			}
+			return _inst;
 		}
 
 		internal static Object Resource (string _path, Type _type)
@@ -154,7 +166,6 @@ namespace UnityEngine.StandIn
 			}
 			foreach (Transform child in _go.transform.m_Children.ToArray ()) Refresh (child.gameObject);
 		}
-		static void RefreshAll () { foreach (GameObject go in AllLiveObjects ()) if (go.transform.parent == null) Refresh (go); }
 
 		internal static void QueueDestroy (Object _obj, float _t) { s_Destroys.Add (new KeyValuePair<Object, float> (_obj, Time.time + _t)); }
 
@@ -216,7 +227,6 @@ namespace UnityEngine.StandIn
 		{
 			GameObject go = new GameObject (_src.name, (SceneData)null);
 			go.tag = _src.tag;
-			go.layer = _src.layer;
 			go.m_bActive = _src.m_bActive;
 			if (_src.transform is RectTransform) go.AddComponent<RectTransform> ();
 			Transform t = go.transform;
@@ -416,7 +426,6 @@ namespace UnityEngine.StandIn
 
 		// ---------- scenes ----------
 
-		internal static int SceneIndex (string _name) { return s_SceneOrder.IndexOf (_name); }
 		internal static string SceneName (int _index) { return _index >= 0 && _index < s_SceneOrder.Count ? s_SceneOrder[_index] : null; }
 
 		internal static AsyncOperation QueueLoad (string _name, LoadSceneMode _mode)
@@ -436,7 +445,7 @@ namespace UnityEngine.StandIn
 		{
 			if (_mode == LoadSceneMode.Single)
 				foreach (SceneData s in s_Scenes.ToArray ()) Unload (s);
-			SceneData scene = new SceneData (_name, SceneIndex (_name));
+			SceneData scene = new SceneData (_name);
 			s_Scenes.Add (scene);
 			SceneData prev = ActiveScene;
 			ActiveScene = scene;
@@ -453,7 +462,7 @@ namespace UnityEngine.StandIn
 			foreach (GameObject root in _scene.roots.ToArray ()) DestroyNow (root);
 			_scene.isLoaded = false;
 			s_Scenes.Remove (_scene);
-			if (ActiveScene == _scene) ActiveScene = s_Scenes.Count > 0 ? s_Scenes[0] : new SceneData ("Untitled", -1) { isLoaded = true };
+			if (ActiveScene == _scene) ActiveScene = s_Scenes.Count > 0 ? s_Scenes[0] : new SceneData ("Untitled") { isLoaded = true };
 		}
 	}
 }
@@ -463,10 +472,9 @@ namespace UnityEngine
 	internal class SceneData
 	{
 		public string name;
-		public int buildIndex;
 		public bool isLoaded;
 		public readonly List<GameObject> roots = new List<GameObject> ();
-		public SceneData (string _name, int _index) { name = _name; buildIndex = _index; }
+		public SceneData (string _name) { name = _name; }
 	}
 
 	public class YieldInstruction { }

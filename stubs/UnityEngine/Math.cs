@@ -19,7 +19,6 @@ namespace UnityEngine
 		public static Vector2 operator - (Vector2 _a, Vector2 _b) { return new Vector2 (_a.x - _b.x, _a.y - _b.y); }
 		public static Vector2 operator - (Vector2 _a) { return new Vector2 (-_a.x, -_a.y); }
 		public static Vector2 operator * (Vector2 _a, float _d) { return new Vector2 (_a.x * _d, _a.y * _d); }
-		public static Vector2 operator * (float _d, Vector2 _a) { return new Vector2 (_a.x * _d, _a.y * _d); }
 		public static Vector2 operator / (Vector2 _a, float _d) { return new Vector2 (_a.x / _d, _a.y / _d); }
 		public static bool operator == (Vector2 _a, Vector2 _b) { return (_a - _b).sqrMagnitude < 1e-10f; }
 		public static bool operator != (Vector2 _a, Vector2 _b) { return !(_a == _b); }
@@ -54,9 +53,7 @@ namespace UnityEngine
 		}
 		public static Vector3 operator + (Vector3 _a, Vector3 _b) { return new Vector3 (_a.x + _b.x, _a.y + _b.y, _a.z + _b.z); }
 		public static Vector3 operator - (Vector3 _a, Vector3 _b) { return new Vector3 (_a.x - _b.x, _a.y - _b.y, _a.z - _b.z); }
-		public static Vector3 operator - (Vector3 _a) { return new Vector3 (-_a.x, -_a.y, -_a.z); }
 		public static Vector3 operator * (Vector3 _a, float _d) { return new Vector3 (_a.x * _d, _a.y * _d, _a.z * _d); }
-		public static Vector3 operator * (float _d, Vector3 _a) { return new Vector3 (_a.x * _d, _a.y * _d, _a.z * _d); }
 		public static Vector3 operator / (Vector3 _a, float _d) { return new Vector3 (_a.x / _d, _a.y / _d, _a.z / _d); }
 		public static bool operator == (Vector3 _a, Vector3 _b) { return (_a - _b).sqrMagnitude < 1e-10f; }
 		public static bool operator != (Vector3 _a, Vector3 _b) { return !(_a == _b); }
@@ -124,7 +121,6 @@ namespace UnityEngine
 	{
 		public float r, g, b, a;
 		public Color (float _r, float _g, float _b, float _a) { r = _r; g = _g; b = _b; a = _a; }
-		public Color (float _r, float _g, float _b) { r = _r; g = _g; b = _b; a = 1; }
 		public static Color white { get { return new Color (1, 1, 1, 1); } }
 		public static bool operator == (Color _a, Color _b) { return _a.r == _b.r && _a.g == _b.g && _a.b == _b.b && _a.a == _b.a; }
 		public static bool operator != (Color _a, Color _b) { return !(_a == _b); }
@@ -145,16 +141,13 @@ namespace UnityEngine
 		public const float PI = (float)Math.PI;
 		public const float Deg2Rad = PI / 180f;
 		public const float Rad2Deg = 180f / PI;
-		public const float Epsilon = float.Epsilon;
 		public static float Abs (float _f) { return Math.Abs (_f); }
-		public static int Abs (int _i) { return Math.Abs (_i); }
 		public static float Min (float _a, float _b) { return _a < _b ? _a : _b; }
 		public static int Min (int _a, int _b) { return _a < _b ? _a : _b; }
 		public static float Max (float _a, float _b) { return _a > _b ? _a : _b; }
 		public static int Max (int _a, int _b) { return _a > _b ? _a : _b; }
 		public static float Sin (float _f) { return (float)Math.Sin (_f); }
 		public static float Cos (float _f) { return (float)Math.Cos (_f); }
-		public static float Atan (float _f) { return (float)Math.Atan (_f); }
 		public static float Atan2 (float _y, float _x) { return (float)Math.Atan2 (_y, _x); }
 		public static float Sqrt (float _f) { return (float)Math.Sqrt (_f); }
 		public static float Sign (float _f) { return _f >= 0 ? 1 : -1; }
@@ -177,7 +170,6 @@ namespace UnityEngine
 		static int s_seed;
 
 		public static int seed { get { return s_seed; } set { s_seed = value; s_rand = new System.Random (value); } }
-		public static void InitState (int _seed) { seed = _seed; }
 		// min inclusive, max exclusive
 		public static int Range (int _min, int _max) { return _max <= _min ? _min : s_rand.Next (_min, _max); }
 		// min and max inclusive

@@ -3,12 +3,11 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
-using UnityEngine.SceneManagement;
 using Engine = UnityEngine.StandIn.Engine;
 
 namespace UnityEngine
 {
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+	public enum SendMessageOptions { RequireReceiver }
 
 	public class Object
 	{
@@ -34,7 +33,6 @@ namespace UnityEngine
 
 		public static void Destroy (Object _obj, float _t = 0f) { if (!IsNull (_obj)) Engine.QueueDestroy (_obj, _t); }
 		public static void DestroyObject (Object _obj, float _t = 0f) { Destroy (_obj, _t); }
-		public static void DestroyImmediate (Object _obj) { if (!IsNull (_obj)) Engine.DestroyNow (_obj); }
 		public static void DontDestroyOnLoad (Object _obj)
 		{
 			GameObject go = _obj as GameObject ?? (_obj as Component)?.gameObject;
@@ -50,14 +48,6 @@ namespace UnityEngine
 		public static T Instantiate<T> (T _original, Vector3 _position, Quaternion _rotation) where T : Object
 		{
 			return (T)Engine.Clone (_original, null, true, _position, _rotation, true);
-		}
-		public static T Instantiate<T> (T _original, Vector3 _position, Quaternion _rotation, Transform _parent) where T : Object
-		{
-			return (T)Engine.Clone (_original, _parent, true, _position, _rotation, true);
-		}
-		public static Object Instantiate (Object _original, Vector3 _position, Quaternion _rotation)
-		{
-			return Engine.Clone (_original, null, true, _position, _rotation, true);
 		}
 
 		public static T FindObjectOfType<T> () where T : Object { T[] all = FindObjectsOfType<T> (); return all.Length > 0 ? all[0] : null; }
@@ -85,10 +75,6 @@ namespace UnityEngine
 
 		public GameObject () : this ("New Game Object") { }
 		public GameObject (string _name) : this (_name, Engine.ActiveScene) { }
-		public GameObject (string _name, params Type[] _components) : this (_name)
-		{
-			foreach (Type t in _components) AddComponent (t);
-		}
 		internal GameObject (string _name, SceneData _scene)
 		{
 			name = _name;
@@ -101,7 +87,6 @@ namespace UnityEngine
 		public Transform transform { get { return m_Transform; } }
 		public GameObject gameObject { get { return this; } }
 		public string tag { get; set; } = "Untagged";
-		public int layer { get; set; }
 		public bool activeSelf { get { return m_bActive; } }
 		public bool active { get { return activeInHierarchy; } set { SetActive (value); } }
 		public bool activeInHierarchy
@@ -113,8 +98,6 @@ namespace UnityEngine
 				return p != null ? p.gameObject.activeInHierarchy : m_Scene != null && m_Scene.isLoaded;
 			}
 		}
-		public Scene scene { get { return new Scene (transform.root.gameObject.m_Scene); } }
-		public bool CompareTag (string _tag) { return tag == _tag; }
 
 		public void SetActive (bool _value)
 		{
@@ -148,8 +131,7 @@ namespace UnityEngine
 			c.m_GameObject = this;
 			m_Components.Add (c);
 			foreach (RequireComponent req in _type.GetCustomAttributes (typeof (RequireComponent), true))
-				foreach (Type t in new[] { req.m_Type0, req.m_Type1 })
-					if (t != null && GetComponent (t) == null) AddComponent (t);
+				if (GetComponent (req.m_Type) == null) AddComponent (req.m_Type);
 			Engine.Refresh (this);
 			return c;
 		}
@@ -158,11 +140,6 @@ namespace UnityEngine
 		public Component GetComponent (Type _type)
 		{
 			foreach (Component c in m_Components) if (_type.IsInstanceOfType (c) && !c.m_bDestroyed) return c;
-			return null;
-		}
-		public Component GetComponent (string _type)
-		{
-			foreach (Component c in m_Components) if (c.GetType ().Name == _type && !c.m_bDestroyed) return c;
 			return null;
 		}
 		public T[] GetComponents<T> ()
@@ -205,11 +182,6 @@ namespace UnityEngine
 			foreach (Component c in m_Components.ToArray ())
 				if (c is MonoBehaviour && !c.m_bDestroyed) Engine.Send ((MonoBehaviour)c, _method, _value);
 		}
-		public void SendMessage (string _method, SendMessageOptions _options) { SendMessage (_method, null, _options); }
-		public void BroadcastMessage (string _method, object _value = null, SendMessageOptions _options = SendMessageOptions.RequireReceiver)
-		{
-			foreach (MonoBehaviour mb in GetComponentsInChildren<MonoBehaviour> ()) Engine.Send (mb, _method, _value);
-		}
 
 		public static GameObject Find (string _name)
 		{
@@ -243,14 +215,10 @@ namespace UnityEngine
 		public string tag { get { return m_GameObject.tag; } set { m_GameObject.tag = value; } }
 		public bool CompareTag (string _tag) { return m_GameObject.tag == _tag; }
 		public T GetComponent<T> () { return m_GameObject.GetComponent<T> (); }
-		public Component GetComponent (Type _type) { return m_GameObject.GetComponent (_type); }
-		public Component GetComponent (string _type) { return m_GameObject.GetComponent (_type); }
-		public T[] GetComponents<T> () { return m_GameObject.GetComponents<T> (); }
 		public T GetComponentInChildren<T> (bool _includeInactive = false) { return m_GameObject.GetComponentInChildren<T> (_includeInactive); }
 		public T[] GetComponentsInChildren<T> (bool _includeInactive = false) { return m_GameObject.GetComponentsInChildren<T> (_includeInactive); }
 		public T GetComponentInParent<T> () { return m_GameObject.GetComponentInParent<T> (); }
 		public void SendMessage (string _method, object _value = null, SendMessageOptions _options = SendMessageOptions.RequireReceiver) { m_GameObject.SendMessage (_method, _value, _options); }
-		public void BroadcastMessage (string _method, object _value = null, SendMessageOptions _options = SendMessageOptions.RequireReceiver) { m_GameObject.BroadcastMessage (_method, _value, _options); }
 	}
 
 	public class Behaviour : Component

@@ -12,16 +12,12 @@ namespace UnityEngine
 	{
 		public RigidbodyType2D bodyType;
 		public Vector2 velocity;
-		public float angularVelocity;
-		public float gravityScale = 1f;
 		public bool simulated = true;
-		public bool freezeRotation;
 
 		public Vector2 position { get { return transform.position; } set { transform.position = new Vector3 (value.x, value.y, transform.position.z); } }
-		public float rotation { get { return transform.eulerAngles.z; } set { transform.rotation = Quaternion.Euler (0, 0, value); } }
 	}
 
-	public class PhysicsMaterial2D : Object { public float bounciness, friction = 0.4f; }
+	public class PhysicsMaterial2D : Object { public float bounciness; }
 
 	public class Collider2D : Behaviour
 	{
@@ -62,30 +58,15 @@ namespace UnityEngine
 		internal override bool Contains (Vector2 _p) { return (_p - Center).magnitude <= Radius; }
 	}
 
-	public struct ContactPoint2D
-	{
-		public Vector2 point { get; internal set; }
-		public Vector2 normal { get; internal set; }
-	}
-
 	public class Collision2D
 	{
 		public Collider2D collider { get; internal set; }
-		public Collider2D otherCollider { get; internal set; }
-		public Rigidbody2D rigidbody { get { return collider.attachedRigidbody; } }
-		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
-		public Vector2 relativeVelocity { get; internal set; }
-		public ContactPoint2D[] contacts { get; internal set; }
 	}
 
 	public struct RaycastHit2D
 	{
 		public Collider2D collider { get; internal set; }
-		public Vector2 point { get; internal set; }
 		public Transform transform { get { return collider != null ? collider.transform : null; } }
-		public Rigidbody2D rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
-		public static implicit operator bool (RaycastHit2D _hit) { return _hit.collider != null; }
 	}
 
 	public static class Physics2D
@@ -110,7 +91,7 @@ namespace UnityEngine
 			Collider2D best = null;
 			foreach (Collider2D c in LiveColliders ())
 				if (c.Contains (_origin) && (best == null || c.transform.position.z < best.transform.position.z)) best = c;
-			return new RaycastHit2D { collider = best, point = _origin };
+			return new RaycastHit2D { collider = best };
 		}
 
 		internal static void Simulate (float _dt)
@@ -119,9 +100,8 @@ namespace UnityEngine
 			{
 				Rigidbody2D rb = (Rigidbody2D)o;
 				if (!rb.simulated || rb.bodyType == RigidbodyType2D.Static) continue;
-				if (rb.bodyType == RigidbodyType2D.Dynamic) rb.velocity += gravity * rb.gravityScale * _dt;
+				if (rb.bodyType == RigidbodyType2D.Dynamic) rb.velocity += gravity * _dt;
 				rb.position += rb.velocity * _dt;
-				if (!rb.freezeRotation && rb.angularVelocity != 0) rb.rotation += rb.angularVelocity * _dt;
 			}
 			List<Collider2D> all = LiveColliders ();
 			HashSet<(Collider2D, Collider2D)> now = new HashSet<(Collider2D, Collider2D)> ();
@@ -142,13 +122,11 @@ namespace UnityEngine
 						continue;
 					}
 					bool da = ra != null && ra.bodyType == RigidbodyType2D.Dynamic, db = rb != null && rb.bodyType == RigidbodyType2D.Dynamic;
-					Vector2 rel = (ra != null ? ra.velocity : Vector2.zero) - (rb != null ? rb.velocity : Vector2.zero);
 					if (da || db) Separate (da ? ra : null, db ? rb : null, a, b, normal, depth, rb != null ? rb.velocity : Vector2.zero, ra != null ? ra.velocity : Vector2.zero);
 					if (bNew)
 					{
-						Vector2 p = a.Center + normal * (a.Extents.x);
-						Message (a, "OnCollisionEnter2D", new Collision2D { collider = b, otherCollider = a, relativeVelocity = -rel, contacts = new[] { new ContactPoint2D { point = p, normal = -normal } } });
-						Message (b, "OnCollisionEnter2D", new Collision2D { collider = a, otherCollider = b, relativeVelocity = rel, contacts = new[] { new ContactPoint2D { point = p, normal = normal } } });
+						Message (a, "OnCollisionEnter2D", new Collision2D { collider = b });
+						Message (b, "OnCollisionEnter2D", new Collision2D { collider = a });
 					}
 				}
 			foreach (var pair in s_Touching)

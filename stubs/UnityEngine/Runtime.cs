@@ -40,18 +40,15 @@ namespace UnityEngine
 		internal static void EndFixed () { deltaTime = s_fFrameDelta; }
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Stationary, Ended }
 
 	public struct Touch
 	{
-		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
-		public Vector2 deltaPosition { get; set; }
 		public TouchPhase phase { get; set; }
-		public int tapCount { get; set; }
 	}
 
-	public enum KeyCode { None = 0, Backspace = 8, Return = 13, Escape = 27, Space = 32, Menu = 319 }
+	public enum KeyCode { Escape = 27 }
 
 	public static class Input
 	{
@@ -94,10 +91,9 @@ namespace UnityEngine
 					float half = 50 + (_out ? step : steps - step) * _amount / steps / 2;
 					TouchPhase ph = step == 0 ? TouchPhase.Began : (step > steps ? TouchPhase.Ended : TouchPhase.Moved);
 					if (step > steps) half = 50 + (_out ? steps : 0) * _amount / steps / 2;
-					Vector2 d = new Vector2 (_amount / steps / 2 * (_out ? 1 : -1), 0);
 					s_Touches.Clear ();
-					s_Touches.Add (new Touch { fingerId = 0, position = c - new Vector2 (half, 0), deltaPosition = step == 0 ? Vector2.zero : -d, phase = ph, tapCount = 1 });
-					s_Touches.Add (new Touch { fingerId = 1, position = c + new Vector2 (half, 0), deltaPosition = step == 0 ? Vector2.zero : d, phase = ph, tapCount = 1 });
+					s_Touches.Add (new Touch { position = c - new Vector2 (half, 0), phase = ph });
+					s_Touches.Add (new Touch { position = c + new Vector2 (half, 0), phase = ph });
 				});
 			}
 		}
@@ -113,7 +109,7 @@ namespace UnityEngine
 			if (s_bHeld || s_bUp)
 			{
 				TouchPhase ph = s_bDown ? TouchPhase.Began : (s_bUp ? TouchPhase.Ended : (s_Pos == s_Prev ? TouchPhase.Stationary : TouchPhase.Moved));
-				s_Touches.Add (new Touch { fingerId = 0, position = s_Pos, deltaPosition = s_bDown ? Vector2.zero : s_Pos - s_Prev, phase = ph, tapCount = 1 });
+				s_Touches.Add (new Touch { position = s_Pos, phase = ph });
 			}
 		}
 
@@ -142,22 +138,19 @@ namespace UnityEngine
 	{
 		public static Logger unityLogger { get; } = new Logger ();
 		public static void Log (object _message) { if (unityLogger.logEnabled) Engine.Log (_message == null ? "Null" : _message.ToString ()); }
-		public static void Log (object _message, Object _context) { Log (_message); }
 		public static void LogError (object _message) { Log (_message); }
-		public static void LogError (object _message, Object _context) { Log (_message); }
 		public static void LogException (Exception _e) { Engine.Log (_e.ToString ()); }
 	}
 
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16, tvOS = 31 }
+	public enum RuntimePlatform { OSXPlayer = 1, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, tvOS = 31 }
 
-	public enum SystemLanguage { Chinese = 6, English = 10, French = 14, German = 15, Japanese = 22, Korean = 23, Russian = 30, Spanish = 34, Unknown = 42 }
+	public enum SystemLanguage { Chinese = 6, English = 10, French = 14, German = 15, Japanese = 22, Korean = 23, Russian = 30, Spanish = 34 }
 
 	public static class Application
 	{
 		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
 		public static bool isMobilePlatform { get { return false; } }
 		public static string identifier { get { return "com.game.house"; } }
-		public static string version { get { return "1.0"; } }
 		public static int targetFrameRate { get; set; }
 		public static string dataPath { get { return AppContext.BaseDirectory; } }
 		public static string persistentDataPath
@@ -208,7 +201,6 @@ namespace UnityEngine
 		static void Set (string _key, object _value) { Values[_key] = JsonSerializer.SerializeToElement (_value); Save (); }
 		public static void SetInt (string _key, int _value) { Set (_key, _value); }
 		public static int GetInt (string _key, int _default = 0) { JsonElement e; return Values.TryGetValue (_key, out e) && e.ValueKind == JsonValueKind.Number ? e.GetInt32 () : _default; }
-		public static string GetString (string _key, string _default = "") { JsonElement e; return Values.TryGetValue (_key, out e) && e.ValueKind == JsonValueKind.String ? e.GetString () : _default; }
 		public static void Save () { File.WriteAllText (FilePath, JsonSerializer.Serialize (Values)); }
 	}
 
@@ -226,8 +218,7 @@ namespace UnityEngine
 	[AttributeUsage (AttributeTargets.Class, AllowMultiple = true)]
 	public sealed class RequireComponent : Attribute
 	{
-		internal Type m_Type0, m_Type1;
-		public RequireComponent (Type _type) { m_Type0 = _type; }
-		public RequireComponent (Type _type, Type _type2) { m_Type0 = _type; m_Type1 = _type2; }
+		internal Type m_Type;
+		public RequireComponent (Type _type) { m_Type = _type; }
 	}
 }
