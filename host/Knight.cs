@@ -24,6 +24,8 @@ namespace Host
 			"7 10 1 1.... .###. .###. .###. ..TK.",	// the trap drops its cell, the enemy turns round
 			"2 4 1 ...W. ....1 ..... ..... KW...",	// the warp pair carries the knight across
 			"2 4 1 ..... ..... ..1.. ..... ..K..",	// skip once, then catch
+			"8 12 1 2...# .###. .###. .###. ..TK.",	// a power 2 enemy crosses the trap; the dropped trap cell cuts the line
+			"2 4 1 1W... #.... ..... ..... KW...",	// skip: the enemy steps onto a warp, and the knight warps onto it
 		};
 		const float STEP = 1.1f;
 

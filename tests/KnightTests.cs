@@ -153,6 +153,24 @@ namespace Tests
 		}
 
 		[Fact]
+		public void AnEnemyLeavingATrapKeepsItsOtherMove ()
+		{
+			ChaserGameControl game = Play (6);
+			foreach (int n in new[] { 1, 1, 1, 1 }) Move (n);
+			Assert.Null (GameObject.Find ("Cell24"));
+			Assert.Equal ("Cell44", game._enemyEntities[0].livingCellData.name);
+		}
+
+		[Fact]
+		public void AnEnemyCutOffByADroppedTrapCellWaits ()
+		{
+			ChaserGameControl game = Play (6);
+			Move (2); Move (1);
+			Assert.Equal ("Cell02", game._enemyEntities[0].livingCellData.name);
+			Assert.Single (Object.FindObjectsOfType<ChaserPlayerMoveSelection> ());
+		}
+
+		[Fact]
 		public void AWarpCarriesTheKnightToItsPair ()
 		{
 			Play (4);

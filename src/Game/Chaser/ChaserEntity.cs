@@ -57,6 +57,7 @@ namespace Game.Chaser
 			{
 				bAni = true;
 				transform.DOPunchScale(new Vector3(0.3f, 0.3f, 0.3f), 0.5f, 10, 1); 
+				StartCoroutine(EndAni());
 			}
 		}
 

@@ -73,6 +73,10 @@ namespace Game.Chaser
 			// Must run before onGameStarts and onTurnStarts, which read _setupData, _playerEntity
 			// and the entity lists it fills.
 			parseSetupObject();
+			if (_setupData == null)
+			{
+				return;
+			}
 			gSkipGuide.SetActive(false);
 			onGameStarts();
 			onTurnStarts();
@@ -273,9 +277,9 @@ namespace Game.Chaser
 
 			foreach (ChaserEntity _e in _enemyEntities)
 			{
-				// consumeRemainingMoves is called before the Contains check, so an enemy moved
-				// above still spends a second move here without moving.
-				if (_e.consumeRemainingMoves() && _alreadyMoved.Contains(_e) == false)
+				// The Contains check comes first, so an enemy moved above spends no second move
+				// here.
+				if (_alreadyMoved.Contains(_e) == false && _e.consumeRemainingMoves())
 				{
 					moveEnemy(_e);
 				}
@@ -289,10 +293,10 @@ namespace Game.Chaser
 			ChaserCellData prevLivingData = null;
 			List<ChaserCellData> _path = _pathFinder.findPath(_c.livingCellData, _playerEntity.livingCellData);
 
-			if (_path.Count > 0)
+			if (_path != null && _path.Count > 0)
 			{
-				// The last entry of the path is taken as the enemy's next step. An empty path
-				// leaves the enemy in place.
+				// The last entry of the path is taken as the enemy's next step. An empty path, or
+				// none when a dropped cell cuts the enemy off, leaves the enemy in place.
 				candidateDest = _path[_path.Count - 1];
 			}
 
@@ -491,6 +495,7 @@ namespace Game.Chaser
 
 			yield return new WaitForSeconds(0.15f);
 			bool bCatch = false;
+			int _stackedValue = 0;
 			AchievementMgr.Inst.ReportAchievement(DEFINE.ACHIEVEMENT.GO_SECRET_PASSAGE, 1);
 			// Only the player's cell is set here. The cell it leaves keeps the player as
 			// inhabitant.
@@ -499,12 +504,16 @@ namespace Game.Chaser
 			((ChaserPlayerEntity)_playerEntity).WarpEnd();
 
 			yield return new WaitForSeconds(0.15f);
+			// The enemies caught before the warp have already died in checkPlayerAttack.
+			_deadEntities.Clear();
 			foreach (ChaserEntity _e in _enemyEntities)
 			{
 				if (_e.livingCellData == _playerEntity.livingCellData)
 				{
 					//kill enemy
 					_deadEntities.Add(_e);
+					AchievementMgr.Inst.ReportAchievement(DEFINE.ACHIEVEMENT.KILL_ENEMY, 1);
+					_stackedValue += _e.movePower;
 					remainingPlayerMoves += _e.movePower;
 					bCatch = true;
 				}
@@ -519,6 +528,7 @@ namespace Game.Chaser
 			{
 				SoundMgr.Inst.PlaySFX(SOUND.SFX_ADD);
 				_playerEntity.transform.DOPunchScale(new Vector3(0.3f, 0.3f, 0.3f), 0.5f, 10, 1);
+				((ChaserPlayerEntity)_playerEntity).AddMove(_stackedValue);
 			}
 
 			_playerEntity.livingCellData.inhabitant = _playerEntity;

@@ -5,8 +5,8 @@ namespace Game.Chaser
     public class ChaserGameSetupData : MonoBehaviour
     {
         /// <summary>
-        /// Created on first access. DontDestroyOnLoad is applied in Start, so it keeps the loaded
-        /// level id across scene loads.
+        /// Created on first access. DontDestroyOnLoad is applied in Awake, at once, so it keeps the
+        /// loaded level id across scene loads.
         /// </summary>
         public static ChaserGameSetupData Instance
         {
@@ -27,7 +27,7 @@ namespace Game.Chaser
         private static ChaserGameSetupData _instance;
         private string _resourceID;
 
-        void Start()
+        void Awake()
         {
             DontDestroyOnLoad(gameObject);
         }
