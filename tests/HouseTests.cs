@@ -119,6 +119,15 @@ namespace Tests
 		}
 
 		[Fact]
+		public void HousingDrawsLeaveTheRandomSeedTheGamesShare ()
+		{
+			StartWith (1, 100);
+			UnityEngine.Random.seed = 2024;
+			Assert.Contains ("POPUP_GETITEM/Room", Run ("tap Housing", "tap RoomView/Slot/Unlock/Buy", "tap Retry"));
+			Assert.Equal (2024, UnityEngine.Random.seed);
+		}
+
+		[Fact]
 		public void ShareHandsTheViewToTheShareStandInAndLikeOpensThePage ()
 		{
 			Start ();

@@ -199,8 +199,9 @@ namespace Platform
             // The stored type decides which popup receives RetryForReward when the reward is
             // granted; 0 selects the out-of-moves popup.
             type = _type;
-            ELNOVO.Manager.AchievementMgr.Inst.ReportAchievement(BO.Global.DEFINE.ACHIEVEMENT.ADS, 1);
-            showRewardAd();
+            // Only an ad that is shown counts toward the ADS achievement.
+            if (showRewardAd())
+                ELNOVO.Manager.AchievementMgr.Inst.ReportAchievement(BO.Global.DEFINE.ACHIEVEMENT.ADS, 1);
 
         }
 
@@ -408,12 +409,13 @@ namespace Platform
 		}
 
 		/// <summary>
-		/// The callback is attached before showing; if the ad is not ready it stays subscribed and
-		/// fires on the next close or reward.
+		/// The callback is attached before showing; if the ad is not ready it stays subscribed, only
+		/// once however often it is asked, and fires on the next close or reward.
 		/// </summary>
 		public static bool showReward(RewardVideoEvent _callback)
 		{
 			if (Inst != null) {
+				Inst.rewardVideoEnded -= _callback;
 				Inst.rewardVideoEnded += _callback;
 				return Inst.showRewardAd ();
 			}

@@ -21,10 +21,6 @@ namespace Util
 	            return _min;
 	        }
 
-	        // Reseeding from the current millisecond makes calls within the same millisecond
-	        // return the same value.
-	        UnityEngine.Random.seed = DateTime.Now.Millisecond;
-
 	        return UnityEngine.Random.Range(_min, _max + 1);
 	    }
 
@@ -34,8 +30,6 @@ namespace Util
 	        {
 	            return _min;
 	        }
-
-	        UnityEngine.Random.seed = DateTime.Now.Millisecond;
 
 	        // Float Random.Range already includes the maximum, so no adjustment is made here.
 	        return UnityEngine.Random.Range(_min, _max);
@@ -96,8 +90,7 @@ namespace Util
 			}
 			else
 			{
-				// Other platforms return the folder itself and ignore filename.
-				return Application.persistentDataPath;
+				return Path.Combine(Application.persistentDataPath, filename);
 			}
 		}
 
