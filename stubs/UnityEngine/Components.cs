@@ -94,6 +94,7 @@ namespace UnityEngine
 		// no device camera here: it never starts delivering frames
 		public WebCamTexture () { width = 16; height = 16; }
 		public void Play () { Debug.Log ("WebCamTexture: no camera device"); }
+		public void Stop () { }
 	}
 
 	public class Sprite : Object

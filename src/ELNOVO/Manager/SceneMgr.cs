@@ -97,8 +97,8 @@ namespace ELNOVO.Manager
         public string GetProgress()
         {
             // Throws if no load has started, because async is still null. Example: progress 0.9
-            // shows as "Loading...100%".
-            return "Loading..." + ((async.progress + 0.1f) * 100).ToString("F0") + "%";
+            // shows as "Loading...100%", and so does 1.0.
+            return "Loading..." + (Mathf.Min(async.progress + 0.1f, 1f) * 100).ToString("F0") + "%";
         }
 
 

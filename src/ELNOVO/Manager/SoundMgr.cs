@@ -87,7 +87,7 @@ namespace ELNOVO.Manager
                             Destroy(prevSfx.Value);
                             sfxObjects.Remove(prevSfx);
                         }
-                        else if (sfxAudio.clip != null && !sfxAudio.isPlaying)
+                        else if (sfxAudio.clip == null || !sfxAudio.isPlaying)
                         {
                             Destroy(prevSfx.Value);
                             sfxObjects.Remove(prevSfx);

@@ -20,6 +20,12 @@ namespace ELNOVO.util
 
 			mCamera.Play();
 		}
+
+		// Releases the camera device when the object or its scene goes away.
+		void OnDestroy () {
+			if (mCamera != null)
+				mCamera.Stop();
+		}
 		
 		// Update is called once per frame
 		void Update () {
