@@ -101,7 +101,9 @@ namespace Host
 			lobby.gAchievementNoti = Build.Image ("Noti", Build.Button ("Achieve", ui, 640, 1100, lobby.TouchAchive).transform, 30, 30).gameObject;
 			Build.Button ("Like", ui, 80, 80, lobby.TouchLike);
 			Build.Button ("Share", ui, 200, 80, lobby.TouchShareOnOff);
-			lobby.gShareTooltip = Build.Text ("ShareTooltip", ui, 200, 150, "Share your house!").gameObject;
+			lobby.gShareTooltip = Build.Button ("ShareTooltip", ui, 200, 150, () => lobby.TouchShare (0)).gameObject;
+			Build.Text ("Text", lobby.gShareTooltip.transform, 0, 0, "Share your house!");
+			lobby.gShareTooltip.SetActive (false);
 			housing.gHousingNoti = Build.Image ("Noti", Build.Button ("Housing", ui, 400, 80, lobby.TouchHousing).transform, 30, 30).gameObject;
 			Build.Button ("Game", ui, 600, 80, lobby.TouchGame);
 

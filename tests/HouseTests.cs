@@ -119,16 +119,58 @@ namespace Tests
 		}
 
 		[Fact]
+		public void ARoomBoughtWithTheHousingPopupOpenShowsWhenItReopens ()
+		{
+			StartWith (1, 100);
+			Run ("tap Housing", "tap RoomView/Slot/Unlock/Buy", "tap Close", "tap Housing");
+			Assert.Contains ("RoomView/r" + GLOBAL.iRoomIdx[1].ToString ("00") + " ", Host.Shell.Screen ());
+		}
+
+		[Fact]
+		public void PinchingInShrinksTheRoomAboutTheCentre ()
+		{
+			Start ();
+			Transform room = HousingMgr.Inst.gRoom.transform;
+			float x = room.position.x;
+			Run ("pinch in 300");
+			Assert.Equal (0.5f, room.localScale.x, 3);
+			Assert.Equal (x * 0.5f, room.position.x, 3);
+		}
+
+		[Fact]
+		public void PinchingOutFromSmallBringsTheRoomBackWhereItWas ()
+		{
+			Start ();
+			Transform room = HousingMgr.Inst.gRoom.transform;
+			float x = room.position.x;
+			Run ("pinch in 300", "pinch out 300");
+			Assert.Equal (1f, room.localScale.x, 3);
+			Assert.Equal (x, room.position.x, 3);
+		}
+
+		[Fact]
 		public void ShareHandsTheViewToTheShareStandInAndLikeOpensThePage ()
 		{
 			Start ();
-			shell.Command ("tap Share");
+			Run ("tap Share");
+			shell.Command ("tap ShareTooltip");
 			Assert.Contains ("Social/Title0 = Animal house", Host.Shell.Screen ());
 			Run ("wait 1", "tap Like");
 			Assert.Contains ("[Share] Animal house : with puzzles / Animals are waiting in the mansion! / 671x671", log.ToString ());
 			Assert.Contains ("OpenURL: " + URLs.FACEBOOK, log.ToString ());
 			Assert.Equal (1, AchievementMgr.Inst.AchievementList[(int)DEFINE.ACHIEVEMENT.SHARE]);
 			Assert.Contains ("Canvas/Achieve/Noti", Host.Shell.Screen ());
+		}
+
+		[Fact]
+		public void TheShareButtonTogglesItsTooltipAndTheTooltipSharesOnceAndCloses ()
+		{
+			Start ();
+			Assert.Contains ("Canvas/ShareTooltip/Text", Run ("tap Share"));
+			Assert.DoesNotContain ("ShareTooltip", Run ("tap Share"));
+			Assert.DoesNotContain ("[Share]", log.ToString ());
+			Assert.DoesNotContain ("ShareTooltip", Run ("tap Share", "tap ShareTooltip", "wait 1"));
+			Assert.Single (log.ToString ().Split ('\n'), l => l.StartsWith ("[Share]"));
 		}
 
 		[Fact]

@@ -270,14 +270,15 @@ namespace Global
         }
 
         /// <summary>
-        /// Makes SELECT_SCENE active, which requires it to still be loaded at this point. The lobby
-        /// buttons are left as they are.
+        /// Loads SELECT_SCENE again over the lobby, since lobbyToGame unloaded it, and makes it
+        /// active. The lobby buttons are left as they are.
         /// </summary>
         private static IEnumerator reloadSelectScene()
         {
             yield return new WaitForSecondsRealtime(Instance.sceneMovementLockTime);
             yield return SceneManager.UnloadSceneAsync(RESULT_SCENE);
             yield return SceneManager.UnloadSceneAsync(GAME_SCENE);
+            yield return SceneManager.LoadSceneAsync(SELECT_SCENE, LoadSceneMode.Additive);
             SceneManager.SetActiveScene(SceneManager.GetSceneByName(SELECT_SCENE));
 
             if (Instance.sceneLoadBlocker != null)

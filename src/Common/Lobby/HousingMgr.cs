@@ -176,8 +176,8 @@ namespace Common.Lobby
                         scale.y = 0.2f;
                         scale.z = 0.2f;
                   }
+                  gRoom.transform.position = new Vector3(gRoom.transform.position.x * scale.x / gRoom.transform.localScale.x, gRoom.transform.position.y * scale.y / gRoom.transform.localScale.y, gRoom.transform.position.z);
                   gRoom.transform.localScale = scale;
-                  gRoom.transform.position = new Vector3(gRoom.transform.position.x * scale.x, gRoom.transform.position.y * scale.y, gRoom.transform.position.z);
 
             }
  
@@ -193,8 +193,8 @@ namespace Common.Lobby
                         scale.y = 1f;
                         scale.z = 1f;
                   }
+                  gRoom.transform.position = new Vector3(gRoom.transform.position.x * scale.x / gRoom.transform.localScale.x, gRoom.transform.position.y * scale.y / gRoom.transform.localScale.y, gRoom.transform.position.z);
                   gRoom.transform.localScale = scale;
-                  gRoom.transform.position = new Vector3(gRoom.transform.position.x * scale.x, gRoom.transform.position.y * scale.y, gRoom.transform.position.z);
             }
 
             private void On_PinchEnd(Gesture gesture)

@@ -173,7 +173,7 @@ namespace Common.Lobby
                         return;
                   }
 
-                  ELNOVO.Platform.SocialMgr.Inst.Share(0);
+                  gShareTooltip.SetActive(!gShareTooltip.activeSelf);
             }
 
             public void TouchShare(int _iIdx)
@@ -184,7 +184,7 @@ namespace Common.Lobby
                         return;
                   }
 
-                  // Shares with _iIdx, and then TouchShareOnOff shares again with index 0.
+                  // Shares with _iIdx, and then TouchShareOnOff closes the share tooltip.
                   ELNOVO.Platform.SocialMgr.Inst.Share(_iIdx);
                   TouchShareOnOff();
             }

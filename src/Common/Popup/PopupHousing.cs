@@ -115,32 +115,22 @@ namespace Common.Popup
                     gRoomSlot[0].SetSlot(DEFINE.HOUSING_TYPE.HOUSING_ROOM, DEFINE.SLOT_TYPE.SLOT_LOCK);
                     for (int i = 0; i < gRooms.Length; i++)
                     {
-                        // Objects whose index is not in GLOBAL.iRoomIdx are hidden. This loop only
-                        // deactivates; it never activates any object.
-                        if (!GLOBAL.iRoomIdx.Contains(i))
-                        {
-                            gRooms[i].SetActive(false);
-                        }
+                        // Objects whose index is in GLOBAL.iRoomIdx are shown, the others hidden.
+                        gRooms[i].SetActive(GLOBAL.iRoomIdx.Contains(i));
                     }
                     break;
                 case DEFINE.HOUSING_TYPE.HOUSING_PET:
                     gPetSlot[0].SetSlot(DEFINE.HOUSING_TYPE.HOUSING_PET, DEFINE.SLOT_TYPE.SLOT_LOCK);
                     for (int i = 0; i < gPets.Length; i++)
                     {
-                        if (!GLOBAL.iPetIdx.Contains(i))
-                        {
-                            gPets[i].SetActive(false);
-                        }
+                        gPets[i].SetActive(GLOBAL.iPetIdx.Contains(i));
                     }
                     break;
                 case DEFINE.HOUSING_TYPE.HOUSING_FURNITURE:
                     gFurnitureSlot[0].SetSlot(DEFINE.HOUSING_TYPE.HOUSING_FURNITURE, DEFINE.SLOT_TYPE.SLOT_LOCK);
                     for (int i = 0; i < gFurnitures.Length; i++)
                     {
-                        if (!GLOBAL.iFurnitureIdx.Contains(i))
-                        {
-                            gFurnitures[i].SetActive(false);
-                        }
+                        gFurnitures[i].SetActive(GLOBAL.iFurnitureIdx.Contains(i));
                     }
                     break;
             }
