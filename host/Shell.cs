@@ -25,6 +25,7 @@ namespace Host
 		public void Start (string _start)
 		{
 			Engine.Reset ();
+			LevelButton.all.Clear ();		// the reset destroys no button one by one, so none leaves the index itself
 			Build.Placeholders ();
 			Starts[_start] ();
 			Engine.Step ();

@@ -12,6 +12,7 @@ public class CPanel : MonoBehaviour
 	public void SetActive(bool value)
 	{
 		if (gameObject.activeSelf == value) return;
+		if (currentClip != string.Empty) uiAnimation--;	// a clip cut short ends here
 		currentClip = string.Empty;
 		if (value == false)
 		{
@@ -36,6 +37,7 @@ public class CPanel : MonoBehaviour
 			{
 				return;
 			}
+			GetComponent<Animation>()[currentClip].time = 0;
 			Update();
 		}
 		if (currentClip == string.Empty) return;

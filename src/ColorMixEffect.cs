@@ -50,7 +50,7 @@ public class ColorMixEffect : BombMixEffect {
 			int x1 = target[i].slot.x;
 			int y1 = target[i].slot.y;			
 			target[i].SetChip(FieldAssistant.main.AddPowerup (x1, y1, targetBomb));
-			Lightning.CreateLightning(3, transform, target[i].transform, Chip.colors[i]);
+			Lightning.CreateLightning(3, transform, target[i].transform, Chip.colors[target[i].chip.id]);
 			// 0.1 s between placed bombs, then 0.2 s between detonations.
 			yield return new WaitForSeconds(0.1f);
 		}

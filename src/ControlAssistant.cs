@@ -277,6 +277,7 @@ public class ControlAssistant : MonoBehaviour {
 							DestroyObject( gTuto );	// 튜토리얼 삭제 - A
 						}
 
+						isTriangleCheck = false;	// a closed loop that made no triangle ends with the drag
 						pressedSlot.Clear();
 					}
 					else if(pressedSlot.Count > 0) {
@@ -896,7 +897,7 @@ public class ControlAssistant : MonoBehaviour {
 		// The multiplier is keyed by the loop length divided by 3, using integer division. Keys
 		// without a case add nothing. For example, 9 slots gives 3, so a base of 100 gives 30.
 		switch((pressedSlot.Count - checkTriang)/3) {
-			case 1: SessionAssistant.main.setScore((int)(_block * 0.2f));		break;
+			case 1: case 2: SessionAssistant.main.setScore((int)(_block * 0.2f));		break;
 			case 3: SessionAssistant.main.setScore((int)(_block * 0.3f));		break;
 			case 4: SessionAssistant.main.setScore((int)(_block * 0.4f));		break;
 			case 5: SessionAssistant.main.setScore((int)(_block * 0.5f));		break;

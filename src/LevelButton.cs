@@ -33,10 +33,6 @@ public class LevelButton : MonoBehaviour  {
         all[i].OnClick();
     }
     void Awake() {
-		if (all != null)
-		{
-        	all.Clear();
-		}
         Button btn = GetComponent<Button> ();
         locker = GetComponent<LevelButtonLocker>();
         // Keyed by profile.level; Dictionary.Add throws if two buttons share a level.
@@ -45,6 +41,12 @@ public class LevelButton : MonoBehaviour  {
         	btn.onClick.AddListener (() => OnClick ());
         label = GetComponentInChildren<Text>();
         label.text = this.gameObject.name;
+    }
+    /// <summary>
+    /// A destroyed button leaves the index, so the buttons of a closed scene are not kept.
+    /// </summary>
+    void OnDestroy() {
+        all.Remove(profile.level);
     }
 
     public void OnClick()

@@ -27,6 +27,9 @@ public class ScoreBar : MonoBehaviour {
     }
 
     private void Update() {
+        if (SessionAssistant.main == null)
+            return;
+
         target = SessionAssistant.main.score;
         
         // Each step is the gap times deltaTime over 3, rounded up to whole points. Example: gap

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class scGameData : MonoBehaviour
 {
-    protected static scGameData _pinstance = new scGameData();
+    protected static scGameData _pinstance;
 
     public int Game_Moves_Count = 30;
     public static int GAMEWIDTH = 640;
@@ -44,6 +44,9 @@ public class scGameData : MonoBehaviour
     public static float FIX_Y = SCALE_X2 == SCALE_Y ? (Screen_height - defaultHeight > 0 ? (Screen_height - (defaultHeight * SCALE_X)) / 2 : (Screen_height - (defaultHeight * SCALE_Y)) / 2) : 0;
 
     protected int _createLine = 5;
+	void Awake () {
+		_pinstance = this;
+	}
 	// Use this for initialization
 	void Start () {
 		

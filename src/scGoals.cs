@@ -123,7 +123,7 @@ public class scGoals : MonoBehaviour {
         }
 
         // A color becomes a goal only if its required count is above zero. Example: counts
-        // {0,5,0,3} give vColorID {1,3} and vGoalCount 2.
+        // {0,5,0,3} give vColorID {1,3}, vGoalCount 2 and vColorCount 2.
         for (int i = 0; i < vColorCount; i++)
         {
             if (LevelProfile.main.countOfEachTargetCount[i] > 0)
@@ -132,6 +132,7 @@ public class scGoals : MonoBehaviour {
                 vColorID.Add(i);
             }
         }
+        vColorCount = vColorID.Count;
 
         Debug.Log("LevelProfile.main.target 0 : " + LevelProfile.main.target);
 

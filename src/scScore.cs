@@ -89,16 +89,6 @@ public class scScore : MonoBehaviour {
 
         }
 
-        if (maxScore > 0)
-        {
-            lastScore = _score;
-
-            float fScore = Mathf.Min(188, (float)_score / (float)(maxScore));
-
-            fillGauge(fScore);
-        }
-
-
         int nStarPoint = 0;
         // The star count is the highest threshold index reached plus one. Example: thresholds
         // 1000/2500/4000 and score 3000 light stars 0 and 1 and give 2.
@@ -112,6 +102,15 @@ public class scScore : MonoBehaviour {
         }
 
         m_currStarPoint = nStarPoint;
+
+        if (maxScore > 0)
+        {
+            lastScore = _score;
+
+            float fScore = Mathf.Min(188, (float)_score / (float)(maxScore));
+
+            fillGauge(fScore);
+        }
 
         scGlobal.iIGameStarPoint = m_currStarPoint;
         scGlobal.iIGameScore = _score;

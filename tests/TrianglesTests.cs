@@ -20,10 +20,11 @@ namespace Tests
 			for (int i = 0; i < 600 && Object.FindObjectOfType<Common.Lobby.LobbyMgr> () == null; i++) Engine.Step ();
 		}
 
-		/// <summary>TA level n (1-based) played from the house, its start slide gone and the board still.</summary>
-		void Play (int _level)
+		/// <summary>TA level n (1-based) played from the house, its start slide gone and the board still; _edit changes the level first.</summary>
+		void Play (int _level, System.Action<LevelProfile> _edit = null)
 		{
 			House ();
+			if (_edit != null) _edit (Resources.Load<GameObject> ("Prefabs/TA/ingame/Map/lv_" + _level).GetComponent<LevelButton> ().profile);
 			GLOBAL.gameType = DEFINE.GAMETYPE.TA;
 			GLOBAL.iSelectLevel = _level - 1;
 			scGlobal.iSelectLevel = _level;
@@ -275,7 +276,19 @@ namespace Tests
 			Assert.Equal (3 * 10 + 3 * 10, Session.score);		// a 3-loop: 20% of 50 for another colour
 			Paint (0, 0, 1, 0, 2, 1, 1, 2, 1, 1, 0, 0, 0);
 			Drag (0, 1, 0, 2, 1, 1, 2, 1, 1, 0, 0, 0, 0, 1);
-			Assert.Equal (60 + 6 * 10, Session.score);		// a 6-loop: no band, the chips' own score only
+			Assert.Equal (60 + 6 * 10 + 6 * 20, Session.score);		// a 6-loop: 20% of 100 for the goal colour
+		}
+
+		[Fact]
+		public void AClosedLoopThatIsNoTriangleLetsTheNextChainBeDrawn ()
+		{
+			Play (41);
+			Chip[] red = Paint (0, 0, 0, 0, 1, 1, 1, 1, 0);
+			Drag (0, 0, 0, 1, 1, 1, 1, 0, 0, 0);		// a rhombus closes the loop and crushes as a chain
+			Assert.Equal (0, Left (red));
+			Chip[] two = Paint (0, 4, 4, 4, 5);
+			Drag (4, 4, 4, 5);
+			Assert.Equal (0, Left (two));
 		}
 
 		[Fact]
@@ -287,6 +300,45 @@ namespace Tests
 			Assert.Equal (56, Object.FindObjectsOfType<Chip> ().Length);
 			Assert.All (Object.FindObjectsOfType<Slot> (), s => Assert.True (s.GetChip () && s.GetChip ().transform.localPosition == Vector3.zero));
 			Assert.True (FieldAssistant.main.still);
+		}
+
+		[Fact]
+		public void AFieldTargetGoalFollowsTheColourGoalsWhenAColourAsksForNone ()
+		{
+			Play (14, p => p.countOfEachTargetCount[0] = 0);		// green and the jelly, no red
+			string screen = Shell.Screen ();
+			Assert.Contains ("UI/Top/Objective/goal0/goals_green", screen);
+			Assert.Contains ("UI/Top/Objective/goal1/count = 0 / 16", screen);
+		}
+
+		[Fact]
+		public void EveryLevelButtonOfASceneKeepsItsLevel ()
+		{
+			Play (1);
+			Util.Utils.LoadPrefabTA ("ingame/Map/lv_2");
+			Util.Utils.LoadPrefabTA ("ingame/Map/lv_3");
+			LevelButton.PlayLevel (2);
+			Assert.Equal (2, LevelProfile.main.level);
+		}
+
+		[Fact]
+		public void APanelPlaysItsShowClipEachTimeItIsShown ()
+		{
+			Play (1);
+			shell.Command ("tap btn_setup");
+			CPanel panel = Host.Shell.Find<CPanel> ("POPUP_CONFIG");
+			panel.show = "show";
+			panel.hide = string.Empty;
+			panel.GetComponent<Animation> ().AddClip (new AnimationClip { length = 0.2f }, "show");
+			int before = CPanel.uiAnimation;
+			panel.SetActive (false);
+			panel.SetActive (true);
+			shell.Command ("wait 0.5");
+			panel.SetActive (false);
+			panel.SetActive (true);		// the first show ran to its end
+			Assert.Equal (before + 1, CPanel.uiAnimation);
+			panel.SetActive (false);		// hidden before the clip ends
+			Assert.Equal (before, CPanel.uiAnimation);
 		}
 
 		[Fact]

@@ -330,9 +330,9 @@ namespace TELLAVEL.Manager
             }
             else
             {
-                // The flags loaded above are overwritten here. They become true again only if at
-                // least AD_COOLTIME seconds have passed since the stored moment. A stored moment
-                // that is still in the future leaves them false.
+                // The flags loaded above are overwritten here. The stored moment is the cooldown's
+                // end, so they become true again once it has passed. A stored moment that is still
+                // in the future leaves them false.
                 scGlobal.bShowheartAd = false;
                 scGlobal.bSHowjewelAd = false;
 
@@ -347,12 +347,12 @@ namespace TELLAVEL.Manager
                 scGlobal.adCurtime2 = scGlobal.adSavetime2;
                 scGlobal.adRemaintime2 = scGlobal.adCurtime2 - scGlobal.adNowtime2;
 
-                if ((System.DateTime.Now - scGlobal.adSavetime1).TotalSeconds / scDefine.AD_COOLTIME >= 1)
+                if ((System.DateTime.Now - scGlobal.adSavetime1).TotalSeconds >= 0)
                 {
                     scGlobal.bShowheartAd = true;
                 }
 
-                if ((System.DateTime.Now - scGlobal.adSavetime2).TotalSeconds / scDefine.AD_COOLTIME >= 1)
+                if ((System.DateTime.Now - scGlobal.adSavetime2).TotalSeconds >= 0)
                 {
                     scGlobal.bSHowjewelAd = true;
                 }
