@@ -109,10 +109,13 @@ namespace Tests
 			float x = room.position.x;
 			Run ("down 360 640", "move 400 640", "move 472 640", "up");
 			Assert.Equal (x + 112 * 50f / 1280, room.position.x, 1);
+			x = room.position.x;
 			Run ("pinch in 5000", "pinch in 5000");
 			Assert.Equal (0.2f, room.localScale.x, 3);
+			Assert.Equal (x * 0.2f, room.position.x, 3);		// zoomed about the centre
 			Run ("pinch out 5000", "pinch out 5000");
 			Assert.Equal (1f, room.localScale.x, 3);
+			Assert.Equal (x, room.position.x, 3);
 			Assert.Contains ("Canvas/Housing/Noti", Host.Shell.Screen ());		// furniture is affordable
 			Start ();
 			Assert.Equal (95, GLOBAL.iCoin);		// the coins spent stay spent
@@ -133,20 +136,6 @@ namespace Tests
 			StartWith (1, 100);
 			Run ("tap Housing", "tap RoomView/Slot/Unlock/Buy", "tap Close", "tap Housing");
 			Assert.Contains ("RoomView/r" + GLOBAL.iRoomIdx[1].ToString ("00") + " ", Host.Shell.Screen ());
-		}
-
-		[Fact]
-		public void PinchingZoomsTheRoomAboutTheCentre ()
-		{
-			Start ();
-			Transform room = HousingMgr.Inst.gRoom.transform;
-			float x = room.position.x;
-			Run ("pinch in 300");
-			Assert.Equal (0.5f, room.localScale.x, 3);
-			Assert.Equal (x * 0.5f, room.position.x, 3);
-			Run ("pinch out 300");
-			Assert.Equal (1f, room.localScale.x, 3);
-			Assert.Equal (x, room.position.x, 3);
 		}
 
 		[Fact]
