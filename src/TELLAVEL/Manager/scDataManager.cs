@@ -141,11 +141,11 @@ namespace TELLAVEL.Manager
                 // Levels are read as a flat run of 25 per stage (flat index 30 is stage 1, slot
                 // 5). unlockLv ends one past the last level that has any stars, so a last starred
                 // flat index of 30 gives 31 and iCurStage 1.
-                if (scGlobal.iLevelData[(i) / 25][(i) % 25] != 0)
+                if (scGlobal.iLevelData[(i) / scDefine.LEVEL_MAX][(i) % scDefine.LEVEL_MAX] != 0)
                     unlockLv = i + 1;
             }
 
-            scGlobal.iCurStage = (unlockLv) / 25;
+            scGlobal.iCurStage = (unlockLv) / scDefine.LEVEL_MAX;
 
             int unlockStage = 0;
 
@@ -156,7 +156,7 @@ namespace TELLAVEL.Manager
                 // stage before it has iCurLevel of at least 25 and stars on its slot 24. A stage
                 // already marked open is never closed here.
                 if (scGlobal.iWholeStar >= scDefine.UNLOCK_STAGE[i] &&
-                    scGlobal.iCurLevel[i - 1] >= 25 &&
+                    scGlobal.iCurLevel[i - 1] >= scDefine.LEVEL_MAX &&
                     scGlobal.iLevelData[i - 1][24] != 0)
                 {
                     scGlobal.STAGE_UNLOCK[i] = true;
@@ -169,17 +169,17 @@ namespace TELLAVEL.Manager
         {
             // _level is 1-based across all stages, so level 27 is stage 1, slot 1. Stars only ever
             // go up: going from 1 to 3 stars adds 2 to that stage's total.
-            if (scGlobal.iLevelData[(_level - 1) / 25][((_level - 1) % 25)] < _star)
+            if (scGlobal.iLevelData[(_level - 1) / scDefine.LEVEL_MAX][((_level - 1) % scDefine.LEVEL_MAX)] < _star)
             {
-                scGlobal.iStageStar[(_level - 1) / 25] += _star - scGlobal.iLevelData[(_level - 1) / 25][((_level - 1) % 25)];
-                scGlobal.iLevelData[(_level - 1) / 25][((_level - 1) % 25)] = _star;
+                scGlobal.iStageStar[(_level - 1) / scDefine.LEVEL_MAX] += _star - scGlobal.iLevelData[(_level - 1) / scDefine.LEVEL_MAX][((_level - 1) % scDefine.LEVEL_MAX)];
+                scGlobal.iLevelData[(_level - 1) / scDefine.LEVEL_MAX][((_level - 1) % scDefine.LEVEL_MAX)] = _star;
             }
 
             // The best score is kept apart from the stars, so a run can raise one without the
             // other.
-            if (scGlobal.iLevelScore[(_level - 1) / 25][((_level - 1) % 25)] < _score)
+            if (scGlobal.iLevelScore[(_level - 1) / scDefine.LEVEL_MAX][((_level - 1) % scDefine.LEVEL_MAX)] < _score)
             {
-                scGlobal.iLevelScore[(_level - 1) / 25][((_level - 1) % 25)] = _score;
+                scGlobal.iLevelScore[(_level - 1) / scDefine.LEVEL_MAX][((_level - 1) % scDefine.LEVEL_MAX)] = _score;
             }
 
             // The grand total is rebuilt from the stage totals rather than adjusted, so it always
