@@ -26,7 +26,7 @@ public class ColorMixEffect : BombMixEffect {
 		SessionAssistant.main.EventCounter ();
 		int sx = ch.parentSlot.slot.x;
 		int sy = ch.parentSlot.slot.y;
-		SimpleChip[] allChips = FindObjectsOfType<SimpleChip> () as SimpleChip[];
+		SimpleChip[] allChips = FindObjectsOfType<SimpleChip> ();
 		// Indexed by chip id, so ids must lie in 0 to 5. Destroyed or slotless chips are skipped.
 		System.Collections.Generic.List<SimpleChip> []sorted = new System.Collections.Generic.List<SimpleChip>[6];
 		int[] count = new int[6];

@@ -855,8 +855,7 @@ public class ControlAssistant : MonoBehaviour {
 		float dy = y2 - y1;
 				
 		float len = Mathf.Atan2(dx, dy);    					// 호의 길이를 라디안 값으로 구하고 다시 각도 값으로 바꾼다.
-		float angle = (len * 180) / Mathf.PI;
-		return angle;
+		return (len * 180) / Mathf.PI;
 	}//getAngle(int x1, int y1, int x2, int y2)
 	
 	public void RemoveTriangle(int _id, bool light) {	//삼각형 사라짐

@@ -60,8 +60,7 @@ public class StoneChip : MonoBehaviour
         eff.transform.localPosition = Vector2.zero;
         eff.transform.localScale = new Vector3(500, 500, 500);
         eff.name = "stone";
-        float time = 0.57f;
-        DestroyObject(eff, time);
+        DestroyObject(eff, 0.57f);
         yield return new WaitForSeconds(0.25f);
         
 
