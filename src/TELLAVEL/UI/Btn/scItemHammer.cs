@@ -19,7 +19,7 @@ public class scItemHammer : MonoBehaviour
 	public GameObject	_gLock;
 	public GameObject	_gCountGroup;
 
-	scTutorialLevel 	_obj;
+	scTutorialLevel 	_tutorial;
 
 	public GameObject	gBtnUp{get{ return _gBtnUp;}set{ _gBtnUp = value;}}
 	public GameObject	gBtnDown{get{ return _gBtnDown;}set{ _gBtnDown = value;}}
@@ -32,7 +32,7 @@ public class scItemHammer : MonoBehaviour
 
 	void Awake()
 	{
-		_obj = GameObject.Find("ui_Tutorial").GetComponent<scTutorialLevel>();
+		_tutorial = GameObject.Find("ui_Tutorial").GetComponent<scTutorialLevel>();
 
 		_gBtnUp.SetActive(true);
 		_gBtnDown.SetActive(false);
@@ -118,8 +118,8 @@ public class scItemHammer : MonoBehaviour
 				// guard above.
 				TELLAVEL.Global.scGlobal.bTutorialItem = true;
 
-				_obj.goTutorial[10].SetActive(false);
-				_obj.goTutorial[11].SetActive(true);
+				_tutorial.goTutorial[10].SetActive(false);
+				_tutorial.goTutorial[11].SetActive(true);
 			}
 		}
 	}

@@ -20,11 +20,11 @@ public class scItemShuffle : MonoBehaviour
 	public GameObject	_gLock;
 	public GameObject	_gCountGroup;
 
-	scTutorialLevel 	_obj;
+	scTutorialLevel 	_tutorial;
 
 	void Awake()
 	{
-		_obj = GameObject.Find("ui_Tutorial").GetComponent<scTutorialLevel>();
+		_tutorial = GameObject.Find("ui_Tutorial").GetComponent<scTutorialLevel>();
 
 		_gBtnUp.SetActive(true);
 		_gBtnDown.SetActive(false);
@@ -121,8 +121,8 @@ public class scItemShuffle : MonoBehaviour
 			{
 				TELLAVEL.Global.scGlobal.bTutorialItem = true;
 
-				_obj.goTutorial[7].SetActive(false);
-				_obj.goTutorial[8].SetActive(true);
+				_tutorial.goTutorial[7].SetActive(false);
+				_tutorial.goTutorial[8].SetActive(true);
 			}
 		}
 	}
@@ -137,8 +137,8 @@ public class scItemShuffle : MonoBehaviour
 
 		if(TELLAVEL.Global.scGlobal.iSelectLevel == global::TELLAVEL.Global.scDefine.INGAME_ITEM_UNLOCK_LEVEL[0] && TELLAVEL.Global.scGlobal.bInGameTutorial && TELLAVEL.Global.scGlobal.bTutorialItem)
 		{
-			_obj.goTutorial[8].SetActive(false);
-			_obj.goTutorial[9].SetActive(true);
+			_tutorial.goTutorial[8].SetActive(false);
+			_tutorial.goTutorial[9].SetActive(true);
 		}
 
 		StartCoroutine(CreatingBombs());
@@ -184,7 +184,7 @@ public class scItemShuffle : MonoBehaviour
 		{
 			TELLAVEL.Global.scGlobal.bTutorialItem = false;
 			TELLAVEL.Global.scGlobal.bInGameTutorial = false;
-			_obj.goTutorial[9].SetActive(false);
+			_tutorial.goTutorial[9].SetActive(false);
 		}
 	}
 
