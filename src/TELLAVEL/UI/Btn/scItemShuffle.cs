@@ -129,7 +129,7 @@ public class scItemShuffle : MonoBehaviour
 
 	public void BoosterActivate ()
 	{
-		// busy is static, so one running shuffle blocks every instance until CreatingBombs
+		// busy is static, so one running shuffle blocks every instance until Shuffling
 		// finishes.
 		if (busy) {
 		    return;
@@ -141,10 +141,10 @@ public class scItemShuffle : MonoBehaviour
 			_tutorial.goTutorial[9].SetActive(true);
 		}
 
-		StartCoroutine(CreatingBombs());
+		StartCoroutine(Shuffling());
 	}
 
-	IEnumerator CreatingBombs () 
+	IEnumerator Shuffling () 
 	{
 		// Stock is spent as the coroutine starts, before the shuffle itself runs.
 		TELLAVEL.Global.scGlobal.iShuffler--;
@@ -207,7 +207,7 @@ public class scItemShuffle : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Shared by all instances; it is true only while CreatingBombs runs.
+	/// Shared by all instances; it is true only while Shuffling runs.
 	/// </summary>
 	public static bool busy = false;
 }
