@@ -443,7 +443,7 @@ public class ControlAssistant : MonoBehaviour {
 					if(pressedSlot[i].GetComponent<Slot>().x == moveX && pressedSlot[i].GetComponent<Slot>().y == moveY) {	//최근 터치 한 녀석 뒤에 가 있을때
 						if(Mathf.Abs(lastX - moveX) == 1) {	//좌우
 						// The parity here is taken from the target column, not the last slot's, so
-						// the y test is mirrored compared with line 351.
+						// the y test is mirrored compared with the drag test above.
 						if(moveX % 2f != 0) {	//홀수가 기준 일때
 							if((lastY == moveY || lastY - moveY == 1f)) {
 						 if(oriID == moveID) {
