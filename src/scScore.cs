@@ -32,9 +32,9 @@ public class scScore : MonoBehaviour {
     /// Gauge x scale at each star threshold. Between thresholds the scale is linear in score inside
     /// each band, so the fill is piecewise and not proportional to score.
     /// </summary>
-    float START_1_RATE = 38.0f;
-    float START_2_RATE = 103.0f;
-    float START_3_RATE = 188.0f;
+    float STAR_1_RATE = 38.0f;
+    float STAR_2_RATE = 103.0f;
+    float STAR_3_RATE = 188.0f;
 
     float vGaugeScale = 1.0f;
 
@@ -133,7 +133,7 @@ public class scScore : MonoBehaviour {
 
             float step = (lastScore) / (starBasePoint);
 
-            goGauge.transform.localScale = new Vector3(step * START_1_RATE, 1.0f, 1.0f);
+            goGauge.transform.localScale = new Vector3(step * STAR_1_RATE, 1.0f, 1.0f);
         }
         else if (m_currStarPoint < 2)
         {
@@ -143,7 +143,7 @@ public class scScore : MonoBehaviour {
             float step = (lastScore - currentData[0]) / (starBasePoint);
 
 
-            float scaleValue = START_1_RATE + (START_2_RATE - START_1_RATE) * step;
+            float scaleValue = STAR_1_RATE + (STAR_2_RATE - STAR_1_RATE) * step;
 
             goGauge.transform.localScale = new Vector3(scaleValue, 1.0f, 1.0f);
         }
@@ -153,13 +153,13 @@ public class scScore : MonoBehaviour {
             float step = (lastScore - currentData[1]) / (starBasePoint);
 
 
-            float scaleValue = START_2_RATE + (START_3_RATE - START_2_RATE) * step;
+            float scaleValue = STAR_2_RATE + (STAR_3_RATE - STAR_2_RATE) * step;
 
-            goGauge.transform.localScale = new Vector3(Mathf.Min(START_3_RATE, scaleValue), 1.0f, 1.0f);
+            goGauge.transform.localScale = new Vector3(Mathf.Min(STAR_3_RATE, scaleValue), 1.0f, 1.0f);
         }
         else if (m_currStarPoint == 3)
         {
-            goGauge.transform.localScale = new Vector3(START_3_RATE, 1.0f, 1.0f);
+            goGauge.transform.localScale = new Vector3(STAR_3_RATE, 1.0f, 1.0f);
         }
     }
 
