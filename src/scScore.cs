@@ -107,7 +107,7 @@ public class scScore : MonoBehaviour {
         {
             lastScore = _score;
 
-            float fScore = Mathf.Min(188, (float)_score / (float)(maxScore));
+            float fScore = Mathf.Min(STAR_3_RATE, (float)_score / (float)(maxScore));
 
             fillGauge(fScore);
         }
@@ -125,7 +125,7 @@ public class scScore : MonoBehaviour {
 
         if (_rate == 0)
         {
-            goGauge.transform.localScale = new Vector3(Mathf.Min(188,0), 1.0f, 1.0f);
+            goGauge.transform.localScale = new Vector3(Mathf.Min(STAR_3_RATE,0), 1.0f, 1.0f);
         }
         else if (m_currStarPoint < 1)
         {
