@@ -443,7 +443,7 @@ public class ControlAssistant : MonoBehaviour {
 					if(pressedSlot[i].GetComponent<Slot>().x == moveX && pressedSlot[i].GetComponent<Slot>().y == moveY) {	//최근 터치 한 녀석 뒤에 가 있을때
 						if(Mathf.Abs(lastX - moveX) == 1) {	//좌우
 						// The parity here is taken from the target column, not the last slot's, so
-						// the y test is mirrored compared with line 351.
+						// the y test is mirrored compared with the drag test above.
 						if(moveX % 2f != 0) {	//홀수가 기준 일때
 							if((lastY == moveY || lastY - moveY == 1f)) {
 						 if(oriID == moveID) {
@@ -855,8 +855,7 @@ public class ControlAssistant : MonoBehaviour {
 		float dy = y2 - y1;
 				
 		float len = Mathf.Atan2(dx, dy);    					// 호의 길이를 라디안 값으로 구하고 다시 각도 값으로 바꾼다.
-		float angle = (len * 180) / Mathf.PI;
-		return angle;
+		return (len * 180) / Mathf.PI;
 	}//getAngle(int x1, int y1, int x2, int y2)
 	
 	public void RemoveTriangle(int _id, bool light) {	//삼각형 사라짐
