@@ -138,7 +138,7 @@ namespace Common.Lobby
                   {
                         // The tutorial advances only at step 5 or 8, before the housing popup
                         // opens.
-                        if(GLOBAL.iTutoIdx == 5 || GLOBAL.iTutoIdx == 8)
+                        if(GLOBAL.iTutoIdx == (int)GLOBAL.TUTO.HOUSING_BTN || GLOBAL.iTutoIdx == (int)GLOBAL.TUTO.HOUSING_BTN2)
                         {
                               Tuto.TutoMgr.Inst.NextTuto();
                         }
@@ -157,7 +157,7 @@ namespace Common.Lobby
                   if(GLOBAL.bTuto)
                   {
                         // Tutorial step 1 advances here, before the game popup opens.
-                        if(GLOBAL.iTutoIdx == 1)
+                        if(GLOBAL.iTutoIdx == (int)GLOBAL.TUTO.GAME_BTN)
                         {
                               Tuto.TutoMgr.Inst.NextTuto();
                         }

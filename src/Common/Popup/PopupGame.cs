@@ -91,7 +91,7 @@ namespace Common.Popup
 			PopupMgr.Inst.ShowPopup( DEFINE.POPUP.POPUP_LEVEL, false );
 
 			// The tutorial advances here only at step 2.
-			if(GLOBAL.bTuto && GLOBAL.iTutoIdx == 2){
+			if(GLOBAL.bTuto && GLOBAL.iTutoIdx == (int)GLOBAL.TUTO.GAME_SELECT){
 				Tuto.TutoMgr.Inst.NextTuto ( );
 			}
 		}

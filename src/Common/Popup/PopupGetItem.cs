@@ -105,10 +105,10 @@ namespace Common.Popup
 
             // The tutorial advances only at step 7 for a room and step 11 for a pet.
             if (BO.Global.GLOBAL.bTuto) {
-                if (GLOBAL.iTutoIdx == 7 && GLOBAL.showHousingType == DEFINE.HOUSING_TYPE.HOUSING_ROOM) {
+                if (GLOBAL.iTutoIdx == (int)GLOBAL.TUTO.ROOM_SHOW && GLOBAL.showHousingType == DEFINE.HOUSING_TYPE.HOUSING_ROOM) {
                     Tuto.TutoMgr.Inst.NextTuto();
                 }
-                if (GLOBAL.iTutoIdx == 11 && GLOBAL.showHousingType == DEFINE.HOUSING_TYPE.HOUSING_PET) {
+                if (GLOBAL.iTutoIdx == (int)GLOBAL.TUTO.PET_SHOW && GLOBAL.showHousingType == DEFINE.HOUSING_TYPE.HOUSING_PET) {
                     Tuto.TutoMgr.Inst.NextTuto();
                 }
             }

@@ -123,7 +123,7 @@ namespace Common.Popup
             DataMgr.Inst.ClearGame();
 
             // Tutorial step 4 continues here, and TouchHome moves it on.
-            if (GLOBAL.bTuto && GLOBAL.iTutoIdx == 4)
+            if (GLOBAL.bTuto && GLOBAL.iTutoIdx == (int)GLOBAL.TUTO.LEVEL_CLEAR)
             {
                 Tuto.TutoMgr.Inst.ActiveTuto();
             }
@@ -212,7 +212,7 @@ namespace Common.Popup
                 }
             }
 
-            if (GLOBAL.bTuto && GLOBAL.iTutoIdx == 4)
+            if (GLOBAL.bTuto && GLOBAL.iTutoIdx == (int)GLOBAL.TUTO.LEVEL_CLEAR)
             {
                 Tuto.TutoMgr.Inst.NextTuto();
             }
