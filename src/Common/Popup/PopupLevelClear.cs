@@ -86,8 +86,8 @@ namespace Common.Popup
                     {
                         iStar = 1;
                         iCoin = 5;
-                        // For TA the multiplier is the session's iMoveCount; it is 3 for a replay
-                        // with iMoveCount 3 pays 2 × 3 = 6.
+                        // For TA the multiplier is the session's iMoveCount, so a replay with
+                        // iMoveCount 3 pays 2 × 3 = 6.
                         iMulti = SessionAssistant.main.iMoveCount;
 
                         //최초 클리어라면
