@@ -25,7 +25,7 @@ namespace Common.Popup
             /// star is the step count, from 0 to 5, and gStar needs five entries. At 5 all steps
             /// are done and both buttons hide.
             /// </summary>
-            public void SetSlot(bool state, int reward, int info1, int info2, int star, int _type)
+            public void SetSlot(bool state, int reward, int count, int goal, int star, int _type)
             {
                   type = _type;
                   iStar = star;
@@ -53,7 +53,7 @@ namespace Common.Popup
                   }
                   else
                   {
-                        tInfo.text = info1 + "/" + info2;
+                        tInfo.text = count + "/" + goal;
                         // When state is true the goal is reached, so gBtns[1] with the reward
                         // shows instead of gBtns[0].
                         if(state)
@@ -69,9 +69,9 @@ namespace Common.Popup
                               gBtns[0].SetActive(true);
                               gBtns[1].SetActive(false);
 
-                              // Progress fraction, so 3 of 10 fills 0.3. An info2 of 0 gives a
+                              // Progress fraction, so 3 of 10 fills 0.3. A goal of 0 gives a
                               // non-finite value.
-                              imgProgress.fillAmount = ((float)info1 / (float)info2);
+                              imgProgress.fillAmount = ((float)count / (float)goal);
                         }
                   }
             }
