@@ -26,7 +26,7 @@ namespace Common.Lobby
             public List<GameObject> ChaList;
             public List<GameObject> FunitureList;
 
-            private Vector3 deltaPosition;
+            private Vector3 lastTouchPosition;
             private int fingerIndex;
 
             private bool bMin;
@@ -136,15 +136,15 @@ namespace Common.Lobby
                   Vector3 worldSpacePos = gesture.GetTouchToWorldPoint(5);
                   // Moves gRoom by the finger's world movement since the last frame, in x and y
                   // only, and leaves z fixed.
-                  gRoom.transform.position = new Vector3(gRoom.transform.position.x + (worldSpacePos - deltaPosition).x, gRoom.transform.position.y + (worldSpacePos - deltaPosition).y, gRoom.transform.position.z);
-                  deltaPosition = worldSpacePos;
+                  gRoom.transform.position = new Vector3(gRoom.transform.position.x + (worldSpacePos - lastTouchPosition).x, gRoom.transform.position.y + (worldSpacePos - lastTouchPosition).y, gRoom.transform.position.z);
+                  lastTouchPosition = worldSpacePos;
             }
  
             private void On_SwipeStart(Gesture gesture)
             {
                   // Resets the baseline so the first On_Swipe moves by this frame's motion, not by
                   // the distance from where the previous swipe ended.
-                  deltaPosition = gesture.GetTouchToWorldPoint(5);
+                  lastTouchPosition = gesture.GetTouchToWorldPoint(5);
             }
  
             private void On_SwipeEnd(Gesture gesture)
