@@ -129,12 +129,10 @@ namespace ELNOVO.Platform
 			float widthFactor = (float)Screen.width / referenceWidth;
 			float heightFactor = (float)Screen.height / referenceHeight;
 
-			float captureSizeFactor = heightFactor;
-			
 			Vector2 centerPoint = new Vector2(Screen.width / 2f, Screen.height * 0.570f);
 			// Width uses the smaller factor so the square fits narrow screens. Height follows
 			// screen height only.
-			Vector2 halfExtent = new Vector2(_baseCaptureExtent.x * Mathf.Min(widthFactor, heightFactor), _baseCaptureExtent.y * captureSizeFactor);
+			Vector2 halfExtent = new Vector2(_baseCaptureExtent.x * Mathf.Min(widthFactor, heightFactor), _baseCaptureExtent.y * heightFactor);
 
 			// At 1500x2668 both factors are 2, so the center is (750, 1520.76) and the rect is
 			// (50, 820.76, 1400, 1400).
