@@ -745,13 +745,13 @@ namespace Game.Chaser
 			{
 				// Progress is a flat index, level + zone × levels per zone. It only moves forward
 				// when the cleared level is the furthest one reached.
-				if (GLOBAL.iLevel2 <= GLOBAL.iSelectLevel + GLOBAL.iSelectLevelZone2 * DEFINE.MAX_LEVEL[1])
+				if (GLOBAL.iLevel2 <= GLOBAL.iSelectLevel + GLOBAL.iSelectLevelZone2 * DEFINE.MAX_LEVEL[(int)DEFINE.GAMETYPE.KGO])
 				{
-					GLOBAL.iLevel2 = GLOBAL.iSelectLevel + GLOBAL.iSelectLevelZone2 * DEFINE.MAX_LEVEL[1] + 1;
+					GLOBAL.iLevel2 = GLOBAL.iSelectLevel + GLOBAL.iSelectLevelZone2 * DEFINE.MAX_LEVEL[(int)DEFINE.GAMETYPE.KGO] + 1;
 
 					// Reaching a multiple of the zone size opens the next zone, capped at the last
 					// zone.
-					if (GLOBAL.iLevel2 % DEFINE.MAX_LEVEL[1] == 0 && GLOBAL.iLevelZone2 < DEFINE.MAX_LEVEL_ZONE - 1)
+					if (GLOBAL.iLevel2 % DEFINE.MAX_LEVEL[(int)DEFINE.GAMETYPE.KGO] == 0 && GLOBAL.iLevelZone2 < DEFINE.MAX_LEVEL_ZONE - 1)
 					{
 						GLOBAL.iLevelZone2++;
 					}
