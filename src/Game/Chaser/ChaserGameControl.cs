@@ -122,7 +122,7 @@ namespace Game.Chaser
 				_enemyEntities = new List<ChaserEntity>();
 				_warpEntities = new List<ChaserEntity>();
 				_trapEntities = new List<ChaserEntity>();
-				bool _flag = false;
+				bool _tagged = false;
 				t3Star.text = _setupData.movesStar2.ToString();
 				_levelCells = new List<ChaserCellData>();
 				ChaserCellData[] _cells = go.GetComponentsInChildren<ChaserCellData>();
@@ -146,29 +146,29 @@ namespace Game.Chaser
 				{
 					// Only tagged entities are snapped to a cell; any other ChaserEntity keeps its
 					// placed position and no cell.
-					_flag = false;
+					_tagged = false;
 					if (_e.gameObject.tag == "PlayerCharacter")
 					{
 						_playerEntity = _e;
-						_flag = true;
+						_tagged = true;
 					}
 					else if (_e.gameObject.tag == "EnemyCharacter")
 					{
 						_enemyEntities.Add(_e);
-						_flag = true;
+						_tagged = true;
 					}
 					else if (_e.gameObject.tag == "ObsWarp")
 					{
 						_warpEntities.Add(_e);
-						_flag = true;
+						_tagged = true;
 					}
 					else if (_e.gameObject.tag == "ObsTrap")
 					{
 						_trapEntities.Add(_e);
-						_flag = true;
+						_tagged = true;
 					}
 
-					if (_flag)
+					if (_tagged)
 					{
 						assignNearestCellData(_cells, _e);
 					}
@@ -287,11 +287,11 @@ namespace Game.Chaser
 
 			requestPhaseCheck();
 		}
-		private void moveEnemy(ChaserEntity _c)
+		private void moveEnemy(ChaserEntity _e)
 		{
 			ChaserCellData candidateDest = null;
 			ChaserCellData prevLivingData = null;
-			List<ChaserCellData> _path = _pathFinder.findPath(_c.livingCellData, _playerEntity.livingCellData);
+			List<ChaserCellData> _path = _pathFinder.findPath(_e.livingCellData, _playerEntity.livingCellData);
 
 			if (_path != null && _path.Count > 0)
 			{
@@ -302,14 +302,14 @@ namespace Game.Chaser
 
 			if (candidateDest != null)
 			{
-				if (_c.livingCellData != null)
+				if (_e.livingCellData != null)
 				{
-					_c.livingCellData.inhabitant = null;
+					_e.livingCellData.inhabitant = null;
 				}
-				prevLivingData = _c.livingCellData;
-				_c.livingCellData = candidateDest;
-				candidateDest.inhabitant = _c;
-				moveEntityToItsPlace(_c, moveTweenDuration);
+				prevLivingData = _e.livingCellData;
+				_e.livingCellData = candidateDest;
+				candidateDest.inhabitant = _e;
+				moveEntityToItsPlace(_e, moveTweenDuration);
 			}
 			// Runs even when the enemy did not move, with a null previous cell, so only traps on
 			// the cell just left can drop it.
@@ -460,36 +460,36 @@ namespace Game.Chaser
 			if (_warpEntities.Count != 0)
 			{
 				ChaserCellData wCellData;
-				Vector3 vec3;
+				Vector3 wPos;
 				if (_warpEntities[0].livingCellData == _playerEntity.livingCellData)
 				{
 					bWarp = true;
 					Debug.Log("WARP");
 					wCellData = _warpEntities[1].livingCellData;
-					vec3 = _warpEntities[1].transform.position;
+					wPos = _warpEntities[1].transform.position;
 				}
 				else if (_warpEntities[1].livingCellData == _playerEntity.livingCellData)
 				{
 					bWarp = true;
 					Debug.Log("WARP");
 					wCellData = _warpEntities[0].livingCellData;
-					vec3 = _warpEntities[0].transform.position;
+					wPos = _warpEntities[0].transform.position;
 				}
 				else
 				{
 					wCellData = new ChaserCellData();
-					vec3 = new Vector3(0f, 0f, 0f);
+					wPos = new Vector3(0f, 0f, 0f);
 				}
 
 				if (bWarp)
 				{
 					SoundMgr.Inst.PlaySFX(SOUND.SFX_WARP);
-					StartCoroutine(StartWarp(wCellData, vec3, _deadEntities));
+					StartCoroutine(StartWarp(wCellData, wPos, _deadEntities));
 				}
 			}
 			return bWarp;
 		}
-		private System.Collections.IEnumerator StartWarp(ChaserCellData tempCellData, Vector3 tempVec, List<ChaserEntity> _deadEntities)
+		private System.Collections.IEnumerator StartWarp(ChaserCellData _warpCellData, Vector3 _warpPos, List<ChaserEntity> _deadEntities)
 		{
 			((ChaserPlayerEntity)_playerEntity).WarpStart();
 
@@ -499,8 +499,8 @@ namespace Game.Chaser
 			AchievementMgr.Inst.ReportAchievement(DEFINE.ACHIEVEMENT.GO_SECRET_PASSAGE, 1);
 			// Only the player's cell is set here. The cell it leaves keeps the player as
 			// inhabitant.
-			_playerEntity.livingCellData = tempCellData;
-			_playerEntity.transform.position = tempVec;
+			_playerEntity.livingCellData = _warpCellData;
+			_playerEntity.transform.position = _warpPos;
 			((ChaserPlayerEntity)_playerEntity).WarpEnd();
 
 			yield return new WaitForSeconds(0.15f);
@@ -559,13 +559,13 @@ namespace Game.Chaser
 		{
 			List<ChaserEntity> _deadEntities = new List<ChaserEntity>();
 			List<ChaserCellData> _deadCells = new List<ChaserCellData>();
-			bool bCheck = false;
+			bool bRemove = false;
 
 			foreach (ChaserEntity _t in _trapEntities)
 			{
 				if (((ObsTrap)_t).RemoveCheck() && _t.livingCellData == _cd)
 				{
-					bCheck = true;
+					bRemove = true;
 					Debug.Log("RemoveRoad : " + _t.livingCellData);
 					foreach (ChaserCellData _cell in _levelCells)
 					{
@@ -577,7 +577,7 @@ namespace Game.Chaser
 					_deadEntities.Add(_t);
 				}
 			}
-			if (bCheck)
+			if (bRemove)
 			{
 				foreach (ChaserEntity _dead in _deadEntities)
 				{
@@ -847,7 +847,7 @@ namespace Game.Chaser
 			ChaserPlayerMoveSelection _s;
 			foreach (ChaserCellData _c in _playerEntity.livingCellData.neighbors)
 			{
-				bool bCheck = true;
+				bool bFree = true;
 				if (_c != null)
 				{
 					//EnemyCheck
@@ -855,7 +855,7 @@ namespace Game.Chaser
 					{
 						if (_e.livingCellData == _c)
 						{
-							bCheck = false;
+							bFree = false;
 						}
 					}
 					//TrapCheck
@@ -863,7 +863,7 @@ namespace Game.Chaser
 					{
 						if (_e.livingCellData == _c)
 						{
-							bCheck = false;
+							bFree = false;
 						}
 					}
 					//WarpCheck
@@ -871,13 +871,13 @@ namespace Game.Chaser
 					{
 						if (_e.livingCellData == _c)
 						{
-							bCheck = false;
+							bFree = false;
 						}
 					}
 
 					// A free neighbour gets prefab 2. A neighbour holding an enemy, trap or warp
 					// gets prefab 1, and it can still be chosen.
-					if (bCheck)
+					if (bFree)
 					{
 						_go = Instantiate(playerMoveSelectorPrefab2, moveSelectionButtonParent);
 					}

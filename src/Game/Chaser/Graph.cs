@@ -13,10 +13,10 @@ namespace Game.Chaser
 		private Dictionary<ChaserCellData, Dictionary<ChaserCellData, int>> vertices = new Dictionary<ChaserCellData, Dictionary<ChaserCellData, int>>();
 
 		public Graph(){}
-		public void add_vertex(ChaserCellData name, Dictionary<ChaserCellData, int> edges)
+		public void add_vertex(ChaserCellData cell, Dictionary<ChaserCellData, int> edges)
 		{
 			// Re-adding a cell replaces its whole edge set rather than merging.
-			vertices [name] = edges;
+			vertices [cell] = edges;
 		}
 		/// <summary>
 		/// Dijkstra search. Returns the path from finish back toward start, excluding start, or

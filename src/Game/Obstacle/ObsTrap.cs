@@ -11,17 +11,17 @@ namespace Game.Obstacle
 	public class ObsTrap : Chaser.ChaserEntity 
 	{
 		public Animator Trapani = null;
-		bool bCheck = false;
+		bool bArmed = false;
 		bool bClash = false;
 
 		void Start()
 		{
-			bCheck = false;
+			bArmed = false;
 			bClash = false;			
 		}
 		public void SetTrap()
 		{
-			bCheck = true;
+			bArmed = true;
 			Debug.Log("CheckTrap");
 			Trapani.Play("ani_trap_Up");
 		}
@@ -31,7 +31,7 @@ namespace Game.Obstacle
 		/// </summary>
 		public bool RemoveCheck()
 		{
-			return bCheck;
+			return bArmed;
 		}
 
 		public void RemoveRoad()
