@@ -132,7 +132,7 @@ public class GameControl : MonoBehaviour {
             // listItem holds exactly _itemsToGet entries, because onCheckForGameClear indexes it
             // by that count. Collected items remain as destroyed entries that the null checks
             // skip.
-            for(int i=0 ; i<(int)_itemsToGet ; i++) {
+            for(int i=0 ; i<_itemsToGet ; i++) {
                 listItem.Add(_items[i]);
             }
 
@@ -188,7 +188,7 @@ public class GameControl : MonoBehaviour {
     private void onCheckForGameClear(int _currentPoint) {
         currentPoint = _currentPoint;
 
-        for(int i=0 ; i<(int)_itemsToGet ; i++) {
+        for(int i=0 ; i<_itemsToGet ; i++) {
             if(listItem[i] != null) {
                 listItem[i].SetActivation(_currentPoint);
             }

@@ -62,7 +62,7 @@ public class ObstacleBehavior : MonoBehaviour {
             particlePart.destroyIn(particlePart.fuseTime);
         }
         if(destroyFX != null) {
-            GameObject _go = (GameObject) Instantiate(destroyFX, transform.position, Quaternion.identity);
+            GameObject _go = Instantiate(destroyFX, transform.position, Quaternion.identity);
         }
         
         Destroy(gameObject);
