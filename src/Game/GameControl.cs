@@ -109,20 +109,20 @@ public class GameControl : MonoBehaviour {
                 // The paddle and ball start from the top limit normally and from the bottom limit
                 // when reversed. For example, a max of 2.0 puts the paddle at 2.8 and the ball at
                 // 3.3.
-                float _fGetFloat = 0f;
+                float _fStartY = 0f;
                 if(!GLOBAL.bRevers) {
-                    _fGetFloat = _l.maxWaterHeight;
+                    _fStartY = _l.maxWaterHeight;
                 }
                 else {
-                    _fGetFloat = _l.minWaterHeight;
+                    _fStartY = _l.minWaterHeight;
                 }
 
                 Debug.Log("_l.paddlIdx : " + _l.paddlIdx);
                 // paddlIdx must be a valid index into paddle, or setup throws here.
                 paddle[_l.paddlIdx].SetActive(true);
-                paddle[_l.paddlIdx].GetComponent<GamePaddle>().SetFirstPosition(_fGetFloat + 0.8f);
+                paddle[_l.paddlIdx].GetComponent<GamePaddle>().SetFirstPosition(_fStartY + 0.8f);
 
-                ball.SetFirstPosition(_l.ballStartX, _fGetFloat + 1.3f);
+                ball.SetFirstPosition(_l.ballStartX, _fStartY + 1.3f);
             }
             
             listItem = new List<ItemBehavior>();
