@@ -61,7 +61,6 @@ namespace Data
 
         public void saveSoundSettings() {
             if(ELNOVO.Manager.SoundMgr.Inst != null) {
-                ELNOVO.Manager.SoundSettings tSoundSettings = null;
                 // When settings is null nothing is written, and any earlier file stays as it was.
                 if(ELNOVO.Manager.SoundMgr.Inst.settings != null) {
                     ES2.Save(ELNOVO.Manager.SoundMgr.Inst.settings, "soundSettings.cfg");
