@@ -56,7 +56,7 @@ namespace EVROVEL.Game
 					_player.increaseScore (pointGain);
 
 					if (destroyFX != null) {
-						GameObject _fx = GameObject.Instantiate (destroyFX, transform.position, Quaternion.identity);
+						GameObject.Instantiate (destroyFX, transform.position, Quaternion.identity);
 					}
 
 					destroySelf ();

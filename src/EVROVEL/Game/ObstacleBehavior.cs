@@ -58,7 +58,7 @@ namespace EVROVEL.Game
 			}
 
 			if (destroyFX != null) {
-				GameObject _fx = GameObject.Instantiate (destroyFX, transform.position, Quaternion.identity);
+				GameObject.Instantiate (destroyFX, transform.position, Quaternion.identity);
 			}
 			
 			Object.Destroy (gameObject);
