@@ -58,7 +58,7 @@ namespace Select
 			gLevelPrefab.SetActive(true);
 			for (int i = 0; i < iLevelMax; ++i)
 			{
-				LevelList.Add(Instantiate(gLevelPrefab, new Vector3(0, 0, 0), Quaternion.identity) as GameObject);
+				LevelList.Add(Instantiate(gLevelPrefab, new Vector3(0, 0, 0), Quaternion.identity));
 				LevelList[i].transform.SetParent(gLevelGrid.transform);
 				// Reset after parenting, since SetParent keeps world position and so can change
 				// local scale.
