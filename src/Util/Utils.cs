@@ -290,10 +290,8 @@ namespace Util
 		#region LOAD_PREFAB 
 		public static GameObject LoadPrefab(string objName)
 		{
-			GameObject resultPF = null;
 			// Loads from Resources/Prefabs; a missing name makes the instantiation fail.
-			resultPF = ((GameObject) UnityEngine.Object.Instantiate(Resources.Load("Prefabs/" + objName, typeof(GameObject))));
-			return resultPF;
+			return ((GameObject) UnityEngine.Object.Instantiate(Resources.Load("Prefabs/" + objName, typeof(GameObject))));
 		}
 		public static GameObject LoadPrefab(string objName, Vector3 v)
 		{
@@ -328,17 +326,13 @@ namespace Util
 
 		public static GameObject LoadPrefabTA(string objName)
 		{
-			GameObject resultPF = null;
 			// Triangles (TA) prefabs live under Resources/Prefabs/TA.
-			resultPF = ((GameObject) UnityEngine.Object.Instantiate(Resources.Load("Prefabs/TA/" + objName, typeof(GameObject))));
-			return resultPF;
+			return ((GameObject) UnityEngine.Object.Instantiate(Resources.Load("Prefabs/TA/" + objName, typeof(GameObject))));
 		}
 
 		public static GameObject LoadPrefabTuto(string objName)
 		{
-			GameObject resultPF = null;
-			resultPF = ((GameObject) UnityEngine.Object.Instantiate(Resources.Load("Prefabs/Tutorial/" + objName, typeof(GameObject))));
-			return resultPF;
+			return ((GameObject) UnityEngine.Object.Instantiate(Resources.Load("Prefabs/Tutorial/" + objName, typeof(GameObject))));
 		}
 
 		public static GameObject LoadHousingPrefab(DEFINE.HOUSING_TYPE type, int idx)
