@@ -107,7 +107,7 @@ public class scScore : MonoBehaviour {
         {
             lastScore = _score;
 
-            float fScore = Mathf.Min(STAR_3_RATE, (float)_score / (float)(maxScore));
+            float fScore = Mathf.Min(188, (float)_score / (float)(maxScore));
 
             fillGauge(fScore);
         }
